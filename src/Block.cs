@@ -112,8 +112,7 @@ namespace EuropeEngulfed.NET
             node.Attributes.Append(attrib3);
 
             System.Xml.XmlNode outOfSupply = xml.CreateElement("OOS");
-            // Writes only "True" or "False", so the OOSMoved state is saved as plain OOS.
-            outOfSupply.InnerText = OutOfSupply.ToString();
+            outOfSupply.InnerText = OutOfSupplyState.ToString();
             node.AppendChild(outOfSupply);
 
             System.Xml.XmlNode curStrength = xml.CreateElement("CurrentStrength");
@@ -149,8 +148,8 @@ namespace EuropeEngulfed.NET
                     switch (tempNode.Name)
                     {
                         case "OOS":
-                            // Accepts an OOSState name first; if that fails, it falls back to the
-                            // boolean form written by Serialise, where True maps to OOS.
+                            // Accepts the OOSState name written by Serialise first; if that fails,
+                            // it falls back to the older boolean form, where True maps to OOS.
                             try { tempBlock.OutOfSupplyState = (OOSState)Enum.Parse(typeof(OOSState), tempNode.InnerText); }
                             catch
                             {

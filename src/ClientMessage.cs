@@ -27,9 +27,9 @@ namespace EuropeEngulfed.NET
 		#endregion
 
 		/// <summary>
-		/// Stays null until a subclass assigns a request to send back to the server.
+		/// Stays at its default (Polling) until a subclass assigns a request to send back to the server.
 		/// </summary>
-		protected TCPServer.ServerRequestMessage serverMessageToReturn = null;
+		protected TCPServer.ServerRequestMessage serverMessageToReturn;
 
 		#region Properties
 		public TCPServer.ServerRequestMessage ServerMessageToReturn

@@ -153,7 +153,7 @@ namespace EuropeEngulfed.NET
                         {
                             // Only the first child of each wrapper is read as the move. Any
                             // further children are ignored.
-                            combatMovesAlreadyTaken.Add(CombatMove.Deserialise(combatMoveNode.ChildNodes[0]));
+                            combatMovesAlreadyTaken.Add((CombatMove)CombatMove.Deserialise(combatMoveNode.ChildNodes[0]));
                         }
                     }
                 }

@@ -84,7 +84,7 @@ namespace EuropeEngulfed.NET
                     {
                         // Takes the first child of every wrapper as the move. A wrapper with no
                         // child passes null to CombatMove.Deserialise.
-                        combatMovesAlreadyTaken.Add(CombatMove.Deserialise(combatMoveNode.FirstChild));
+                        combatMovesAlreadyTaken.Add((CombatMove)CombatMove.Deserialise(combatMoveNode.FirstChild));
                     }
                 }
             }

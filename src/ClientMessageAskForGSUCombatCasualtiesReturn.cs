@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 
-using EuropeEngulfed.MapInfo;
+using static EuropeEngulfed.NET.MapInfo;
 
 namespace EuropeEngulfed.NET
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 
-using EuropeEngulfed.UnitTypes;
 
 namespace EuropeEngulfed.NET
 {

@@ -173,7 +173,7 @@ namespace EuropeEngulfed.NET
                     {
                         if (combatMoveNode.Name == "CombatMoveNode")
                         {
-                            combatMovesAlreadyTaken.Add(CombatMove.Deserialise(combatMoveNode.ChildNodes[0]));
+                            combatMovesAlreadyTaken.Add((CombatMove)CombatMove.Deserialise(combatMoveNode.ChildNodes[0]));
                         }
                     }
                 }

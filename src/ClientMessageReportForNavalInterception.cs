@@ -49,15 +49,11 @@ namespace EuropeEngulfed.NET
             else this.piecesLost = new List<PlayingPiece>();
         }
 
-        /// <summary>
-        /// The root element and its type attribute here are ServerMessage and ServerMessageType.
-        /// Whatever reads this message has to look for those names.
-        /// </summary>
         public override XmlNode Serialise(XmlDocument xml)
         {
-            XmlNode retVal = xml.CreateElement("ServerMessage");
+            XmlNode retVal = xml.CreateElement("ClientMessage");
 
-            XmlAttribute attrib = xml.CreateAttribute("ServerMessageType");
+            XmlAttribute attrib = xml.CreateAttribute("ClientMessageType");
             attrib.Value = "ClientMessageReportForNavalInterception";
             retVal.Attributes.Append(attrib);
 

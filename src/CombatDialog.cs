@@ -547,9 +547,9 @@ namespace EuropeEngulfed.NET
                 {
                     BlockInfo b = block;
                     if (b.block.IsArmorClass())
-                        armorStrength += b.block.CurrentStrength;
+                        armorStrength += (int)b.block.CurrentStrength;
                     else
-                        infantryStrength += b.block.CurrentStrength;
+                        infantryStrength += (int)b.block.CurrentStrength;
                 }
                 // Each local is true while the opposing side still has unhit steps of that class.
                 // Example: 4 opposing armor steps with 4 armor hits already scored makes
@@ -704,9 +704,9 @@ namespace EuropeEngulfed.NET
                 {
                     BlockInfo b = block;
                     if (b.block.IsArmorClass())
-                        armorStrength += b.block.CurrentStrength;
+                        armorStrength += (int)b.block.CurrentStrength;
                     else
-                        infantryStrength += b.block.CurrentStrength;
+                        infantryStrength += (int)b.block.CurrentStrength;
                 }
                 infantryHittingArmor = infantryStrength > numInfantryHits;
                 armorHittingInfantry = armorStrength > numArmorHits;
@@ -1245,17 +1245,17 @@ namespace EuropeEngulfed.NET
             {
                 BlockInfo b = block;
                 if (b.block.IsArmorClass())
-                    numShowingPlayerSideArmorSteps += b.block.CurrentStrength;
+                    numShowingPlayerSideArmorSteps += (int)b.block.CurrentStrength;
                 else
-                    numShowingPlayerInfantrySteps += b.block.CurrentStrength;
+                    numShowingPlayerInfantrySteps += (int)b.block.CurrentStrength;
             }
             foreach (BlockInfo block in otherPlayerSideBlocks)
             {
                 BlockInfo b = block;
                 if (b.block.IsArmorClass())
-                    numOtherPlayerSideArmorStepsAdjustedForHits += b.block.CurrentStrength;
+                    numOtherPlayerSideArmorStepsAdjustedForHits += (int)b.block.CurrentStrength;
                 else
-                    numOtherPlayerSideInfantrySteps += b.block.CurrentStrength;
+                    numOtherPlayerSideInfantrySteps += (int)b.block.CurrentStrength;
             }
             // Hits already scored against armor are removed from the other side's armor total.
             // Shown armor then points at infantry as soon as every armor step has been hit.
@@ -1426,9 +1426,9 @@ namespace EuropeEngulfed.NET
                             gsuInput++;
                         }
                     }
-                    // Ground support can be assigned only in ClearDry or LightMud weather. In
+                    // Ground support can be assigned only in Clear or LightMud weather. In
                     // other weather only un-assign and fire are offered.
-                    if (battleWeather == GameState.Weather.ClearDry || battleWeather == GameState.Weather.LightMud)
+                    if (battleWeather == GameState.Weather.Clear || battleWeather == GameState.Weather.LightMud)
                     {
                         if (activeListView.SelectedItems.Count > 0)
                         {
@@ -1542,9 +1542,9 @@ namespace EuropeEngulfed.NET
                 foreach (BlockInfo b in listOfTargetedBlocks)
                 {
                     if (b.block.IsArmorClass())
-                        numOppositionArmorSteps += b.block.CurrentStrength;
+                        numOppositionArmorSteps += (int)b.block.CurrentStrength;
                     else
-                        numOppositionInfantrySteps += b.block.CurrentStrength;
+                        numOppositionInfantrySteps += (int)b.block.CurrentStrength;
                     // The flag stays true only if every targeted block is FreeFrance or USA. It is
                     // also true when the target list is empty, because the loop never runs.
                     if (b.block.CountryOwner != MapInfo.CountryID.FreeFrance && b.block.CountryOwner != MapInfo.CountryID.USA)

@@ -342,6 +342,7 @@ namespace EuropeEngulfed.NET
             XmlAttribute breakThroughAttribute = xml.CreateAttribute("breakThroughMove");
             XmlAttribute playerAttribute = xml.CreateAttribute("player");
             XmlAttribute countryDeclaredWarOnAttribute = xml.CreateAttribute("countryBeingDeclaredWarOn");
+            XmlAttribute USSRDeclarationAttribute = xml.CreateAttribute("USSRDeclaration");
             
             // The GameTurn child is written first, and Deserialise finds it by its element name.
             moveNode.AppendChild(gameTurn.Serialise(xml));
@@ -353,12 +354,14 @@ namespace EuropeEngulfed.NET
             // Enum.Parse, and renaming an enum member breaks saved files.
             playerAttribute.Value = Enum.GetName(this.Player.GetType(),this.player);
             countryDeclaredWarOnAttribute.Value = Enum.GetName(this.CountryBeingDeclaredWarOn.GetType(), this.CountryBeingDeclaredWarOn);
+            USSRDeclarationAttribute.Value = USSRDeclarationOfWarAgainstGermany.ToString();
 
             // Associate Attributes
             moveNode.Attributes.Append(typeAttribute);
             moveNode.Attributes.Append(breakThroughAttribute);
             moveNode.Attributes.Append(playerAttribute);
             moveNode.Attributes.Append(countryDeclaredWarOnAttribute);
+            moveNode.Attributes.Append(USSRDeclarationAttribute);
             
             // Each deployment move writes its own node under countryDeploymentMoves, in list
             // order, which is the order they are read back.
@@ -387,6 +390,7 @@ namespace EuropeEngulfed.NET
                        (MapInfo.CountryID)(Enum.Parse(typeof(MapInfo.CountryID), node.Attributes["countryBeingDeclaredWarOn"].Value))
                     );
                 owMove.breakThroughMove = bool.Parse(node.Attributes["breakThroughMove"].Value);
+                owMove.USSRDeclarationOfWarAgainstGermany = bool.Parse(node.Attributes["USSRDeclaration"].Value);
 
                 // Every child of countryDeploymentMoves is treated as a DeploymentMove; a child of
                 // any other move type makes the cast throw.

@@ -575,7 +575,7 @@ namespace EuropeEngulfed.NET
         /// Compares the paths as sets, ignoring order: [A, B] and [B, A] count as the same.
         /// Different lengths never match.
         /// </summary>
-        private bool IsSeaSupplyPathTheSame( List<SeaRegion> seaSupplyPath1, List<SeaRegion> seaSupplyPath2 )
+        private static bool IsSeaSupplyPathTheSame( List<SeaRegion> seaSupplyPath1, List<SeaRegion> seaSupplyPath2 )
         {
             if ( seaSupplyPath1.Count == seaSupplyPath2.Count )
             {

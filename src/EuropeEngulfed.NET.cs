@@ -503,7 +503,7 @@ namespace EuropeEngulfed.NET
 
 				tme = new TRACKMOUSEEVENT();
 				tme.hwndTrack = ((Control) sender).Handle;
-				tme.dwFlags = (uint)TMEFlags.Hover;
+				tme.dwFlags = (uint)TME_HOVER;
 				// The cursor must rest for 1000 ms before MouseHover fires.
 				tme.dwHoverTime = 1000;
 				// cbSize must hold the marshalled struct size or the Win32 call rejects the

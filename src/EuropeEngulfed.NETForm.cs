@@ -7,36 +7,6 @@ namespace EuropeEngulfed.NET
 	partial class EuropeEngulfedNETForm : Form, IPlayer, IGameStateInfoProvider
 	{
 		#region Private Members
-		enum UIMode
-		{
-			AxisSetup,
-			AlliedSetup,
-			AxisProduction,
-			AlliedProduction,
-			AxisInitialOps,
-			AxisInitialCombatPhase,
-			AxisRetreatBeforeCombat,
-			AxisReinforceBeforeCombat,
-			AlliedInitialOps,
-			AlliedInitialCombatPhase,
-			AlliedRetreatBeforeCombat,
-			AlliedReinforceBeforeCombat,
-			AlliedBreakthroughOpsMovement,
-			AlliedBreakthroughCombat,
-			AxisBreakthroughOpsMovement,
-			AxisBreakthroughCombat,
-			Normal,
-			WaitingForNextPhase,
-			AlliedBreakthroughAirdrop,
-			AlliedCounterAttack,
-			AxisCounterAttack,
-			CombatModePassive,
-			AlliedInitialStrat,
-			DeployMode,
-			setupFirstPlayerPieces,
-			ExploitPhaseDFB,
-			ExploitAfterBreakthroughPhaseDFB
-		}
 		#endregion
 		#region Form Events
 

@@ -524,7 +524,7 @@ namespace EuropeEngulfed.NET
 
                 // Before this date an empty frontier region does not fail the check, so the list
                 // is emptied and only the block and GSU conditions apply.
-                if (this.GetCurrentGameDate() < GameTurn.GameDate.June941944)
+                if (this.GetCurrentGameDate() < GameTurn.GameDate.MayJun44)
                     emptyUpFrontRegions.Clear();
 
                 foreach (MapInfo.RegionID currentRegionID in Enum.GetValues(typeof(MapInfo.RegionID)))

@@ -213,8 +213,8 @@ namespace EuropeEngulfed.NET
 
                 currentUIMode = (defendingPlayer ==
                                  GameController.playerType.AlliedPlayer) ?
-                                UIMode.AlliedReinforceAfterCombat :
-                                UIMode.AxisReinforceAfterCombat;
+                                UIMode.AlliedReinforceBeforeCombat :
+                                UIMode.AxisReinforceBeforeCombat;
 
                 reinforceSAsSpent = initiateCombatDialog.GetReinforcementSAsSpent();
                 // A copy, so later changes to the reinforceSAsSpent field do not change the
@@ -574,8 +574,8 @@ namespace EuropeEngulfed.NET
             // Change UI
             currentUIMode = (defendingPlayer ==
                  GameController.playerType.AlliedPlayer) ?
-                UIMode.AlliedRetreatAfterCombat
-                : UIMode.AxisRetreatAfterCombat;
+                UIMode.AlliedRetreatBeforeCombat
+                : UIMode.AxisRetreatBeforeCombat;
                 
             europeEngulfedMapControl.Invalidate();
                 

@@ -630,7 +630,7 @@ namespace EuropeEngulfed.NET
                     //newGSU production moves
                     if (pm.MoveType == ProductionMove.ProductionMoveType.newGSU)
                         if (pm.ProductionRegion == regionID)
-                            if (pm.Country == MapInfo.CountryID.Britain ||
+                            if (pm.Country == MapInfo.CountryID.GreatBritain ||
                                 pm.Country == MapInfo.CountryID.USA ||
                                 pm.Country == MapInfo.CountryID.USSR ||
                                 pm.Country == MapInfo.CountryID.France)

@@ -477,5 +477,69 @@ namespace EuropeEngulfed.NET
             playingPieceBeingDragged = block;
             regionMovedFrom = fromRegion;
         }
+
+        /// <summary>
+        /// Starts the drags that begin on the map itself: a piece waiting to be deployed, a fleet
+        /// point in the fleet transfer modes, and a ground support unit of the moving side in the
+        /// operational and strategic movement modes. Blocks are picked up from the pinned
+        /// BlocksToolTip instead. The cursor leaves Default while a drag is on, which is how
+        /// europeEngulfedMapControl_MouseUp knows that one is.
+        /// </summary>
+        private void europeEngulfedMapControl_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            if (currentUIMode == UIMode.DeployMode)
+            {
+                var piece = europeEngulfedMapControl.GetPlayingPieceToDeployAtMousePoint(e.Location);
+                if (piece != null)
+                {
+                    playingPieceBeingDragged = piece;
+                    Cursor = Cursors.Hand;
+                }
+            }
+            else if (currentUIMode == UIMode.AxisFleetTransfer || currentUIMode == UIMode.AlliedFleetTransfer)
+            {
+                var seaRegion = MapInfo.RegionID.AtlanticOcean;
+                var fleetPoint = europeEngulfedMapControl.GetFleetPointAtMousePoint(ref seaRegion, e.Location);
+                if (fleetPoint != null &&
+                    (currentUIMode == UIMode.AxisFleetTransfer ? IsAxisCountry(fleetPoint.CountryOwner) : IsAlliedCountry(fleetPoint.CountryOwner)))
+                {
+                    fleetPointBeingDragged = fleetPoint;
+                    seaRegionMovedFrom = seaRegion;
+                    Cursor = Cursors.Hand;
+                }
+            }
+            else if (currentUIMode == UIMode.AxisInitialOps || currentUIMode == UIMode.AlliedInitialOps ||
+                     currentUIMode == UIMode.AxisBreakthroughOpsMovement || currentUIMode == UIMode.AlliedBreakthroughOpsMovement ||
+                     currentUIMode == UIMode.AxisInitialStrat || currentUIMode == UIMode.AlliedInitialStrat ||
+                     currentUIMode == UIMode.AxisBreakthroughStrat || currentUIMode == UIMode.AlliedBreakthroughStrat)
+            {
+                var axisMoving = currentUIMode == UIMode.AxisInitialOps || currentUIMode == UIMode.AxisBreakthroughOpsMovement ||
+                                 currentUIMode == UIMode.AxisInitialStrat || currentUIMode == UIMode.AxisBreakthroughStrat;
+                var gsuIndex = 0;
+                var regionID = MapInfo.RegionID.Albania;
+                var gsuList = europeEngulfedMapControl.GetGSUListAtMousePoint(e.Location, ref gsuIndex, ref regionID);
+                if (gsuList != null && gsuIndex >= 0 && gsuIndex < gsuList.Count &&
+                    (axisMoving ? IsAxisCountry(gsuList[gsuIndex].CountryOwner) : IsAlliedCountry(gsuList[gsuIndex].CountryOwner)))
+                {
+                    playingPieceBeingDragged = gsuList[gsuIndex];
+                    regionMovedFrom = regionID;
+                    Cursor = Cursors.Hand;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Hands a release of a block dragged out of the BlocksToolTip to the map's MouseUp
+        /// handler. The tooltip passes the release point in screen coordinates, which are turned
+        /// into the map control's own.
+        /// </summary>
+        internal void RaiseMapControlMouseUp(object sender, MouseEventArgs e)
+        {
+            var mapPoint = europeEngulfedMapControl.PointToClient(e.Location);
+            europeEngulfedMapControl_MouseUp(sender, new MouseEventArgs(e.Button, e.Clicks, mapPoint.X, mapPoint.Y, e.Delta));
+        }
     }
 }

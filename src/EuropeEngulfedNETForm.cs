@@ -248,7 +248,7 @@ namespace EuropeEngulfed.NET
             this.nextPhaseToolbarButton = new System.Windows.Forms.ToolStripButton();
             this.exitButton = new System.Windows.Forms.ToolStripButton();
             this.toolStripCurrentStatusLabel = new System.Windows.Forms.ToolStripLabel();
-            this.europeEngulfedMapControl = new MapControl(this);		// Reference ourselves for Map's IGameStateInfoProvider instance
+            this.europeEngulfedMapControl = new MapControl((IGameStateInfoProvider)this);		// Reference ourselves for Map's IGameStateInfoProvider instance
             this.settingsToolStripButton = new System.Windows.Forms.ToolStripButton();
             this.undoToolStripButton = new System.Windows.Forms.ToolStripButton();
             this.mainToolStrip.SuspendLayout();
@@ -279,7 +279,7 @@ namespace EuropeEngulfed.NET
             this.nextPhaseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.nextPhaseButton.Cursor = System.Windows.Forms.Cursors.Hand;
             this.nextPhaseButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.nextPhaseButton.Image = Resources.NextPhase;
+            this.nextPhaseButton.Image = Properties.Resources.NextPhase;
             this.nextPhaseButton.Location = new System.Drawing.Point(285, 285);
             this.nextPhaseButton.Name = "nextPhaseButton";
             this.nextPhaseButton.Size = new System.Drawing.Size(SCROLLBAR_WIDTH, SCROLLBAR_WIDTH);
@@ -311,7 +311,7 @@ namespace EuropeEngulfed.NET
             // newCampaignButton
             // 
             this.newCampaignButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.newCampaignButton.Image = Resources.Pistol;
+            this.newCampaignButton.Image = Properties.Resources.Pistol;
             this.newCampaignButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.newCampaignButton.Name = "newCampaignButton";
             this.newCampaignButton.Size = new System.Drawing.Size(23, 22);
@@ -322,7 +322,7 @@ namespace EuropeEngulfed.NET
             // 
             this.saveButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.saveButton.Enabled = false;
-            this.saveButton.Image = Resources.save;
+            this.saveButton.Image = Properties.Resources.save;
             this.saveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.saveButton.Name = "saveButton";
             this.saveButton.Size = new System.Drawing.Size(23, 22);
@@ -332,7 +332,7 @@ namespace EuropeEngulfed.NET
             // loadButton
             // 
             this.loadButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.loadButton.Image = Resources.load;
+            this.loadButton.Image = Properties.Resources.load;
             this.loadButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.loadButton.Name = "loadButton";
             this.loadButton.Size = new System.Drawing.Size(23, 22);
@@ -342,7 +342,7 @@ namespace EuropeEngulfed.NET
             // zoomInButton
             // 
             this.zoomInButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.zoomInButton.Image = Resources.zoomin;
+            this.zoomInButton.Image = Properties.Resources.zoomin;
             this.zoomInButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.zoomInButton.Name = "zoomInButton";
             this.zoomInButton.Size = new System.Drawing.Size(23, 22);
@@ -352,7 +352,7 @@ namespace EuropeEngulfed.NET
             // zoomOutButton
             // 
             this.zoomOutButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.zoomOutButton.Image = Resources.zoomout;
+            this.zoomOutButton.Image = Properties.Resources.zoomout;
             this.zoomOutButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.zoomOutButton.Name = "zoomOutButton";
             this.zoomOutButton.Size = new System.Drawing.Size(23, 22);
@@ -370,7 +370,7 @@ namespace EuropeEngulfed.NET
             this.viewGermanForcePoolToolStripMenuItem,
             this.viewItalianForcePoolToolStripMenuItem});
             this.forcePooltoolStripDropDownButton.Enabled = false;
-            this.forcePooltoolStripDropDownButton.Image = Resources.forcepool;
+            this.forcePooltoolStripDropDownButton.Image = Properties.Resources.forcepool;
             this.forcePooltoolStripDropDownButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.forcePooltoolStripDropDownButton.Name = "forcePooltoolStripDropDownButton";
             this.forcePooltoolStripDropDownButton.Size = new System.Drawing.Size(29, 22);
@@ -378,7 +378,7 @@ namespace EuropeEngulfed.NET
             // 
             // viewFrenchForcePoolToolStripMenuItem
             // 
-            this.viewFrenchForcePoolToolStripMenuItem.Image = Resources.Flag_of_France;
+            this.viewFrenchForcePoolToolStripMenuItem.Image = Properties.Resources.Flag_of_France;
             this.viewFrenchForcePoolToolStripMenuItem.Name = "viewFrenchForcePoolToolStripMenuItem";
             this.viewFrenchForcePoolToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.viewFrenchForcePoolToolStripMenuItem.Text = "View French Force Pool";
@@ -386,7 +386,7 @@ namespace EuropeEngulfed.NET
             // 
             // viewUKForcePoolToolStripMenuItem
             // 
-            this.viewUKForcePoolToolStripMenuItem.Image = Resources.UKFlag;
+            this.viewUKForcePoolToolStripMenuItem.Image = Properties.Resources.UKFlag;
             this.viewUKForcePoolToolStripMenuItem.Name = "viewUKForcePoolToolStripMenuItem";
             this.viewUKForcePoolToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.viewUKForcePoolToolStripMenuItem.Text = "View UK Force Pool";
@@ -394,7 +394,7 @@ namespace EuropeEngulfed.NET
             // 
             // viewUSForcePoolToolStripMenuItem
             // 
-            this.viewUSForcePoolToolStripMenuItem.Image = Resources.USAFlag;
+            this.viewUSForcePoolToolStripMenuItem.Image = Properties.Resources.USAFlag;
             this.viewUSForcePoolToolStripMenuItem.Name = "viewUSForcePoolToolStripMenuItem";
             this.viewUSForcePoolToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.viewUSForcePoolToolStripMenuItem.Text = "View US Force Pool";
@@ -402,7 +402,7 @@ namespace EuropeEngulfed.NET
             // 
             // viewUSSRForcePoolToolStripMenuItem
             // 
-            this.viewUSSRForcePoolToolStripMenuItem.Image = Resources.USSRFlag;
+            this.viewUSSRForcePoolToolStripMenuItem.Image = Properties.Resources.USSRFlag;
             this.viewUSSRForcePoolToolStripMenuItem.Name = "viewUSSRForcePoolToolStripMenuItem";
             this.viewUSSRForcePoolToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.viewUSSRForcePoolToolStripMenuItem.Text = "View USSR Force Pool";
@@ -410,7 +410,7 @@ namespace EuropeEngulfed.NET
             // 
             // viewGermanForcePoolToolStripMenuItem
             // 
-            this.viewGermanForcePoolToolStripMenuItem.Image = Resources.NaziFlag;
+            this.viewGermanForcePoolToolStripMenuItem.Image = Properties.Resources.NaziFlag;
             this.viewGermanForcePoolToolStripMenuItem.Name = "viewGermanForcePoolToolStripMenuItem";
             this.viewGermanForcePoolToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.viewGermanForcePoolToolStripMenuItem.Text = "View German Force Pool";
@@ -418,7 +418,7 @@ namespace EuropeEngulfed.NET
             // 
             // viewItalianForcePoolToolStripMenuItem
             // 
-            this.viewItalianForcePoolToolStripMenuItem.Image = Resources.italianFascistFlag;
+            this.viewItalianForcePoolToolStripMenuItem.Image = Properties.Resources.italianFascistFlag;
             this.viewItalianForcePoolToolStripMenuItem.Name = "viewItalianForcePoolToolStripMenuItem";
             this.viewItalianForcePoolToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.viewItalianForcePoolToolStripMenuItem.Text = "View Italian Force Pool";
@@ -427,7 +427,7 @@ namespace EuropeEngulfed.NET
             // historyToolStripButton
             // 
             this.historyToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.historyToolStripButton.Image = Resources.history;
+            this.historyToolStripButton.Image = Properties.Resources.history;
             this.historyToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.historyToolStripButton.Name = "historyToolStripButton";
             this.historyToolStripButton.Size = new System.Drawing.Size(23, 22);
@@ -437,7 +437,7 @@ namespace EuropeEngulfed.NET
             // nextPhaseToolbarButton
             // 
             this.nextPhaseToolbarButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.nextPhaseToolbarButton.Image = Resources.NextPhase;
+            this.nextPhaseToolbarButton.Image = Properties.Resources.NextPhase;
             this.nextPhaseToolbarButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.nextPhaseToolbarButton.Name = "nextPhaseButton";
             this.nextPhaseToolbarButton.Size = new System.Drawing.Size(23, 22);
@@ -447,7 +447,7 @@ namespace EuropeEngulfed.NET
             // exitButton
             // 
             this.exitButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.exitButton.Image = Resources.exit;
+            this.exitButton.Image = Properties.Resources.exit;
             this.exitButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.exitButton.Name = "exitButton";
             this.exitButton.Size = new System.Drawing.Size(23, 22);
@@ -497,7 +497,7 @@ namespace EuropeEngulfed.NET
             // settingsToolStripButton
             // 
             this.settingsToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.settingsToolStripButton.Image = Resources.settings;
+            this.settingsToolStripButton.Image = Properties.Resources.settings;
             this.settingsToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.settingsToolStripButton.Name = "toolStripButton1";
             this.settingsToolStripButton.Size = new System.Drawing.Size(23, 22);
@@ -507,7 +507,7 @@ namespace EuropeEngulfed.NET
             // undoToolStripButton
             // 
             this.undoToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.undoToolStripButton.Image = Resources.undo;
+            this.undoToolStripButton.Image = Properties.Resources.undo;
             this.undoToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.undoToolStripButton.Name = "undoToolStripButton";
             this.undoToolStripButton.Size = new System.Drawing.Size(23, 22);

@@ -96,6 +96,7 @@ namespace EuropeEngulfed.NET
             capturedAttr.Value = withoutTransport.ToString();
             node.Attributes.Append(countryAttr);
             node.Attributes.Append(capturedAttr);
+            ((System.Xml.XmlElement)node).SetAttribute("OOS", OutOfSupplyState.ToString());
             return (node);
         }
 
@@ -110,6 +111,7 @@ namespace EuropeEngulfed.NET
                 // value is read.
                 fleetPoint = new FleetPoint((MapInfo.CountryID)Enum.Parse(typeof(MapInfo.CountryID), node.Attributes["Country"].Value));
                 fleetPoint.withoutTransport = Boolean.Parse(node.Attributes["WithoutTransport"].Value);
+                fleetPoint.OutOfSupplyState = (OOSState)Enum.Parse(typeof(OOSState), node.Attributes["OOS"].Value);
             }
             // A node of any other name yields null, not an exception.
             return (fleetPoint);

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using EuropeEngulfed.NET.GameTurn;
-using EuropeEngulfed.NET.MapInfo;
+using static EuropeEngulfed.NET.GameTurn;
+using static EuropeEngulfed.NET.MapInfo;
 using System.Xml;
 
 
@@ -129,7 +129,7 @@ namespace EuropeEngulfed.NET
 		{
 			// Only fleets of these four countries can be transferred. Every other country falls
 			// through to "Invalid fleet to move".
-			if (CountryOfFleet == CountryID.France || CountryOfFleet == CountryID.Britain 
+			if (CountryOfFleet == CountryID.France || CountryOfFleet == CountryID.GreatBritain 
 				|| CountryOfFleet == CountryID.Italy || CountryOfFleet == CountryID.Germany)
 			{
 				// Set before the switch so that every early false inside it reports non-adjacency.
@@ -324,7 +324,7 @@ namespace EuropeEngulfed.NET
 				&& node.Name == "Move")
 			{
 				//Get the game turn
-				GameTurn.GameTurn gameTurn = GameTurn.GameTurn.Deserialise(node.SelectSingleNode("GameTurn"));
+				GameTurn gameTurn = GameTurn.Deserialise(node.SelectSingleNode("GameTurn"));
 
 				//Create an return a new FleetTransferMove object
 				FleetTransferMove move = new FleetTransferMove(gameTurn.CurrentGameDate, 

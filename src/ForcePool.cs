@@ -195,7 +195,7 @@ namespace EuropeEngulfed.NET
                 switch (blockType)
                 {
                     case Block.BlockType.militia:
-                        if ((countryOwner == MapInfo.CountryID.BalticStates) || (countryOwner == MapInfo.CountryID.Germany))
+                        if ((countryOwner == MapInfo.CountryID.BalticStates) || (countryOwner == MapInfo.CountryID.Germany) || (countryOwner == MapInfo.CountryID.GreatBritain))
                         {
                             if (maxStrength <= 2)
                                 return true;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using MapInfo;
+using static EuropeEngulfed.NET.MapInfo;
 using System.Windows.Forms;
-using GameTurn;
+using static EuropeEngulfed.NET.GameTurn;
 
 namespace EuropeEngulfed.NET
 {

@@ -93,7 +93,7 @@ namespace EuropeEngulfed.NET
                                             LandToLandAdjacency landToLandAdjacency =
                                                 (LandToLandAdjacency)edge.Data;
 
-                                            if (landToLandAdjacency.ConnectionType == LandToLandAdjacency.LandConnectionType.Open
+                                            if (landToLandAdjacency.ConnectionType == LandToLandAdjacency.LandConnectionType.Normal
                                                 || landToLandAdjacency.ConnectionType == LandToLandAdjacency.LandConnectionType.River
                                                 || landToLandAdjacency.ConnectionType == LandToLandAdjacency.LandConnectionType.Straits)
                                             {

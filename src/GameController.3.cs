@@ -869,11 +869,11 @@ namespace EuropeEngulfed.NET
             // These fixed rules override whatever the region scan added. A USA not at war gets 0.
             if (!currentEuropeEngulfedGameState.IsNationAtWar(MapInfo.CountryID.USA))
                 currentEuropeEngulfedGameState.CurrentUSAWERPs = 0;
-            // In NovDev39 the USSR gets 0. Before Jun41 a USSR not at war gets a flat 9, and after
+            // In NovDev39 the USSR gets 0. Before MayJun41 a USSR not at war gets a flat 9, and after
             // that a flat 17. A USSR at war keeps its scanned total plus 17.
             if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate == GameTurn.GameDate.NovDev39)
                 currentEuropeEngulfedGameState.CurrentUSSRWERPs = 0;
-            else if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate < GameTurn.GameDate.Jun41
+            else if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate < GameTurn.GameDate.MayJun41
                 && !currentEuropeEngulfedGameState.IsNationAtWar(MapInfo.CountryID.USSR))
                 currentEuropeEngulfedGameState.CurrentUSSRWERPs = 9;
             else if (!currentEuropeEngulfedGameState.IsNationAtWar(MapInfo.CountryID.USSR))

@@ -205,7 +205,7 @@ namespace EuropeEngulfed.NET
 								{
 									if ((landregionstate.AnyAxisBlocksRemaining(currentEuropeEngulfedGameState) == false)
 										|| (landregionstate.AnyAlliedBlocksRemaining(currentEuropeEngulfedGameState) == true))
-											(currentEuropeEngulfedGameState.GetRegionState(region.RegionID)).CountryControl = MapInfo.CountryID.GreatBritain;
+											landregionstate.CountryControl = MapInfo.CountryID.GreatBritain;
 								}
                                 // Brest Litovsk and Lvov keep their current control
                                 else if ((region.RegionID == MapInfo.RegionID.BrestLitovsk) || (region.RegionID == MapInfo.RegionID.Lvov))
@@ -214,7 +214,7 @@ namespace EuropeEngulfed.NET
 								else
 								{
 									if (landregionstate.AnyAlliedBlocksRemaining(currentEuropeEngulfedGameState) == false)
-											(currentEuropeEngulfedGameState.GetRegionState(region.RegionID)).CountryControl = MapInfo.CountryID.Germany;
+											landregionstate.CountryControl = MapInfo.CountryID.Germany;
 								}
 							}
 							else // Axis country being conquered

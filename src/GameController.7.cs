@@ -564,7 +564,7 @@ namespace EuropeEngulfed.NET
 		{
 			// Escort upgrades depend only on the game date, from August 1942 onward, not on any
 			// production or research state.
-			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= GameDate.August1942)
+			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= GameDate.JulAug42)
 				return true;
 			else
 				return false;
@@ -573,7 +573,7 @@ namespace EuropeEngulfed.NET
 		public virtual bool AreAlliedBombersUpgraded()
 		{
 			// Bomber upgrades depend only on the game date, from January 1942 onward.
-			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= GameDate.January1942)
+			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= GameDate.JanFeb42)
 				return true;
 			else
 				return false;
@@ -606,7 +606,7 @@ namespace EuropeEngulfed.NET
 			// points. The side checked is the enemy's: the Allied player is forced by German
 			// bombers, the Axis player by Western Allied bombers. For example, 7 German bomber
 			// points in light mud force an Allied interception, but not in clear weather.
-			if ((currentEuropeEngulfedGameState.CurrentWesternZoneWeather == GameState.Weather.HeavyMud) ||
+			if ((currentEuropeEngulfedGameState.CurrentWesternZoneWeather == GameState.Weather.Mud) ||
 				(currentEuropeEngulfedGameState.CurrentWesternZoneWeather == GameState.Weather.LightMud))
 			{
 				if (player == playerType.AlliedPlayer)

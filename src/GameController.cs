@@ -464,7 +464,7 @@ namespace EuropeEngulfed.NET
 
 
             // one last check at the end to see if ploesti restrictions are in effect
-            if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= GameTurn.TurnDate.GameDate_June_1942_1)
+            if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= GameTurn.GameDate.MayJun42)
             {
                 // From June 1942 on, the Ploesti restriction applies. It is lifted only when
                 // Germany's net reaches Ploesti and an Axis country controls it. The ContainsKey

@@ -2198,6 +2198,9 @@ namespace EuropeEngulfed.NET
                 case MapInfo.CountryID.Italy:
                 case MapInfo.CountryID.Finland:
                 case MapInfo.CountryID.BalticStates:
+                case MapInfo.CountryID.None:
+                case MapInfo.CountryID.Neutral:
+                case MapInfo.CountryID.AlliedMinorPower:
                     return false;
                 default:
                     return countriesJoinedAllies[countryID];
@@ -2231,6 +2234,9 @@ namespace EuropeEngulfed.NET
                 case MapInfo.CountryID.Yugoslavia:
                 case MapInfo.CountryID.Greece:
                 case MapInfo.CountryID.Turkey:
+                case MapInfo.CountryID.None:
+                case MapInfo.CountryID.Neutral:
+                case MapInfo.CountryID.AlliedMinorPower:
                     return false;
                 default:
                     return !countriesJoinedAllies[countryID];

@@ -48,9 +48,7 @@ namespace EuropeEngulfed.NET {
             result.Attributes.Append(attr);
 
             XmlNode oosNode = xml.CreateElement("OOS");
-            // Writes the OutOfSupply value, not OutOfSupplyState, so the OOS text written here has
-            // to parse back through one of the two branches in Deserialise.
-            oosNode.InnerText = OutOfSupply.ToString();
+            oosNode.InnerText = OutOfSupplyState.ToString();
             result.AppendChild(oosNode);
 
             return result;

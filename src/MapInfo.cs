@@ -192,7 +192,10 @@ namespace EuropeEngulfed.NET
             Yugoslavia,
             Bulgaria,
             Greece,
-            Turkey
+            Turkey,
+            None,
+            Neutral,
+            AlliedMinorPower
         }
 
         private static Graph<Region, Adjacency> europeEngulfedMapRegion;
@@ -1680,7 +1683,7 @@ namespace EuropeEngulfed.NET
                 bool attackerOccupied;
                 bool defenderOccupied;
 
-                if (player == GameController.playerType.Axis)
+                if (player == GameController.playerType.AxisPlayer)
                     attackerOccupied = gameInfoProvider.IsAxisCountry(gameInfoProvider.GetRegionControl(regionID1));
                 else
                     attackerOccupied = gameInfoProvider.IsAlliedCountry(gameInfoProvider.GetRegionControl(regionID1));
@@ -1703,7 +1706,7 @@ namespace EuropeEngulfed.NET
                         case RegionID.Gibraltar: defenderRegionID = RegionID.Andalucia; break;
                     }
 
-                    if (player == GameController.playerType.Axis)
+                    if (player == GameController.playerType.AxisPlayer)
                     {
                         // The Axis player is blocked by any Allied block in the paired region, and
                         // the Allied player by any Axis block.
@@ -1717,7 +1720,7 @@ namespace EuropeEngulfed.NET
                     // Both conditions must hold: the paired region is controlled by the player's
                     // side, and it has no enemy blocks. Otherwise control falls through to the
                     // final false.
-                    if ((player == GameController.playerType.Axis ? gameInfoProvider.IsAxisCountry(gameInfoProvider.GetRegionControl(defenderRegionID)) : gameInfoProvider.IsAlliedCountry(gameInfoProvider.GetRegionControl(defenderRegionID))) && !defenderOccupied )
+                    if ((player == GameController.playerType.AxisPlayer ? gameInfoProvider.IsAxisCountry(gameInfoProvider.GetRegionControl(defenderRegionID)) : gameInfoProvider.IsAlliedCountry(gameInfoProvider.GetRegionControl(defenderRegionID))) && !defenderOccupied )
                     {
                         // The result now depends only on whether the paired region touches the
                         // other argument. For example, Leningrad to VelikiyeLuki becomes the
@@ -1737,7 +1740,7 @@ namespace EuropeEngulfed.NET
                 bool attackerOccupied;
                 bool defenderOccupied;
 
-                if (player == GameController.playerType.Axis)
+                if (player == GameController.playerType.AxisPlayer)
                     attackerOccupied = gameInfoProvider.IsAxisCountry(gameInfoProvider.GetRegionControl(regionID2));
                 else
                     attackerOccupied = gameInfoProvider.IsAlliedCountry(gameInfoProvider.GetRegionControl(regionID2));
@@ -1756,7 +1759,7 @@ namespace EuropeEngulfed.NET
                         case RegionID.Gibraltar: defenderRegionID = RegionID.Andalucia; break;
                     }
 
-                    if (player == GameController.playerType.Axis)
+                    if (player == GameController.playerType.AxisPlayer)
                     {
                         defenderOccupied = (gameInfoProvider.GetRegionsAlliedBlockList(defenderRegionID).Count > 0);
                     }
@@ -1765,7 +1768,7 @@ namespace EuropeEngulfed.NET
                         defenderOccupied = (gameInfoProvider.GetRegionsAxisBlockList(defenderRegionID).Count > 0);
                     }
 
-                    if ((player == GameController.playerType.Axis ? gameInfoProvider.IsAxisCountry(gameInfoProvider.GetRegionControl(defenderRegionID)) : gameInfoProvider.IsAlliedCountry(gameInfoProvider.GetRegionControl(defenderRegionID))) && !defenderOccupied)
+                    if ((player == GameController.playerType.AxisPlayer ? gameInfoProvider.IsAxisCountry(gameInfoProvider.GetRegionControl(defenderRegionID)) : gameInfoProvider.IsAlliedCountry(gameInfoProvider.GetRegionControl(defenderRegionID))) && !defenderOccupied)
                     {
                         return MapInfo.AreRegionsAdjacent(defenderRegionID, regionID1);
                     }

@@ -204,7 +204,7 @@ namespace EuropeEngulfed.NET {
                                 // Germans may enter Lebanon from August 15, 1942 onwards. Germans
                                 // may also enter any Vichy area once Italy is conquered. Every
                                 // other case goes on to the test below.
-                                if (toRegion != MapInfo.RegionID.Lebanon || gameInfoProvider.GetCurrentGameDate() < GameTurn.GameDate.August_15_1942 || piece.CountryOwner != MapInfo.CountryID.Germany) {
+                                if (toRegion != MapInfo.RegionID.Lebanon || gameInfoProvider.GetCurrentGameDate() < GameTurn.GameDate.JulAug42 || piece.CountryOwner != MapInfo.CountryID.Germany) {
                                     if (!gameInfoProvider.IsNationConquered(MapInfo.CountryID.Italy) || piece.CountryOwner != MapInfo.CountryID.Germany) {
                                         // The search stops at the first Axis block that is in
                                         // supply in any listed Atlantic or northwest area. Germans
@@ -235,7 +235,7 @@ namespace EuropeEngulfed.NET {
                                                 break;
                                             }
                                         }
-                                        if (gameInfoProvider.GetCurrentGameDate() < GameTurn.GameDate.June_1_1942 || !campfireFound || piece.CountryOwner != MapInfo.CountryID.Germany) {
+                                        if (gameInfoProvider.GetCurrentGameDate() < GameTurn.GameDate.MayJun42 || !campfireFound || piece.CountryOwner != MapInfo.CountryID.Germany) {
                                             rule = "Until the Germans are allowed to occupy Vichy (After 1942 or in 1941 if the allies have a beachhead on the Atlantic Coast), Axis Units may not enter Vichy France. See 9.527.";
                                             return false;
                                         }

@@ -597,7 +597,7 @@ namespace EuropeEngulfed.NET
                     if (Country == MapInfo.CountryID.Germany)
                         gameState.GermanBomberPoints += (uint)numBought;
                     else 
-                        if (Country == MapInfo.CountryID.UK || Country == MapInfo.CountryID.USA)
+                        if (Country == MapInfo.CountryID.GreatBritain || Country == MapInfo.CountryID.USA)
                             gameState.WesternAlliedBomberPoints += (uint)numBought;
                     break;
 
@@ -605,7 +605,7 @@ namespace EuropeEngulfed.NET
                     if (Country == MapInfo.CountryID.Germany)
                         gameState.GermanFighterPoints += (uint)numBought;
                     else 
-                        if (Country == MapInfo.CountryID.UK || Country == MapInfo.CountryID.USA)
+                        if (Country == MapInfo.CountryID.GreatBritain || Country == MapInfo.CountryID.USA)
                             gameState.WesternAlliedFighterPoints += (uint)numBought;
                     break;
 

@@ -38,20 +38,18 @@ namespace EuropeEngulfed.NET
         }
 
         /// <summary>
-        /// Tries to connect only when the constructor's attempt failed. A success here is not
-        /// stored in the connected field, so Connected can stay false after this returns true.
+        /// Tries to connect only when the constructor's attempt failed, and on success fetches the
+        /// server's game state as the constructor does.
         /// </summary>
         public bool Connect()
         {
             if (!connected)
             {
-                if (clientConnection.Connect())
-                    return true;
-                else
-                    return false;
+                connected = clientConnection.Connect();
+                if (connected)
+                    currentEuropeEngulfedGameState = this.clientConnection.GetLatestGameState(TCPClient.UNKNOWN_GAME_DATE);
             }
-            else
-                return true; //already connected
+            return connected;
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace EuropeEngulfed.NET
         {
             Bitmap blockpicture = new Bitmap(PlayingPieceGraphics.GetBlockSize().Width, PlayingPieceGraphics.GetBlockSize().Height);
             Graphics g = Graphics.FromImage(blockpicture);
-            PlayingPieceGraphics.PaintBlock(g, blocksRemoved[(PictureBox)sender].block, new Point(PlayingPieceGraphics.GetBlockSize().Width / 2, PlayingPieceGraphics.GetBlockSize().Height / 2), 1.0f, false);
+            PlayingPieceGraphics.PaintBlock(g, blocksRemoved[(PictureBox)sender].block, new Point(PlayingPieceGraphics.GetBlockSize().Width / 2, PlayingPieceGraphics.GetBlockSize().Height / 2), 1, false);
 
             if (!blocksRemoved[(PictureBox)sender].removed)
             {

@@ -80,7 +80,7 @@ namespace EuropeEngulfed.NET
                 if (child.Name == "CombatMovesAlreadyTaken")
                     foreach (XmlNode grandchild in child)
                         if (grandchild.Name == "CombatMoveNode")
-                            combatMovesAlreadyTaken.Add(CombatMove.Deserialise(grandchild.ChildNodes[0]));
+                            combatMovesAlreadyTaken.Add((CombatMove)CombatMove.Deserialise(grandchild.ChildNodes[0]));
             }
             return new ServerMessageAskDefenderForCounterAttack(defendingPlayer, battleRegion, combatMovesAlreadyTaken);
         }

@@ -20,9 +20,7 @@ namespace EuropeEngulfed.NET
             XmlNode serverMessage = xml.CreateElement("ServerMessage");
 
             XmlAttribute serverMessageType = xml.CreateAttribute("ServerMessageType");
-            // The type attribute written here is the one for fleet point transfers, so whatever
-            // reads this attribute will see it as that message.
-            serverMessageType.Value = "ServerMessageDoFleetPointTransfers";
+            serverMessageType.Value = "ServerMessageDoAxisRedeploymentOfSovietUpFrontDefenses";
             serverMessage.Attributes.Append(serverMessageType);
 
             return serverMessage;

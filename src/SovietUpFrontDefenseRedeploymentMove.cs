@@ -91,10 +91,10 @@ namespace EuropeEngulfed.NET
 
 
                 //if before present second stage, can't be empty
-                if ((int)gameTurn.CurrentGameDate < (int)MapInfo.MapDate.BarbarossaSecondStage)
+                if ((int)gameTurn.CurrentGameDate < (int)GameTurn.GameDate.MayJun44)
                     emptyUpFrontRegions.Clear();
 
-                // Before the BarbarossaSecondStage date an empty frontier region is not held
+                // Before MayJun44 an empty frontier region is not held
                 // against the Axis, so the list is cleared.
                 LandRegion lr;
 

@@ -1700,7 +1700,7 @@ namespace EuropeEngulfed.NET {
 			GameState.Weather currentWeather = currentWesternWeather;
 
 			// Figure out the modifier
-			bool winterWeatherModifier = (currentWeather == GameState.Weather.Winter || currentWeather == GameState.Weather.LightMud);
+			bool winterWeatherModifier = (currentWeather == GameState.Weather.Snow || currentWeather == GameState.Weather.LightMud);
 
 			// Figure out number of times to roll the dice
 			int numberOfRolls = 0;

@@ -107,7 +107,7 @@ namespace EuropeEngulfed.NET
             respondInfobuffer = new byte[500];
 
             listenSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp); 
-            IPAddress hostip = Dns.Resolve(Dns.GetHostName()).AddressList[0]; 
+            IPAddress hostip = IPAddress.Any;
             IPEndPoint endpoint = new IPEndPoint(hostip, EENET_Port); 
             listenSocket.Bind(endpoint);
 

@@ -191,7 +191,7 @@ namespace EuropeEngulfed.NET
                                 // selectedSeaPathIndex names the route this unit already holds.
                                 if (item.state == SupplySelectionDialog.supplySelectionItemState.suppliedBySea)
                                 {
-                                    if (item.seaRegionPaths[item.selectedSeaPathIndex].seaRegionPath.Contains(MapInfo.GetRegion(MapInfo.RegionID.AtlanticOcean)))
+                                    if (item.seaRegionPaths[item.selectedSeaPathIndex].seaRegionPath.Contains((SeaRegion)MapInfo.GetRegion(MapInfo.RegionID.AtlanticOcean)))
                                     {
                                         if (item.seaRegionPaths[item.selectedSeaPathIndex].fromBeachHead)
                                             points = 2;
@@ -216,7 +216,7 @@ namespace EuropeEngulfed.NET
                                 points = 0;
                                 if (item.state == SupplySelectionDialog.supplySelectionItemState.suppliedBySea)
                                 {
-                                    if (item.seaRegionPaths[item.selectedSeaPathIndex].seaRegionPath.Contains(MapInfo.GetRegion(MapInfo.RegionID.MediteraneanSea)))
+                                    if (item.seaRegionPaths[item.selectedSeaPathIndex].seaRegionPath.Contains((SeaRegion)MapInfo.GetRegion(MapInfo.RegionID.MediteraneanSea)))
                                     {
                                         if (item.seaRegionPaths[item.selectedSeaPathIndex].fromBeachHead)
                                             points = 2;
@@ -238,7 +238,7 @@ namespace EuropeEngulfed.NET
                                 points = 0;
                                 if (item.state == SupplySelectionDialog.supplySelectionItemState.suppliedBySea)
                                 {
-                                    if (item.seaRegionPaths[item.selectedSeaPathIndex].seaRegionPath.Contains(MapInfo.GetRegion(MapInfo.RegionID.AtlanticOcean)))
+                                    if (item.seaRegionPaths[item.selectedSeaPathIndex].seaRegionPath.Contains((SeaRegion)MapInfo.GetRegion(MapInfo.RegionID.AtlanticOcean)))
                                     {
                                         if (item.seaRegionPaths[item.selectedSeaPathIndex].fromBeachHead)
                                             points = 2;
@@ -257,7 +257,7 @@ namespace EuropeEngulfed.NET
                                 points = 0;
                                 if (item.state == SupplySelectionDialog.supplySelectionItemState.suppliedBySea)
                                 {
-                                    if (item.seaRegionPaths[item.selectedSeaPathIndex].seaRegionPath.Contains(MapInfo.GetRegion(MapInfo.RegionID.MediteraneanSea)))
+                                    if (item.seaRegionPaths[item.selectedSeaPathIndex].seaRegionPath.Contains((SeaRegion)MapInfo.GetRegion(MapInfo.RegionID.MediteraneanSea)))
                                     {
                                         if (item.seaRegionPaths[item.selectedSeaPathIndex].fromBeachHead)
                                             points = 2;
