@@ -19,14 +19,9 @@ namespace EuropeEngulfed.NET.Tests
         const D Date = D.SepOct39;
         const P Axis = P.AxisPlayerTurn;
 
-        static void InitialiseMap()
-        {
-            TestGame.Start();
-        }
-
         static GameState Campaign()
         {
-            InitialiseMap();
+            TestGame.Start();
             GameState state = new GameState();
             state.Setup39Campaign();
             return state;
@@ -47,6 +42,7 @@ namespace EuropeEngulfed.NET.Tests
                     CombatMove combat = new CombatMove(Date, Axis, S.InitialCombat, R.Warsaw, GameController.playerType.AxisPlayer);
                     combat.AssignLoss(German(4), 1);
                     combat.AddRetreatBeforeCombatMove(new SpendSAForRetreatWithoutRearGuard(Date, Axis, S.InitialCombat, R.Warsaw, C.Poland));
+                    combat.AddCounterAttackMove(new MovePieceOperationalMove(Date, Axis, S.InitialCombat, new InfantryBlock(C.Poland, 3), R.Warsaw, R.EastPrussia, false));
                     combat.SetCounterAttackingSAsSpent(new List<C> { C.Poland });
                     return combat;
                 case "SupplyBySea":
@@ -93,7 +89,7 @@ namespace EuropeEngulfed.NET.Tests
         [InlineData("SpendSAForRetreat")]
         public void AMoveOfEachKindRoundTripsThroughMoveDeserialise(string kind)
         {
-            InitialiseMap();
+            TestGame.Start();
             Move move = Build(kind);
             XmlDocument xml = new XmlDocument();
             XmlNode written = move.Serialise(xml);
