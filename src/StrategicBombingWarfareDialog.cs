@@ -1481,7 +1481,10 @@ namespace EuropeEngulfed.NET {
 			// skip to flak fire section
 			else {
 				// With no interception, the escort and interceptor stages are skipped and the flak
-				// stage is shown directly.
+				// fires at once; as in the branch above, the button and Close wait for the results.
+				closeButton.Enabled = false;
+				StrategicBombingButton.Enabled = false;
+				ResolveFlakFire();
 				DoFlakFire();
 			}
 		} // end StrategicBombingButton_Click

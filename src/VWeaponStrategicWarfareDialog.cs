@@ -172,6 +172,7 @@ namespace EuropeEngulfed.NET
                 V1sLaunchedhScrollBar.Maximum = numTotalV1s;
                 V1sLaunchedhScrollBar.Value = numV1sLaunched;
                 V1sLaunchedhScrollBar.Enabled = false;
+                numFighterLabel.Text = numFigthers.ToString();
                 numV1FiredUponByFightersLabel.Text = V1sLaunchedhScrollBar.Value.ToString();
                 numV1sNotLaunchedLabel.Text = (numTotalV1s - V1sLaunchedhScrollBar.Value).ToString();
                 numFighterHitsLabel.Text = NumV1sShotDownByFighters.ToString();
