@@ -152,7 +152,7 @@ namespace EuropeEngulfed.NET
 				// reset the steps that remain.
 				if (productionInfo.instituteRussianEmergency && !alliedProduction.instituteRussianEmergency)
 				{
-					russianEmergencyConscriptionSteps = SMALL_SCROLL_CHANGE;
+					russianEmergencyConscriptionSteps = ProductionMove.RUSSIAN_EMERGENCYCONSCRIPTION_TURN1;
 				}
 				alliedProduction = frm.productionInfo;
 				SetAlliedRemaingWERPSAndSpecialActions ();
@@ -631,7 +631,7 @@ namespace EuropeEngulfed.NET
 			int remainingItalianSpecialActions = startingItalianSpecialActions + axisProduction.italianSpecialActions;
 			int remainingGermanWERPS = 
 				germanInitialWERPS - (axisProduction.bombers * 5) - (axisProduction.fighters * 3) - (axisProduction.germanFleetBuild ? 10 : 0) - 
-				(axisProduction.germanSpecialActions * 5) - axisProduction.italyLoan - axisProduction.UBoats - (axisProduction.V1 / 2) - axisProduction.V1 - strategicWarfareLosses -
+				(axisProduction.germanSpecialActions * 5) - axisProduction.italyLoan - axisProduction.UBoats - (axisProduction.V1 / 2) - axisProduction.V2 - strategicWarfareLosses -
 				germanFleetMaintenance - (axisProduction.germanFlakBuild ? 10 : 0);
 			// The Italy loan moves WERPs from Germany to Italy, so it is subtracted above and
 			// added here. The two totals together do not change.

@@ -332,7 +332,7 @@ namespace EuropeEngulfed.NET
             }
 
             List<PlayingPiece> newUnitsForcePool;
-            if (contextMenuCountryID == MapInfo.CountryID.AlliedMinorPower
+            if (contextMenuCountryID == MapInfo.CountryID.GreatBritain
                 || contextMenuCountryID == MapInfo.CountryID.France
                 )
             {
@@ -425,7 +425,7 @@ namespace EuropeEngulfed.NET
                         }
                     }
                     else if (tmpPlayingPiece.CountryOwner == MapInfo.CountryID.USA
-                              || tmpPlayingPiece.CountryOwner == MapInfo.CountryID.USA)
+                              || tmpPlayingPiece.CountryOwner == MapInfo.CountryID.FreeFrance)
                     {
                         if (europeEngulfedMapControl.CurrentUSWERPs <
                             ProductionMove.GetNewUnitProductionCost(tmpPlayingPiece, false))

@@ -118,7 +118,7 @@ namespace EuropeEngulfed.NET
             this.FlakBuildable = FlakBuildable;
             this.V1BuildAvailable = V1BuildAvailable;
             this.V2BuildAvailable = V2BuildAvailable;
-            this.PloestiRestrictionsInEffect = PloestiRestrictionsInEffect;
+            this.PloestiRestrictionsInEffect = PloestiRestrictionsInEffect || this.IsRumanianLimitExceeded();
 
             AxisProductionDialog productionDialog = new AxisProductionDialog(germanInitialWERPS, germanFleetMaintenance, strategicWarfareLosses, 0, ItalianInitialWERPS, italianFleetMaintenance, 0, startingGermanSpecialActions, maxGermanSpecialActions, startingItalianSpecialActions, maxItalianSpecialActions, germanFleetBuildAvailable, italianFleetBuildAvailable, FlakBuildable, V1BuildAvailable, V2BuildAvailable,(int) this.europeEngulfedGame.GetGermanUBoatPoints());
             // Assigned before ShowDialog so the remaining-WERP display has data while the dialog
@@ -268,10 +268,10 @@ namespace EuropeEngulfed.NET
             productionDialog.ShowDialog();
             alliedProduction = productionDialog.productionInfo;
 
-            // Choosing emergency conscription grants 3 steps. This must happen before line 246 so
-            // the display shows them.
+            // Choosing emergency conscription grants the first turn's steps. This must happen
+            // before the remaining totals are set below so the display shows them.
             if (this.alliedProduction.instituteRussianEmergency)
-                this.russianEmergencyConscriptionSteps = 3;
+                this.russianEmergencyConscriptionSteps = ProductionMove.RUSSIAN_EMERGENCYCONSCRIPTION_TURN1;
             this.europeEngulfedMapControl.DisplayMode = MapControl.displayMode.AlliedProduction;
             this.SetAlliedRemaingWERPSAndSpecialActions();
 
