@@ -82,14 +82,14 @@ namespace EuropeEngulfed.NET
         }
 
         /// <summary>
-        /// The flag is set before the engine runs so that GameStarted already reads true while the
-        /// engine is executing.
+        /// The flag is set once the campaign is set up and before the engine runs, so that a
+        /// joining player waiting on GameStarted reads the whole state.
         /// </summary>
         public virtual void Start39CampaignGame()
         {
-            gameStarted = true;
             currentEuropeEngulfedGameState = new GameState();
             currentEuropeEngulfedGameState.Setup39Campaign();
+            gameStarted = true;
             GameEngine();
         }
 

@@ -675,7 +675,10 @@ namespace EuropeEngulfed.NET
         {
             if (europeEngulfedGame is RemoteGameController)
             {
-                ((RemoteGameController)europeEngulfedGame).PollRemoteServer(this);
+                // Polled from the message queue, not inside the tick: Mono's timer does not tick
+                // again until its handler returns, which would stop the polls while the player
+                // answers a request.
+                BeginInvoke(new MethodInvoker(delegate { ((RemoteGameController)europeEngulfedGame).PollRemoteServer(this); }));
             }
             while (networkMessagesToDisplay.Count > 0)
             {

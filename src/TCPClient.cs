@@ -542,7 +542,11 @@ namespace EuropeEngulfed.NET
                 {
                     if (numBytesReceived >= replybuffer.Length)
                         throw new SocketException((int)SocketError.MessageSize);
-                    numBytesReceived += mainSocket.Receive(replybuffer, numBytesReceived, replybuffer.Length-numBytesReceived, SocketFlags.None);
+                    int numBytesMore = mainSocket.Receive(replybuffer, numBytesReceived, replybuffer.Length-numBytesReceived, SocketFlags.None);
+                    // Nothing received means the host has closed the connection.
+                    if (numBytesMore == 0)
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    numBytesReceived += numBytesMore;
                 }
 
                 MemoryStream gameStateBytesIn = new MemoryStream(replybuffer, 0, numBytesReceived-1);

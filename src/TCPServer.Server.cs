@@ -496,6 +496,9 @@ namespace EuropeEngulfed.NET
 
                 // Get bytes from client and generate a response
                 bytesReceived = acceptedSocket.EndReceive(ar);
+                // Nothing received means the client has closed the connection
+                if (bytesReceived == 0)
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 serverRequestMessage = GetServerMessageFromHeader(bytesReceived, ref numBytesFirstHeader);
                 
 
@@ -638,15 +641,24 @@ namespace EuropeEngulfed.NET
             }
             catch (SocketException)
             {
-                if (MessageBox.Show("The TCP connection to the client has been lost. Do you wish to save the current game?", "Europe Engulfed .NET", MessageBoxButtons.YesNo) == DialogResult.Yes)
-                {
-                    EuropeEngulfedNETForm.MainForm.SaveGame();
-                }
-
-                this.exiting = true;
-
-                Application.Exit();
+                // Need to be on right thread
+                EuropeEngulfedNETForm.MainForm.Invoke(new MethodInvoker(ConnectionLost));
             }
+        }
+
+        private void ConnectionLost()
+        {
+            if (MessageBox.Show("The TCP connection to the client has been lost. Do you wish to save the current game?", "Europe Engulfed .NET", MessageBoxButtons.YesNo) == DialogResult.Yes)
+            {
+                EuropeEngulfedNETForm.MainForm.SaveGame();
+            }
+
+            this.exiting = true;
+
+            // The form's own exit ends the game's loops, which Application.Exit leaves running
+            // under Mono
+            EuropeEngulfedNETForm.MainForm.windowExitMenu_Click(this, EventArgs.Empty);
+            Application.Exit();
         }
 
         private void EndSend(IAsyncResult ar)
@@ -693,6 +705,13 @@ namespace EuropeEngulfed.NET
             }
             else
             {
+                // A message that waits for no reply may not have been polled yet; it goes out
+                // before the next message takes its place.
+                while (this.serverMessageToSend != null && !exiting)
+                {
+                    Thread.Sleep(50);
+                    Application.DoEvents();
+                }
                 this.serverMessageToSend = serverMessage;
             }
         }       
