@@ -483,10 +483,13 @@ namespace EuropeEngulfed.NET
         /// point in the fleet transfer modes, and a ground support unit of the moving side in the
         /// operational and strategic movement modes. Blocks are picked up from the pinned
         /// BlocksToolTip instead. The cursor leaves Default while a drag is on, which is how
-        /// europeEngulfedMapControl_MouseUp knows that one is.
+        /// europeEngulfedMapControl_MouseUp knows that one is. A right press marks the stack under
+        /// it, whose blocks the right release then steps through.
         /// </summary>
         private void europeEngulfedMapControl_MouseDown(object sender, MouseEventArgs e)
         {
+            if (e.Button == MouseButtons.Right)
+                europeEngulfedMapControl.SetBlockHilight(e.X, e.Y);
             if (e.Button != MouseButtons.Left)
                 return;
 

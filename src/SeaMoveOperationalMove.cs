@@ -578,6 +578,11 @@ namespace EuropeEngulfed.NET
                     atlantic = (SeaRegionState)gameState.GetRegionState(MapInfo.RegionID.AtlanticOcean);
                     atlantic.FlipCountryFleetsToWithoutTransports(NumberOfPiecesTransported, MapInfo.CountryID.GreatBritain);
                 }
+                else if (seaRegionTransportedThrough == MapInfo.RegionID.BalticSea || seaRegionTransportedThrough == MapInfo.RegionID.BlackSea)
+                {
+                    // There the Allies sail on Soviet fleets, as CanPieceMakeSeaMove checks.
+                    seaRegionState.FlipAlliedFleetsToWithoutTransports(NumberOfPiecesTransported);
+                }
                 else
                 {
                     //do the french first

@@ -222,8 +222,9 @@ namespace EuropeEngulfed.NET
             else
             {
                 // Each sea region crossed uses the transport of one fleet point. The fleet is
-                // French for French pieces, British for every other Allied piece, and any Axis
-                // fleet for Axis pieces.
+                // Soviet for Allied pieces in the Baltic and the Black Sea, as
+                // IsValidMapConnection checks, elsewhere French for French pieces and British for
+                // every other Allied piece, and any Axis fleet for Axis pieces.
                 foreach (MapInfo.RegionID seaRegion in this.seaRegionsPassedThrough)
                 {
                     // This unit has used the italian sea transport for our 1 allowed unit per turn
@@ -233,7 +234,9 @@ namespace EuropeEngulfed.NET
                     SeaRegionState seaRegionState = (SeaRegionState)gameState.GetRegionState(seaRegion);
                     if (gameState.IsAlliedCountry(this.pieceMoved.CountryOwner))
                     {
-                        if (this.pieceMoved.CountryOwner == MapInfo.CountryID.France)
+                        if (seaRegion == MapInfo.RegionID.BalticSea || seaRegion == MapInfo.RegionID.BlackSea)
+                            seaRegionState.FlipAlliedFleetsToWithoutTransports(1);
+                        else if (this.pieceMoved.CountryOwner == MapInfo.CountryID.France)
                             seaRegionState.FlipCountryFleetsToWithoutTransports(1, MapInfo.CountryID.France);
                         else
                             seaRegionState.FlipCountryFleetsToWithoutTransports(1, MapInfo.CountryID.GreatBritain);
