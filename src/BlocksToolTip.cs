@@ -870,18 +870,20 @@ namespace EuropeEngulfed.NET
 					if (draggingBlock)
 					{
 						// A release inside the form's bounds cancels the drag. Only a release
-						// outside it is passed on as a drop.
-						if ((e.Location.X < 0) || (e.Location.X > this.Width) ||
-						    (e.Location.Y < 0) || (e.Location.Y > this.Height))
+						// outside it is passed on as a drop. The release point is read from the
+						// mouse position, as Mono clips e.Location's Y to the window when the
+						// button is released outside it.
+						Point releasePoint = PointToClient(Control.MousePosition);
+						if ((releasePoint.X < 0) || (releasePoint.X > this.Width) ||
+						    (releasePoint.Y < 0) || (releasePoint.Y > this.Height))
 						{
 							int index = 0;
 							int row = 0;
 
 							// drop the block onto the tile if this has been released onto
 							// the map control
-							MouseEventArgs me = new MouseEventArgs(e.Button,e.Clicks,e.Location.X + Left,e.Location.Y + Top,e.Delta);
-							// The main form gets the release position shifted by the form's Left
-							// and Top.
+							MouseEventArgs me = new MouseEventArgs(e.Button,e.Clicks,Control.MousePosition.X,Control.MousePosition.Y,e.Delta);
+							// The main form gets the release position in screen coordinates.
 							EuropeEngulfedNETForm.MainForm.RaiseMapControlMouseUp(sender, me);
 
 							this.Cursor = Cursors.Default;

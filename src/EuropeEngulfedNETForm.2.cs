@@ -840,6 +840,7 @@ namespace EuropeEngulfed.NET
                                 europeEngulfedMapControl.AddFadingMessage(errorMessage, MapControl.fadingMessageType.rules);
                         }
                         this.Cursor = Cursors.Default;
+                        playingPieceBeingDragged = null;
                     }
                 }
                 else if (currentUIMode == UIMode.AxisInitialCombatPhase || currentUIMode == UIMode.AlliedInitialCombatPhase)

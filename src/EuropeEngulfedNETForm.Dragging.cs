@@ -481,8 +481,8 @@ namespace EuropeEngulfed.NET
         /// <summary>
         /// Starts the drags that begin on the map itself: a piece waiting to be deployed, a fleet
         /// point in the fleet transfer modes, and a ground support unit of the moving side in the
-        /// operational and strategic movement modes. Blocks are picked up from the pinned
-        /// BlocksToolTip instead. The cursor leaves Default while a drag is on, which is how
+        /// operational and strategic movement modes. Stacks of blocks are picked up from the pinned
+        /// BlocksToolTip, and a lone block, which opens no tooltip, from the map. The cursor leaves Default while a drag is on, which is how
         /// europeEngulfedMapControl_MouseUp knows that one is. A right press marks the stack under
         /// it, whose blocks the right release then steps through.
         /// </summary>
@@ -492,6 +492,16 @@ namespace EuropeEngulfed.NET
                 europeEngulfedMapControl.SetBlockHilight(e.X, e.Y);
             if (e.Button != MouseButtons.Left)
                 return;
+
+            var blockIndex = 0;
+            var hidden = false;
+            var blockRegion = MapInfo.RegionID.Albania;
+            var blockList = europeEngulfedMapControl.GetBlockListAtMousePoint(e.Location, ref hidden, ref blockIndex, ref blockRegion);
+            if (blockList != null && blockList.Count == 1 && CanBlockBeDragged(blockList[0], blockRegion))
+            {
+                SetBlockBeingDragged(blockList[0], blockRegion);
+                return;
+            }
 
             if (currentUIMode == UIMode.DeployMode)
             {

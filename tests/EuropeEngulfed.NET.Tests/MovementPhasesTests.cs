@@ -56,6 +56,30 @@ namespace EuropeEngulfed.NET.Tests
                 typeof(Control).GetMethod("OnPaint", Any).Invoke(map, new object[] { new PaintEventArgs(g, map.ClientRectangle) });
         }
 
+        /// <summary>
+        /// Answers, while the game waits on the UI thread, what the form asks: a deployment tray is
+        /// emptied by dropping its first piece at the given map point, and any dialog is closed
+        /// (a question is so answered no).
+        /// </summary>
+        Timer Answering(int deployX, int deployY)
+        {
+            Timer timer = new Timer { Interval = 10 };
+            timer.Tick += delegate
+            {
+                if (Get(form, "currentUIMode").ToString() == "DeployMode" && !(bool)Get(form, "nextPhase"))
+                {
+                    Paint();
+                    Size block = PlayingPieceGraphics.GetBlockSize();
+                    Drag(5 + block.Width / 2, 5 + block.Height / 2, deployX, deployY);
+                    Set(form, "nextPhase", true);
+                }
+                foreach (Form open in new List<Form>(System.Linq.Enumerable.OfType<Form>(Application.OpenForms)))
+                    if (open != form) open.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
         /// <summary>A press at one map point and a release at another, through the form's handlers.</summary>
         void Drag(int x1, int y1, int x2, int y2)
         {
@@ -188,25 +212,13 @@ namespace EuropeEngulfed.NET.Tests
 
             game.SetAxisPlayer(form);
             game.SetAlliedPlayer(form);
-            Timer timer = new Timer { Interval = 10 };
-            timer.Tick += delegate
-            {
-                if (Get(form, "currentUIMode").ToString() == "DeployMode" && !(bool)Get(form, "nextPhase"))
-                {
-                    Paint();
-                    Size block = PlayingPieceGraphics.GetBlockSize();
-                    Drag(5 + block.Width / 2, 5 + block.Height / 2, 0, 0);
-                    Set(form, "nextPhase", true);
-                }
-                foreach (Form open in new List<Form>(System.Linq.Enumerable.OfType<Form>(Application.OpenForms)))
-                    if (open != form) open.Close();   // the notice to the Allies
-            };
-            timer.Start();
+            Timer timer = Answering(1389, 1899);   // a Vichy block to Marseille
             typeof(GameController).GetMethod("DoVichyFranceDeclaration", Any).Invoke(game, null);
             timer.Stop();
 
             Assert.True(state.VichyDeclared);
             Assert.Equal(C.VichyFrance, state.GetRegionCountryControl(R.Marseille));
+            Assert.Equal(C.VichyFrance, Assert.Single(game.GetRegionsAxisBlockList(R.Marseille)).CountryOwner);
             Assert.Empty(form.GetFleetPointList(C.France, R.MediteraneanSea));
         }
 
@@ -239,6 +251,22 @@ namespace EuropeEngulfed.NET.Tests
 
             Sea(R.MediteraneanSea).FlipCountryFleetsToWithoutTransports(2, C.GreatBritain);
             Assert.False(StratMove(R.London, R.Alexandria, form.GetRegionsAlliedBlockList(R.London)[0]).FindRoute(routes, form, false, false));
+        }
+
+        [Fact]
+        public void ALoneBlockDraggedOnTheMapInStrategicMovementIsMovedOverTheSeaOnce()
+        {
+            Mode("AlliedInitialStrat");
+            Paint();
+
+            Timer timer = Answering(0, 0);   // not around the Cape
+            Drag(581, 1183, 2690, 1780);     // one of London's two blocks, each shown alone, to Alexandria
+            Drag(900, 1900, 673, 836);       // a later click elsewhere on the map
+            timer.Stop();
+
+            StrategicMove move = Assert.Single((List<StrategicMove>)Get(form, "listOfStrategicMoves"));
+            Assert.Equal(R.Alexandria, move.ToRegion);
+            Assert.Equal(new List<R> { R.AtlanticOcean, R.MediteraneanSea }, move.SeaRegions);
         }
 
         [Fact]
