@@ -707,12 +707,12 @@ namespace EuropeEngulfed.NET
 
 		public virtual bool AskForNavalInterception(playerType player, SeaMoveOperationalMove seaMove)
 		{
-			// The question goes to the player given, but the player type passed on is the other
-			// side, the one whose sea move is being intercepted.
+			// The question goes to the player given, the side that may intercept, whose screen
+			// the hot-seat hand-over then shows.
 			if (player == playerType.AlliedPlayer)
-				return alliedPlayer.AskForNavalInterception(playerType.AxisPlayer, seaMove);
+				return alliedPlayer.AskForNavalInterception(playerType.AlliedPlayer, seaMove);
 			else
-				return axisPlayer.AskForNavalInterception(playerType.AlliedPlayer, seaMove);
+				return axisPlayer.AskForNavalInterception(playerType.AxisPlayer, seaMove);
 		}
 
 		public virtual bool ReportNavalInterception(playerType player, RegionID regionID, int numFriendlyHitsOn6, int numFriendlyHitsOn56, int numEnemyHitsOn6, int numEnemyHitsOn56, List<PlayingPiece> piecesTransported, List<PlayingPiece> piecesLost)

@@ -58,8 +58,8 @@ namespace EuropeEngulfed.NET.Tests
 
         /// <summary>
         /// Answers, while the game waits on the UI thread, what the form asks: a deployment tray is
-        /// emptied by dropping its first piece at the given map point, and any dialog is closed
-        /// (a question is so answered no).
+        /// emptied by dropping its first piece at the given map point, and any dialog is answered
+        /// no.
         /// </summary>
         Timer Answering(int deployX, int deployY)
         {
@@ -74,7 +74,7 @@ namespace EuropeEngulfed.NET.Tests
                     Set(form, "nextPhase", true);
                 }
                 foreach (Form open in new List<Form>(System.Linq.Enumerable.OfType<Form>(Application.OpenForms)))
-                    if (open != form) open.Close();
+                    if (open != form) open.DialogResult = DialogResult.No;
             };
             timer.Start();
             return timer;
@@ -137,6 +137,12 @@ namespace EuropeEngulfed.NET.Tests
             SeaMoveOperationalMove move = SeaMove(P.AlliedPlayer, R.Southampton, R.AtlanticOcean, R.London, new InfantryBlock(C.GreatBritain, 4));
             string rule = "";
             Assert.True(move.IsLegal(form, ref rule), rule);
+            game.SetAxisPlayer(form);
+            Set(form, "currentPlayer", P.AlliedPlayer);
+            Timer timer = Answering(0, 0);
+            Assert.False(game.AskForNavalInterception(P.AxisPlayer, move));   // as the form asks it
+            timer.Stop();
+            Assert.Equal(P.AxisPlayer, Get(form, "currentPlayer"));            // handed over to the interceptor
 
             new NavalCombatDialog(form, move, new Random(0)).Dispose();   // five Allied dice against one German
             Assert.Equal(1, move.EnemyFleetLosses);
