@@ -1019,9 +1019,7 @@ namespace EuropeEngulfed.NET
 
         public void InformPlayer(GameController.playerType player, string information)
         {
-            // Always switches to the Axis player, whatever player is passed in.
-            DoChangeOfPhaseForHotSeatPlay(GameController.playerType.AxisPlayer,
-                                          "");
+            DoChangeOfPhaseForHotSeatPlay(player, "");
 
             undoToolStripButton.Enabled = false;
 

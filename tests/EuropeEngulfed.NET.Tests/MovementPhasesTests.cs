@@ -226,6 +226,7 @@ namespace EuropeEngulfed.NET.Tests
             Assert.Equal(C.VichyFrance, state.GetRegionCountryControl(R.Marseille));
             Assert.Equal(C.VichyFrance, Assert.Single(game.GetRegionsAxisBlockList(R.Marseille)).CountryOwner);
             Assert.Empty(form.GetFleetPointList(C.France, R.MediteraneanSea));
+            Assert.Equal(P.AlliedPlayer, Get(form, "currentPlayer"));   // the notice to the Allies is shown to them
         }
 
         #endregion
