@@ -314,7 +314,6 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void InDeployModeAPieceDraggedFromTheTrayIsRecordedAsADeploymentWhereTheRulesAllow()
         {
-            List<DeploymentMove> deployed = null;
             Timer timer = new Timer { Interval = 10 };
             timer.Tick += delegate
             {
@@ -327,9 +326,7 @@ namespace EuropeEngulfed.NET.Tests
             };
             timer.Start();
 
-            deployed = form.DoNewCountryDeployment(P.AlliedPlayer, C.Norway);
-
-            DeploymentMove move = Assert.Single(deployed);
+            DeploymentMove move = Assert.Single(form.DoNewCountryDeployment(P.AlliedPlayer, C.Norway));
             Assert.Equal(R.Oslo, move.RegionDeployed);
             Assert.Equal(C.Norway, move.PieceDeployed.CountryOwner);
         }
