@@ -245,10 +245,10 @@ namespace EuropeEngulfed.NET
 					OkButton.Location = new Point(447, 569);
 				}
 
-				// If the attacking side has unmoved units in adjacent land regions (excluding air connections) without enemy blocks
+				// If the defending side has unmoved units in adjacent land regions (excluding air connections) without enemy blocks
 				// and special actions to spend, offer the ability to reinforce before battle
 				countriesThatCanSpendSAForReinforceBeforeBattle =
-					GetNumSpecialActionsThatCanBeSpentByCountryForReinforceBeforeBattle(gameInfoProvider, battleRegion, attacker == GameController.playerType.AlliedPlayer ? GameController.playerType.AlliedPlayer : GameController.playerType.AxisPlayer);
+					GetNumSpecialActionsThatCanBeSpentByCountryForReinforceBeforeBattle(gameInfoProvider, battleRegion, attacker == GameController.playerType.AlliedPlayer ? GameController.playerType.AxisPlayer : GameController.playerType.AlliedPlayer);
 				// The dictionary is empty when no country qualifies. afterReinforce keeps the
 				// offer from appearing a second time.
 				if (countriesThatCanSpendSAForReinforceBeforeBattle.Count > 0 && !afterReinforce)
@@ -299,6 +299,11 @@ namespace EuropeEngulfed.NET
 			}
 
 			battleIcons.SetBattleIcons(gameInfoProvider, battleRegion, false);
+
+			// The buttons added above go to the back; where the runtime scales the designer's list
+			// views to its font (Mono), those would cover them, so they are brought to the front.
+			foreach (Button button in new Button[] { OkButton, cancelButton, attackButton, assaultButton, retreatBeforeCombatButton, reinforceBattleBattleButton })
+				button.BringToFront();
 		}
 
 		#region Reinforce Before Battle
