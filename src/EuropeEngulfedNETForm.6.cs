@@ -209,7 +209,9 @@ namespace EuropeEngulfed.NET
                         GameController.playerType.AlliedPlayer);
                 }
 
-                if (newCombatMove != null)
+                // Once the battle is committed (before a counterattack) it is already in
+                // combatMoves and must not be applied twice.
+                if (newCombatMove != null && !combatMoves.Contains(newCombatMove))
                 {
                     //Currently we only call this method from the Allied combat
                     //player perspective, but in the future we could also call it
@@ -508,7 +510,9 @@ namespace EuropeEngulfed.NET
                         GameController.playerType.AxisPlayer);
                 }
 
-                if (newCombatMove != null)
+                // Once the battle is committed (before a counterattack) it is already in
+                // combatMoves and must not be applied twice.
+                if (newCombatMove != null && !combatMoves.Contains(newCombatMove))
                 {
                     newCombatMove.ProcessBlockListModification(this, listOfBlocks, regionID, true,
                         GameController.playerType.AxisPlayer);
@@ -710,7 +714,9 @@ namespace EuropeEngulfed.NET
                         GameController.playerType.AlliedPlayer);
                 }
 
-                if (newCombatMove != null)
+                // Once the battle is committed (before a counterattack) it is already in
+                // combatMoves and must not be applied twice.
+                if (newCombatMove != null && !combatMoves.Contains(newCombatMove))
                 {
                     //Currently we only call this method from the Allied combat
                     //player perspective, but in the future we could also call it
@@ -917,7 +923,9 @@ namespace EuropeEngulfed.NET
                         GameController.playerType.AxisPlayer);
                 }
 
-                if (newCombatMove != null)
+                // Once the battle is committed (before a counterattack) it is already in
+                // combatMoves and must not be applied twice.
+                if (newCombatMove != null && !combatMoves.Contains(newCombatMove))
                 {
                     newCombatMove.ProcessGSUListModification(this, listOfGroundSupport, regionID, true,
                         GameController.playerType.AxisPlayer);
