@@ -529,6 +529,20 @@ namespace EuropeEngulfed.NET
                     Cursor = Cursors.Hand;
                 }
             }
+            else if (currentUIMode == UIMode.AxisRetreatBeforeCombat || currentUIMode == UIMode.AlliedRetreatBeforeCombat)
+            {
+                // A power retreating before combat must take its GSUs out of the battle region too.
+                var gsuIndex = 0;
+                var regionID = MapInfo.RegionID.Albania;
+                var gsuList = europeEngulfedMapControl.GetGSUListAtMousePoint(e.Location, ref gsuIndex, ref regionID);
+                if (gsuList != null && regionID == retreatBattleRegion && gsuIndex >= 0 && gsuIndex < gsuList.Count &&
+                    (currentUIMode == UIMode.AxisRetreatBeforeCombat ? IsAxisCountry(gsuList[gsuIndex].CountryOwner) : IsAlliedCountry(gsuList[gsuIndex].CountryOwner)))
+                {
+                    playingPieceBeingDragged = gsuList[gsuIndex];
+                    regionMovedFrom = regionID;
+                    Cursor = Cursors.Hand;
+                }
+            }
         }
 
         /// <summary>
