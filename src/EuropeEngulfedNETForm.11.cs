@@ -849,10 +849,13 @@ namespace EuropeEngulfed.NET
 
         private void EuropeEngulfedNETForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Sets the exit flag before ending the game.
+            // Sets the exit flag before ending the game. The form may close inside the game's
+            // DoEvents loops, which under Mono take the message loop's quit message, so the quit
+            // is posted again here.
             exit = true;
             if (europeEngulfedGame != null)
                 europeEngulfedGame.EndGame();
+            Application.Exit();
         }
 
         private void exitButton_Click(object sender, EventArgs e)
