@@ -1,0 +1,258 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using Xunit;
+using R = EuropeEngulfed.NET.MapInfo.RegionID;
+using C = EuropeEngulfed.NET.MapInfo.CountryID;
+using P = EuropeEngulfed.NET.GameController.playerType;
+
+namespace EuropeEngulfed.NET.Tests
+{
+    /// <summary>
+    /// The phases at the end of a player turn (combat, breakthrough, fortress overstack,
+    /// conquest, victory) and the tools around the turn (undo, history), through the classes the
+    /// program joins them with: GameController, GameState, the moves, the form's handlers and
+    /// the combat dialogs.
+    /// </summary>
+    public class CombatAndTurnEndPhasesTests : IDisposable
+    {
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+        GameController game = new GameController();
+        GameState state;
+        EuropeEngulfedNETForm form;
+
+        public CombatAndTurnEndPhasesTests()
+        {
+            TestGame.Start();
+            game.UnitTest_Setup39Campaign();
+            state = game.UnitTest_GetGameState();
+            form = new EuropeEngulfedNETForm();
+            Set(form, "europeEngulfedGame", game);
+        }
+
+        public void Dispose() { form.Dispose(); }
+
+        static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, Hidden).Invoke(target, args);
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, Hidden).SetValue(target, value);
+        }
+
+        static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, Hidden).GetValue(target);
+        }
+
+        void Mode(string mode)
+        {
+            FieldInfo field = typeof(EuropeEngulfedNETForm).GetField("currentUIMode", Hidden);
+            field.SetValue(form, Enum.Parse(field.FieldType, mode));
+        }
+
+        LandRegionState Region(R region) { return (LandRegionState)state.GetRegionState(region); }
+
+        static MovePieceOperationalMove Step(PlayingPiece piece, R from, R to)
+        {
+            return new MovePieceOperationalMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.InitialOperationalMovement, piece, from, to, false);
+        }
+
+        /// <summary>
+        /// Answers every IPlayer call with its return type's default, and notes the calls.
+        /// </summary>
+        class Players : RealProxy
+        {
+            internal List<string> Calls = new List<string>();
+            internal Players() : base(typeof(IPlayer)) { }
+            public override IMessage Invoke(IMessage message)
+            {
+                var call = (IMethodCallMessage)message;
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                Calls.Add(call.MethodName + " " + string.Join(" ", call.Args));
+                return new ReturnMessage(type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        int StepsIn(R region)
+        {
+            return game.GetRegionsAlliedBlockList(region).Sum(b => (int)b.CurrentStrength);
+        }
+
+        // Combat.
+
+        [Fact]
+        public void TheAttackersDiceScoreHitsThatTheDefenderTakesAsStepLosses()
+        {
+            state.ProcessListOfMoves(new List<Move> { Step(Region(R.Silesia).GetBlockAt(0), R.Silesia, R.Lodz) });
+            var misses = new CombatDialog(form, R.Lodz, true, P.AxisPlayer, false, null, null, false, new Dice(1));
+            Call(misses, "DoFireAll");
+            Assert.Equal(0, misses.InfantryHits + misses.ArmorHits);
+
+            var hits = new CombatDialog(form, R.Lodz, true, P.AxisPlayer, false, null, null, false, new Dice(6));
+            Call(hits, "DoFireAll");
+            Assert.Equal(3, hits.InfantryHits);
+            var combat = new CombatMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.InitialCombat, R.Lodz, P.AxisPlayer);
+            var losses = new AssignCombatLossesDialog(form, R.Lodz, false, P.AxisPlayer, false, null, null, hits.InfantryHits, 0, null).GetAssignedLosses();
+            foreach (PlayingPiece piece in losses.Keys)
+                combat.AssignLoss(piece, losses[piece]);
+            state.ProcessListOfMoves(new List<Move> { combat });
+            Assert.Equal(7 - 3, StepsIn(R.Lodz));
+        }
+
+        [Fact]
+        public void TheDefenderMayRetreatOnlyAsAMajorPowerWithSpecialActionsAndReinforcesWithItsOwn()
+        {
+            var polishDefence = new InitiateCombatDialog(R.Lodz, form, P.AxisPlayer, false, true, false);
+            Assert.Equal(C.Poland, Get<Dictionary<C, int>>(polishDefence, "countriesThatCanSpendSAForReinforceBeforeBattle").Keys.Single());
+            Assert.DoesNotContain(Get<Button>(polishDefence, "retreatBeforeCombatButton"), polishDefence.Controls.Cast<Control>());
+
+            state.ProcessListOfMoves(new List<Move> { Step(Region(R.Lodz).GetBlockAt(0), R.Lodz, R.Silesia) });
+            var germanDefence = new InitiateCombatDialog(R.Silesia, form, P.AlliedPlayer, false, true, false);
+            Button retreat = Get<Button>(germanDefence, "retreatBeforeCombatButton");
+            Assert.Contains(retreat, germanDefence.Controls.Cast<Control>());
+            // In front of the block list, which the runtime may scale over it.
+            Assert.True(germanDefence.Controls.GetChildIndex(retreat) < germanDefence.Controls.GetChildIndex(Get<ListView>(germanDefence, "defenderBlocksListView")));
+            state.SpendSpecialAction(C.Germany);
+            state.SpendSpecialAction(C.Germany);
+            germanDefence = new InitiateCombatDialog(R.Silesia, form, P.AlliedPlayer, false, true, false);
+            Assert.DoesNotContain(Get<Button>(germanDefence, "retreatBeforeCombatButton"), germanDefence.Controls.Cast<Control>());
+        }
+
+        [Fact]
+        public void ARetreatingPowerTakesItsGSUsOutOfTheBattleRegionToo()
+        {
+            Mode("AxisRetreatBeforeCombat");
+            var retreats = Get<List<OperationalMove>>(form, "listOfRetreats");
+            var onSilesiasGSUs = new MouseEventArgs(MouseButtons.Left, 1, 893, 1161, 0);
+            var onBerlin = new MouseEventArgs(MouseButtons.Left, 1, 933, 1422, 0);
+
+            Set(form, "retreatBattleRegion", R.Lodz);
+            Call(form, "europeEngulfedMapControl_MouseDown", null, onSilesiasGSUs);
+            Call(form, "europeEngulfedMapControl_MouseUp", null, onBerlin);
+            Assert.Empty(retreats);
+
+            Set(form, "retreatBattleRegion", R.Silesia);
+            Call(form, "europeEngulfedMapControl_MouseDown", null, onSilesiasGSUs);
+            Call(form, "europeEngulfedMapControl_MouseUp", null, onBerlin);
+            var retreat = (MovePieceOperationalMove)retreats.Single();
+            Assert.IsType<GroundSupportUnit>(retreat.PieceMoved);
+            Assert.Equal(R.Berlin, retreat.RegionMovedTo);
+        }
+
+        [Fact]
+        public void ACounterattackingBlockJoinsTheBattleOnceTheBattleIsCommitted()
+        {
+            Mode("AxisInitialCombatPhase");
+            var combat = new CombatMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.InitialCombat, R.Lodz, P.AxisPlayer);
+            combat.CounterAttack = true;
+            combat.AddCounterAttackMove(Step(Region(R.Warsaw).GetBlockAt(0).Copy(), R.Warsaw, R.Lodz));
+            Set(form, "newCombatMove", combat);
+            Assert.Equal(4, form.GetRegionsAlliedBlockList(R.Lodz).Count);
+
+            Get<List<CombatMove>>(form, "combatMoves").Add(combat);
+            Assert.Equal(4, form.GetRegionsAlliedBlockList(R.Lodz).Count);
+        }
+
+        [Fact]
+        public void ABreakthroughCombatIsOfferedWhileABattleGoesOnAndSpecialActionsAreLeft()
+        {
+            Func<bool> combatOffered = () => (bool)Call(game, "AnyContestedAreasForBreakThroughCombat", P.AxisPlayer);
+            Assert.False(combatOffered());
+            state.ProcessListOfMoves(new List<Move> { Step(Region(R.Silesia).GetBlockAt(0), R.Silesia, R.Lodz) });
+            Assert.True(combatOffered());
+            state.SpendSpecialAction(C.Germany);
+            state.SpendSpecialAction(C.Germany);
+            Assert.False(combatOffered());
+        }
+
+        // Fortress overstack, conquest and victory.
+
+        [Fact]
+        public void AFortressHoldingMoreBlocksThanItsValueMustShedThem()
+        {
+            Assert.Empty((List<R>)Call(game, "ImplementFortressesStackingLimits", P.AlliedPlayer));
+            Region(R.Gibraltar).AddBlock(new InfantryBlock(C.GreatBritain, 3));
+            Assert.Equal(R.Gibraltar, ((List<R>)Call(game, "ImplementFortressesStackingLimits", P.AlliedPlayer)).Single());
+        }
+
+        [Fact]
+        public void AMinorPowerFallsWithItsCapitalAndBothPlayersAreTold()
+        {
+            var players = new Players();
+            game.SetAxisPlayer((IPlayer)players.GetTransparentProxy());
+            game.SetAlliedPlayer((IPlayer)players.GetTransparentProxy());
+            Call(game, "ProcessMinorPowerConquests");
+            Assert.False(state.IsNationConquered(C.Poland));
+
+            Region(R.Warsaw).CountryControl = C.Germany;
+            Call(game, "ProcessMinorPowerConquests");
+            Assert.True(state.IsNationConquered(C.Poland));
+            Assert.True(state.IsNationConquered(C.BalticStates));
+            Assert.Empty(game.GetRegionsAlliedBlockList(R.Lodz));
+            Assert.Equal(C.Germany, Region(R.Lodz).CountryControl);
+            Assert.Equal(new[] { "InformPlayerOfConquest AxisPlayer Poland", "InformPlayerOfConquest AlliedPlayer Poland" }, players.Calls);
+        }
+
+        [Fact]
+        public void TheSovietUpFrontDefenceIsDemandedOncePolandHasFallen()
+        {
+            Assert.True((bool)Call(game, "CheckRussianUpFrontDefenseRequirement"));
+            state.SetNationConquered(C.Poland);
+            Assert.False((bool)Call(game, "CheckRussianUpFrontDefenseRequirement"));
+        }
+
+        [Fact]
+        public void TheAxisWinsWhenTwoAlliedMajorPowersHaveFallen()
+        {
+            var victory = GameController.Victory.Draw;
+            object[] args = { GameTurn.GameDate.SepOct40, victory };
+            state.SetNationConquered(C.France);
+            Assert.False((bool)Call(game, "CheckForVictory", args));
+            state.SetNationConquered(C.GreatBritain);
+            Assert.True((bool)Call(game, "CheckForVictory", args));
+            Assert.Equal(GameController.Victory.AxisDecisiveVictory, args[1]);
+        }
+
+        // Around the turn.
+
+        [Fact]
+        public void UndoTakesBackTheLastProductionOrPieceMoveButNotAWarDeclaration()
+        {
+            Mode("AxisProduction");
+            var production = Get<List<ProductionMove>>(form, "productionMoves");
+            production.Add(ProductionMove.CreateNewBlockMove(GameTurn.GameDate.NovDev39, GameTurn.GamePhase.AxisPlayerTurn, C.Germany, Block.BlockType.infantry, R.Berlin, 3));
+            Call(form, "DoUndo");
+            Assert.Empty(production);
+
+            Mode("AxisInitialOps");
+            var moves = Get<List<OperationalMove>>(form, "OperationalMoves");
+            MovePieceOperationalMove first = Step(Region(R.Silesia).GetBlockAt(0), R.Silesia, R.Lodz);
+            moves.AddRange(new[] { first, Step(Region(R.Silesia).GetBlockAt(1), R.Silesia, R.Lodz) });
+            Call(form, "DoUndo");
+            Assert.Same(first, moves.Single());
+            moves.Add(new DeclareWarOperationMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, P.AxisPlayer, C.Denmark));
+            Call(form, "DoUndo");
+            Assert.Equal(2, moves.Count);
+        }
+
+        [Fact]
+        public void TheHistoryListsTheMovesMadeUnderTheirTurnAndSubPhase()
+        {
+            state.ProcessListOfMoves(new List<Move> { Step(Region(R.Silesia).GetBlockAt(0), R.Silesia, R.Lodz) });
+            state.ProcessListOfMoves(new List<Move> { new CombatMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.InitialCombat, R.Lodz, P.AxisPlayer) });
+            var history = new ViewGameHistoryDialog(game.GetListOfMoves());
+            TreeNode turn = Get<TreeView>(history, "gameMovesTreeView").Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("Sep-Oct 1939", turn.Text);
+            var subPhases = turn.Nodes[0].Nodes.Cast<TreeNode>();
+            Assert.Equal(new[] { "Initial Operation Movement", "Initial Combat" }, subPhases.Select(n => n.Text));
+            Assert.Equal(new[] { "Operational move from Silesia to Lodz", "Axis Player Attack in Lodz" }, subPhases.Select(n => n.Nodes[0].Text));
+        }
+    }
+}
