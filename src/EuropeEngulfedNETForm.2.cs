@@ -1628,7 +1628,7 @@ namespace EuropeEngulfed.NET
                             else
                                 europeEngulfedMapControl.AddFadingMessage(errorMessage, MapControl.fadingMessageType.rules);
                         }
-                        // playingPieceBeingDragged is not cleared in this mode.
+                        playingPieceBeingDragged = null;
                         europeEngulfedMapControl.Invalidate();
                     }
                 }

@@ -480,11 +480,12 @@ namespace EuropeEngulfed.NET
 
         /// <summary>
         /// Starts the drags that begin on the map itself: a piece waiting to be deployed, a fleet
-        /// point in the fleet transfer modes, and a ground support unit of the moving side in the
-        /// operational and strategic movement modes. Stacks of blocks are picked up from the pinned
-        /// BlocksToolTip, and a lone block, which opens no tooltip, from the map. The cursor leaves Default while a drag is on, which is how
-        /// europeEngulfedMapControl_MouseUp knows that one is. A right press marks the stack under
-        /// it, whose blocks the right release then steps through.
+        /// point in the fleet transfer modes, a ground support unit of the moving side in the
+        /// operational and strategic movement modes, and one of the retreating side in the battle
+        /// region. Stacks of blocks are picked up from the pinned BlocksToolTip, and a lone block,
+        /// which opens no tooltip, from the map. The cursor leaves Default while a drag is on,
+        /// which is how europeEngulfedMapControl_MouseUp knows that one is. A right press marks
+        /// the stack under it, whose blocks the right release then steps through.
         /// </summary>
         private void europeEngulfedMapControl_MouseDown(object sender, MouseEventArgs e)
         {
