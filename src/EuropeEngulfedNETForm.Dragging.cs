@@ -532,30 +532,30 @@ namespace EuropeEngulfed.NET
             {
                 var axisMoving = currentUIMode == UIMode.AxisInitialOps || currentUIMode == UIMode.AxisBreakthroughOpsMovement ||
                                  currentUIMode == UIMode.AxisInitialStrat || currentUIMode == UIMode.AxisBreakthroughStrat;
-                var gsuIndex = 0;
-                var regionID = MapInfo.RegionID.Albania;
-                var gsuList = europeEngulfedMapControl.GetGSUListAtMousePoint(e.Location, ref gsuIndex, ref regionID);
-                if (gsuList != null && gsuIndex >= 0 && gsuIndex < gsuList.Count &&
-                    (axisMoving ? IsAxisCountry(gsuList[gsuIndex].CountryOwner) : IsAlliedCountry(gsuList[gsuIndex].CountryOwner)))
-                {
-                    playingPieceBeingDragged = gsuList[gsuIndex];
-                    regionMovedFrom = regionID;
-                    Cursor = Cursors.Hand;
-                }
+                PickUpGSU(e.Location, axisMoving, false);
             }
             else if (currentUIMode == UIMode.AxisRetreatBeforeCombat || currentUIMode == UIMode.AlliedRetreatBeforeCombat)
             {
                 // A power retreating before combat must take its GSUs out of the battle region too.
-                var gsuIndex = 0;
-                var regionID = MapInfo.RegionID.Albania;
-                var gsuList = europeEngulfedMapControl.GetGSUListAtMousePoint(e.Location, ref gsuIndex, ref regionID);
-                if (gsuList != null && regionID == retreatBattleRegion && gsuIndex >= 0 && gsuIndex < gsuList.Count &&
-                    (currentUIMode == UIMode.AxisRetreatBeforeCombat ? IsAxisCountry(gsuList[gsuIndex].CountryOwner) : IsAlliedCountry(gsuList[gsuIndex].CountryOwner)))
-                {
-                    playingPieceBeingDragged = gsuList[gsuIndex];
-                    regionMovedFrom = regionID;
-                    Cursor = Cursors.Hand;
-                }
+                PickUpGSU(e.Location, currentUIMode == UIMode.AxisRetreatBeforeCombat, true);
+            }
+        }
+
+        /// <summary>
+        /// Picks up the ground support unit shown at the mouse if it belongs to the given side,
+        /// and, when battleRegionOnly is set, stands in the region of the retreat.
+        /// </summary>
+        private void PickUpGSU(Point mousePoint, bool axisSide, bool battleRegionOnly)
+        {
+            var gsuIndex = 0;
+            var regionID = MapInfo.RegionID.Albania;
+            var gsuList = europeEngulfedMapControl.GetGSUListAtMousePoint(mousePoint, ref gsuIndex, ref regionID);
+            if (gsuList != null && (!battleRegionOnly || regionID == retreatBattleRegion) && gsuIndex >= 0 && gsuIndex < gsuList.Count &&
+                (axisSide ? IsAxisCountry(gsuList[gsuIndex].CountryOwner) : IsAlliedCountry(gsuList[gsuIndex].CountryOwner)))
+            {
+                playingPieceBeingDragged = gsuList[gsuIndex];
+                regionMovedFrom = regionID;
+                Cursor = Cursors.Hand;
             }
         }
 
