@@ -6,6 +6,7 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using Xunit;
+using static EuropeEngulfed.NET.Tests.TestGame;
 using R = EuropeEngulfed.NET.MapInfo.RegionID;
 using C = EuropeEngulfed.NET.MapInfo.CountryID;
 using P = EuropeEngulfed.NET.GameController.playerType;
@@ -20,7 +21,6 @@ namespace EuropeEngulfed.NET.Tests
     /// </summary>
     public class CombatAndTurnEndPhasesTests : IDisposable
     {
-        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
         GameController game = new GameController();
         GameState state;
         EuropeEngulfedNETForm form;
@@ -30,32 +30,10 @@ namespace EuropeEngulfed.NET.Tests
             TestGame.Start();
             game.UnitTest_Setup39Campaign();
             state = game.UnitTest_GetGameState();
-            form = new EuropeEngulfedNETForm();
-            Set(form, "europeEngulfedGame", game);
+            form = FormPlaying(game);
         }
 
         public void Dispose() { form.Dispose(); }
-
-        static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, Hidden).Invoke(target, args);
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, Hidden).SetValue(target, value);
-        }
-
-        static T Get<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, Hidden).GetValue(target);
-        }
-
-        void Mode(string mode)
-        {
-            FieldInfo field = typeof(EuropeEngulfedNETForm).GetField("currentUIMode", Hidden);
-            field.SetValue(form, Enum.Parse(field.FieldType, mode));
-        }
 
         LandRegionState Region(R region) { return (LandRegionState)state.GetRegionState(region); }
 
@@ -128,7 +106,7 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void ARetreatingPowerTakesItsGSUsOutOfTheBattleRegionToo()
         {
-            Mode("AxisRetreatBeforeCombat");
+            Mode(form, "AxisRetreatBeforeCombat");
             var retreats = Get<List<OperationalMove>>(form, "listOfRetreats");
             var onSilesiasGSUs = new MouseEventArgs(MouseButtons.Left, 1, 893, 1161, 0);
             var onBerlin = new MouseEventArgs(MouseButtons.Left, 1, 933, 1422, 0);
@@ -149,7 +127,7 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void ACounterattackingBlockJoinsTheBattleOnceTheBattleIsCommitted()
         {
-            Mode("AxisInitialCombatPhase");
+            Mode(form, "AxisInitialCombatPhase");
             var combat = new CombatMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.InitialCombat, R.Lodz, P.AxisPlayer);
             combat.CounterAttack = true;
             combat.AddCounterAttackMove(Step(Region(R.Warsaw).GetBlockAt(0).Copy(), R.Warsaw, R.Lodz));
@@ -225,13 +203,13 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void UndoTakesBackTheLastProductionOrPieceMoveButNotAWarDeclaration()
         {
-            Mode("AxisProduction");
+            Mode(form, "AxisProduction");
             var production = Get<List<ProductionMove>>(form, "productionMoves");
             production.Add(ProductionMove.CreateNewBlockMove(GameTurn.GameDate.NovDev39, GameTurn.GamePhase.AxisPlayerTurn, C.Germany, Block.BlockType.infantry, R.Berlin, 3));
             Call(form, "DoUndo");
             Assert.Empty(production);
 
-            Mode("AxisInitialOps");
+            Mode(form, "AxisInitialOps");
             var moves = Get<List<OperationalMove>>(form, "OperationalMoves");
             MovePieceOperationalMove first = Step(Region(R.Silesia).GetBlockAt(0), R.Silesia, R.Lodz);
             moves.AddRange(new[] { first, Step(Region(R.Silesia).GetBlockAt(1), R.Silesia, R.Lodz) });

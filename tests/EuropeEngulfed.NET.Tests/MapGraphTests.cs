@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Xunit;
 using R = EuropeEngulfed.NET.MapInfo.RegionID;
 using C = EuropeEngulfed.NET.MapInfo.CountryID;
@@ -48,9 +47,8 @@ namespace EuropeEngulfed.NET.Tests
         {
             GameController game = new GameController();
             game.UnitTest_Setup39Campaign();
-            using (EuropeEngulfedNETForm form = new EuropeEngulfedNETForm())
+            using (EuropeEngulfedNETForm form = TestGame.FormPlaying(game))
             {
-                typeof(EuropeEngulfedNETForm).GetField("europeEngulfedGame", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, game);
                 List<List<R>> seaRegions = new List<List<R>>();
 
                 StrategicMove overLand = new StrategicMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.InitialStrategicMovement, R.Berlin, R.Rhur, new InfantryBlock(C.Germany, 4));

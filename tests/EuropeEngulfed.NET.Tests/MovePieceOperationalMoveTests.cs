@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using System.Xml;
 using Xunit;
 using R = EuropeEngulfed.NET.MapInfo.RegionID;
@@ -23,8 +22,7 @@ namespace EuropeEngulfed.NET.Tests
             GameController game = new GameController();
             game.UnitTest_Setup39Campaign();
             state = game.UnitTest_GetGameState();
-            form = new EuropeEngulfedNETForm();
-            typeof(EuropeEngulfedNETForm).GetField("europeEngulfedGame", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, game);
+            form = TestGame.FormPlaying(game);
         }
 
         public void Dispose() { form.Dispose(); }

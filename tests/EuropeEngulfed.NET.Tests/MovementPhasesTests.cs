@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static EuropeEngulfed.NET.Tests.TestGame;
 using R = EuropeEngulfed.NET.MapInfo.RegionID;
 using C = EuropeEngulfed.NET.MapInfo.CountryID;
 using P = EuropeEngulfed.NET.GameController.playerType;
@@ -29,18 +30,13 @@ namespace EuropeEngulfed.NET.Tests
             TestGame.Start();
             game.UnitTest_Setup39Campaign();
             state = game.UnitTest_GetGameState();
-            form = new EuropeEngulfedNETForm();
-            Set(form, "europeEngulfedGame", game);
-            map = (MapControl)Get(form, "europeEngulfedMapControl");
+            form = FormPlaying(game);
+            map = Get<MapControl>(form, "europeEngulfedMapControl");
         }
 
         public void Dispose() { form.Dispose(); }
 
-        static object Get(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
-        static void Set(object o, string name, object value) { o.GetType().GetField(name, Any).SetValue(o, value); }
-        object Call(string name, params object[] args) { return typeof(EuropeEngulfedNETForm).GetMethod(name, Any).Invoke(form, args); }
 
-        void Mode(string uiMode) { Set(form, "currentUIMode", Enum.Parse(typeof(EuropeEngulfedNETForm).GetField("currentUIMode", Any).FieldType, uiMode)); }
 
         void SetDate(GameTurn.GameDate date, GameTurn.GamePhase phase)
         {
@@ -66,7 +62,7 @@ namespace EuropeEngulfed.NET.Tests
             Timer timer = new Timer { Interval = 10 };
             timer.Tick += delegate
             {
-                if (Get(form, "currentUIMode").ToString() == "DeployMode" && !(bool)Get(form, "nextPhase"))
+                if (Get<object>(form, "currentUIMode").ToString() == "DeployMode" && !Get<bool>(form, "nextPhase"))
                 {
                     Paint();
                     Size block = PlayingPieceGraphics.GetBlockSize();
@@ -83,8 +79,8 @@ namespace EuropeEngulfed.NET.Tests
         /// <summary>A press at one map point and a release at another, through the form's handlers.</summary>
         void Drag(int x1, int y1, int x2, int y2)
         {
-            Call("europeEngulfedMapControl_MouseDown", map, new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
-            Call("europeEngulfedMapControl_MouseUp", map, new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+            Call(form, "europeEngulfedMapControl_MouseDown", map, new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
+            Call(form, "europeEngulfedMapControl_MouseUp", map, new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
         }
 
         LandRegionState Land(R region) { return (LandRegionState)state.GetRegionState(region); }
@@ -142,7 +138,7 @@ namespace EuropeEngulfed.NET.Tests
             Timer timer = Answering(0, 0);
             Assert.False(game.AskForNavalInterception(P.AxisPlayer, move));   // as the form asks it
             timer.Stop();
-            Assert.Equal(P.AxisPlayer, Get(form, "currentPlayer"));            // handed over to the interceptor
+            Assert.Equal(P.AxisPlayer, Get<P>(form, "currentPlayer"));            // handed over to the interceptor
 
             new NavalCombatDialog(form, move, new Random(0)).Dispose();   // five Allied dice against one German
             Assert.Equal(1, move.EnemyFleetLosses);
@@ -174,7 +170,7 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void WarOnANeutralWaitsForThePhonyWarToEndAndDeploysItsPieces()
         {
-            Mode("AxisInitialOps");
+            Mode(form, "AxisInitialOps");
             DeclareWarOperationMove declaration = new DeclareWarOperationMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, P.AxisPlayer, C.Belgium);
             string rule = "";
             Assert.False(declaration.IsLegal(form, ref rule));
@@ -183,8 +179,8 @@ namespace EuropeEngulfed.NET.Tests
             SetDate(GameTurn.GameDate.MarApr40, GameTurn.GamePhase.AxisPlayerTurn);
             Assert.True(declaration.IsLegal(form, ref rule));
             Set(form, "declareWarMove", declaration);
-            Call("declareWarMenuItem_Click", null, EventArgs.Empty);   // as the map's menu does
-            List<Move> moves = new List<Move>((List<OperationalMove>)Get(form, "OperationalMoves"));
+            Call(form, "declareWarMenuItem_Click", null, EventArgs.Empty);   // as the map's menu does
+            List<Move> moves = new List<Move>(Get<List<OperationalMove>>(form, "OperationalMoves"));
             state.ProcessListOfMoves(moves);
 
             Assert.Equal(2, moves.Count);   // the Netherlands are drawn in with Belgium
@@ -226,7 +222,7 @@ namespace EuropeEngulfed.NET.Tests
             Assert.Equal(C.VichyFrance, state.GetRegionCountryControl(R.Marseille));
             Assert.Equal(C.VichyFrance, Assert.Single(game.GetRegionsAxisBlockList(R.Marseille)).CountryOwner);
             Assert.Empty(form.GetFleetPointList(C.France, R.MediteraneanSea));
-            Assert.Equal(P.AlliedPlayer, Get(form, "currentPlayer"));   // the notice to the Allies is shown to them
+            Assert.Equal(P.AlliedPlayer, Get<P>(form, "currentPlayer"));   // the notice to the Allies is shown to them
         }
 
         #endregion
@@ -241,7 +237,7 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void AStrategicMoveOverTheSeaFindsItsRouteWhileTheFleetsHaveTransportAndUsesThem()
         {
-            Mode("AlliedInitialStrat");
+            Mode(form, "AlliedInitialStrat");
             StrategicMove move = StratMove(R.London, R.Alexandria, form.GetRegionsAlliedBlockList(R.London)[0]);
             List<List<R>> routes = new List<List<R>>();
             string rule = "";
@@ -263,7 +259,7 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void ALoneBlockDraggedOnTheMapInStrategicMovementIsMovedOverTheSeaOnce()
         {
-            Mode("AlliedInitialStrat");
+            Mode(form, "AlliedInitialStrat");
             Paint();
 
             Timer timer = Answering(0, 0);   // not around the Cape
@@ -271,7 +267,7 @@ namespace EuropeEngulfed.NET.Tests
             Drag(900, 1900, 673, 836);       // a later click elsewhere on the map
             timer.Stop();
 
-            StrategicMove move = Assert.Single((List<StrategicMove>)Get(form, "listOfStrategicMoves"));
+            StrategicMove move = Assert.Single(Get<List<StrategicMove>>(form, "listOfStrategicMoves"));
             Assert.Equal(R.Alexandria, move.ToRegion);
             Assert.Equal(new List<R> { R.AtlanticOcean, R.MediteraneanSea }, move.SeaRegions);
         }
@@ -279,7 +275,7 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void NavalInterdictionTakesAStepForEachSixOrFiveOfAFleetHalfAsStrongAsTheMovers()
         {
-            Mode("AlliedInitialStrat");
+            Mode(form, "AlliedInitialStrat");
             Sea(R.AtlanticOcean).AddFleetPoint(new FleetPoint(C.Germany));
             Sea(R.AtlanticOcean).AddFleetPoint(new FleetPoint(C.Germany));
             StrategicMove move = StratMove(R.London, R.Alexandria, form.GetRegionsAlliedBlockList(R.London)[0]);
@@ -298,17 +294,17 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void InFleetTransferModeAFleetDraggedToAnotherSeaIsRecordedAsAFleetTransfer()
         {
-            Mode("AxisFleetTransfer");
+            Mode(form, "AxisFleetTransfer");
             Paint();
 
             Drag(1273, 682, 700, 600);   // the German fleet point in the Baltic, released on the Atlantic
 
-            FleetTransferMove transfer = Assert.Single((List<FleetTransferMove>)Get(form, "fleetTransfers"));
+            FleetTransferMove transfer = Assert.Single(Get<List<FleetTransferMove>>(form, "fleetTransfers"));
             Assert.Equal(R.BalticSea, transfer.SeaRegionIDFrom);
             Assert.Equal(R.AtlanticOcean, transfer.SeaRegionIDTo);
 
             Drag(1273, 682, 700, 600);   // one Axis transfer a phase
-            Assert.Single((List<FleetTransferMove>)Get(form, "fleetTransfers"));
+            Assert.Single(Get<List<FleetTransferMove>>(form, "fleetTransfers"));
         }
 
         [Fact]
@@ -334,13 +330,13 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void ARightClickOnOneSideOfABattleStepsThroughThatSidesBlocks()
         {
-            Mode("AxisInitialOps");
+            Mode(form, "AxisInitialOps");
             Land(R.Lodz).AddBlock(new InfantryBlock(C.Germany, 4));
-            UIRegion lodz = ((EuropeEngulfedColourMappedUIImage)Get(map, "europeEngulfedMapImage")).GetUIRegion(R.Lodz);
+            UIRegion lodz = Get<EuropeEngulfedColourMappedUIImage>(map, "europeEngulfedMapImage").GetUIRegion(R.Lodz);
             MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, lodz.PointForContestedBlocks1.X, lodz.PointForContestedBlocks1.Y, 0);
 
-            Call("europeEngulfedMapControl_MouseDown", map, right);
-            Call("europeEngulfedMapControl_MouseUp", map, right);
+            Call(form, "europeEngulfedMapControl_MouseDown", map, right);
+            Call(form, "europeEngulfedMapControl_MouseUp", map, right);
 
             Assert.Equal(1, lodz.AlliedBlockIndex);
         }
@@ -348,10 +344,10 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void AMouseMoveOverTheMapRaisesNoException()
         {
-            Mode("AxisInitialOps");
+            Mode(form, "AxisInitialOps");
             Paint();
-            Call("europeEngulfedMapControl_MouseMove", map, new MouseEventArgs(MouseButtons.None, 0, 918, 1161, 0));
-            Call("europeEngulfedMapControl_MouseMove", map, new MouseEventArgs(MouseButtons.None, 0, 920, 1170, 0));
+            Call(form, "europeEngulfedMapControl_MouseMove", map, new MouseEventArgs(MouseButtons.None, 0, 918, 1161, 0));
+            Call(form, "europeEngulfedMapControl_MouseMove", map, new MouseEventArgs(MouseButtons.None, 0, 920, 1170, 0));
         }
 
         #endregion

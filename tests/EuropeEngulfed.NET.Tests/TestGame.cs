@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Reflection;
 
 namespace EuropeEngulfed.NET.Tests
 {
@@ -32,6 +33,42 @@ namespace EuropeEngulfed.NET.Tests
                 graphicsLoaded = EEGraphics.InitialisePlayingPieceGraphics();
             }
             return graphicsLoaded;
+        }
+
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        /// <summary>
+        /// The main form playing the given game, as New Campaign joins them.
+        /// </summary>
+        internal static EuropeEngulfedNETForm FormPlaying(GameController game)
+        {
+            EuropeEngulfedNETForm form = new EuropeEngulfedNETForm();
+            Set(form, "europeEngulfedGame", game);
+            return form;
+        }
+
+        internal static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, Hidden).Invoke(target, args);
+        }
+
+        internal static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, Hidden).SetValue(target, value);
+        }
+
+        internal static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, Hidden).GetValue(target);
+        }
+
+        /// <summary>
+        /// Puts the form in the UI mode of the given name, as the phase that opens it does.
+        /// </summary>
+        internal static void Mode(EuropeEngulfedNETForm form, string mode)
+        {
+            FieldInfo field = typeof(EuropeEngulfedNETForm).GetField("currentUIMode", Hidden);
+            field.SetValue(form, Enum.Parse(field.FieldType, mode));
         }
     }
 }

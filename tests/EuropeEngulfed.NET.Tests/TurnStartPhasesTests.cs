@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Xunit;
+using static EuropeEngulfed.NET.Tests.TestGame;
 using R = EuropeEngulfed.NET.MapInfo.RegionID;
 using C = EuropeEngulfed.NET.MapInfo.CountryID;
 using P = EuropeEngulfed.NET.GameController.playerType;
@@ -28,7 +28,6 @@ namespace EuropeEngulfed.NET.Tests
     /// </summary>
     public class TurnStartPhasesTests
     {
-        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
         GameController game = new GameController();
         GameState state;
 
@@ -37,16 +36,6 @@ namespace EuropeEngulfed.NET.Tests
             TestGame.Start();
             game.UnitTest_Setup39Campaign();
             state = game.UnitTest_GetGameState();
-        }
-
-        static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, Hidden).Invoke(target, args);
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, Hidden).SetValue(target, value);
         }
 
         void RollWeather(params int[] faces)
@@ -111,11 +100,9 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void AReplacementStepIsTakenOnlyWhileTheWERPsLeftCoverItsCost()
         {
-            using (var form = new EuropeEngulfedNETForm())
+            using (var form = FormPlaying(game))
             {
-                Set(form, "europeEngulfedGame", game);
-                FieldInfo mode = typeof(EuropeEngulfedNETForm).GetField("currentUIMode", Hidden);
-                mode.SetValue(form, Enum.Parse(mode.FieldType, "AxisProduction"));
+                Mode(form, "AxisProduction");
                 var slovakia = (LandRegionState)state.GetRegionState(R.Slovakia);
                 slovakia.RemoveBlock(slovakia.GetBlockAt(0));
                 slovakia.RemoveBlock(slovakia.GetBlockAt(0));
@@ -124,12 +111,12 @@ namespace EuropeEngulfed.NET.Tests
                 int cost = ProductionMove.CreateBlockReplacementMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, C.Germany, block.getBlockType(), 1, R.Slovakia, block.MaxStrength).GetProductionMoveCost();
                 // Two V2s bought in the production dialog leave exactly one step's cost.
                 Set(form, "germanInitialWERPS", cost + 2);
-                object bought = typeof(EuropeEngulfedNETForm).GetField("axisProduction", Hidden).GetValue(form);
+                object bought = Get<object>(form, "axisProduction");
                 bought.GetType().GetField("V2").SetValue(bought, 2);
                 Set(form, "axisProduction", bought);
                 Call(form, "SetAxisRemaingWERPSAndSpecialActions");
 
-                var moves = (List<ProductionMove>)typeof(EuropeEngulfedNETForm).GetField("productionMoves", Hidden).GetValue(form);
+                var moves = Get<List<ProductionMove>>(form, "productionMoves");
                 var rightClick = new MouseEventArgs(MouseButtons.Right, 1, 1021, 1264, 0);
                 Call(form, "europeEngulfedMapControl_MouseUp", null, rightClick);
                 Assert.Equal(ProductionMove.ProductionMoveType.blockReplacement, moves.Single().MoveType);
