@@ -12,8 +12,8 @@ namespace EuropeEngulfed.NET
     class CountrySelectionDialog : System.Windows.Forms.Form
     {
         private System.Windows.Forms.Label questionLabel;
-        internal System.Windows.Forms.ComboBox countryComboBox;
-        internal System.Windows.Forms.Button OkButton;
+        private System.Windows.Forms.ComboBox countryComboBox;
+        private System.Windows.Forms.Button OkButton;
 
         /// <summary>
         /// Parallel to the items of countryComboBox.

@@ -11,9 +11,9 @@ namespace EuropeEngulfed.NET
     /// </summary>
     class EESettings : System.Windows.Forms.Form
     {
-        internal System.Windows.Forms.CheckBox hotSeatDialogCheckBox;
-        internal System.Windows.Forms.CheckBox axisMinorStepWarningCheckBox;
-        internal System.Windows.Forms.Button OkButton;
+        private System.Windows.Forms.CheckBox hotSeatDialogCheckBox;
+        private System.Windows.Forms.CheckBox axisMinorStepWarningCheckBox;
+        private System.Windows.Forms.Button OkButton;
         private System.Windows.Forms.Button cancelSettingsButton;
 
         public EESettings()

@@ -291,7 +291,7 @@ namespace EuropeEngulfed.NET
                             productionMove.RussianBritishProductionPenalty = true;
                     }
                 }
-                else if (block.CountryOwner == MapInfo.CountryID.AlliedMinorPower
+                else if (block.CountryOwner == MapInfo.CountryID.GreatBritain
                             && britishProductionPenalty)
                 {
                     productionMove.RussianBritishProductionPenalty = true;

@@ -118,7 +118,7 @@ namespace EuropeEngulfed.NET
             this.FlakBuildable = FlakBuildable;
             this.V1BuildAvailable = V1BuildAvailable;
             this.V2BuildAvailable = V2BuildAvailable;
-            this.PloestiRestrictionsInEffect = PloestiRestrictionsInEffect || this.IsRumanianLimitExceeded();
+            this.PloestiRestrictionsInEffect = PloestiRestrictionsInEffect;
 
             AxisProductionDialog productionDialog = new AxisProductionDialog(germanInitialWERPS, germanFleetMaintenance, strategicWarfareLosses, 0, ItalianInitialWERPS, italianFleetMaintenance, 0, startingGermanSpecialActions, maxGermanSpecialActions, startingItalianSpecialActions, maxItalianSpecialActions, germanFleetBuildAvailable, italianFleetBuildAvailable, FlakBuildable, V1BuildAvailable, V2BuildAvailable,(int) this.europeEngulfedGame.GetGermanUBoatPoints());
             // Assigned before ShowDialog so the remaining-WERP display has data while the dialog
@@ -524,7 +524,7 @@ namespace EuropeEngulfed.NET
 
                 // Before this date an empty frontier region does not fail the check, so the list
                 // is emptied and only the block and GSU conditions apply.
-                if (this.GetCurrentGameDate() < GameTurn.GameDate.MayJun44)
+                if (this.GetCurrentGameDate() < GameTurn.GameDate.JanFeb41)
                     emptyUpFrontRegions.Clear();
 
                 foreach (MapInfo.RegionID currentRegionID in Enum.GetValues(typeof(MapInfo.RegionID)))

@@ -244,7 +244,7 @@ namespace EuropeEngulfed.NET
 
 		/// <summary>
 		/// Counts the fleet transfers made in the current game date's player turn. The countries
-		/// handled are Germany, Italy, USA, USSR and France.
+		/// handled are Germany, Italy, USA, USSR, France and Britain.
 		/// </summary>
 		public int GetNumFleetTransfersMadeThisTurn(CountryID country)
 		{
@@ -328,7 +328,7 @@ namespace EuropeEngulfed.NET
 					}
 				}
 			}
-			else if (country == CountryID.France)
+			else if (country == CountryID.France || country == CountryID.GreatBritain)
 			{
 				if (currentEuropeEngulfedGameState.ListOfMoves.ContainsKey(currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate))
 				{
@@ -343,7 +343,7 @@ namespace EuropeEngulfed.NET
 									playerMoveIterator = playerMove;
 									if (playerMoveIterator is FleetTransferMove)
 									{
-										if (((FleetTransferMove)playerMoveIterator).CountryOfFleet == CountryID.France)
+										if (((FleetTransferMove)playerMoveIterator).CountryOfFleet == country)
 											++numTransfersMade;
 									}
 								}
@@ -358,7 +358,7 @@ namespace EuropeEngulfed.NET
 									playerMoveIterator = playerMove;
 									if (playerMoveIterator is FleetTransferMove)
 									{
-										if (((FleetTransferMove)playerMoveIterator).CountryOfFleet == CountryID.France)
+										if (((FleetTransferMove)playerMoveIterator).CountryOfFleet == country)
 											++numTransfersMade;
 									}
 								}

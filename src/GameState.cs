@@ -2200,7 +2200,6 @@ namespace EuropeEngulfed.NET
                 case MapInfo.CountryID.BalticStates:
                 case MapInfo.CountryID.None:
                 case MapInfo.CountryID.Neutral:
-                case MapInfo.CountryID.AlliedMinorPower:
                     return false;
                 default:
                     return countriesJoinedAllies[countryID];
@@ -2236,7 +2235,6 @@ namespace EuropeEngulfed.NET
                 case MapInfo.CountryID.Turkey:
                 case MapInfo.CountryID.None:
                 case MapInfo.CountryID.Neutral:
-                case MapInfo.CountryID.AlliedMinorPower:
                     return false;
                 default:
                     return !countriesJoinedAllies[countryID];

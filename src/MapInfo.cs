@@ -194,8 +194,7 @@ namespace EuropeEngulfed.NET
             Greece,
             Turkey,
             None,
-            Neutral,
-            AlliedMinorPower
+            Neutral
         }
 
         private static Graph<Region, Adjacency> europeEngulfedMapRegion;

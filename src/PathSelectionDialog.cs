@@ -12,8 +12,8 @@ namespace EuropeEngulfed.NET
     class PathSelectionDialog : System.Windows.Forms.Form
     {
         private System.Windows.Forms.Label questionLabel;
-        internal System.Windows.Forms.ComboBox pathComboBox;
-        internal System.Windows.Forms.Button OkButton;
+        private System.Windows.Forms.ComboBox pathComboBox;
+        private System.Windows.Forms.Button OkButton;
 
         /// <summary>
         /// One item per route, in the order given, so an item index is a route index.

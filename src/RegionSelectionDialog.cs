@@ -11,9 +11,9 @@ namespace EuropeEngulfed.NET
     class RegionSelectionDialog : System.Windows.Forms.Form
     {
         private System.Windows.Forms.Label questionLabel;
-        internal System.Windows.Forms.ComboBox regionComboBox;
-        internal System.Windows.Forms.Button OkButton;
-        internal System.Windows.Forms.Button cancelRegionButton;
+        private System.Windows.Forms.ComboBox regionComboBox;
+        private System.Windows.Forms.Button OkButton;
+        private System.Windows.Forms.Button cancelRegionButton;
 
         /// <summary>
         /// Parallel to the items of regionComboBox.

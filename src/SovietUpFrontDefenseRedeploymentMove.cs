@@ -58,14 +58,14 @@ namespace EuropeEngulfed.NET
         {
             //Assume requirements are met
             blockRequirementMet = true;
-            // With Poland conquered or the USSR at war, none of the checks below run and the
-            // method returns true.
+            // Until Poland is conquered, or once the USSR is at war, none of the checks below run
+            // and the method returns true.
             GSURequirementMet = true;
             emptyUpFrontRegions.Clear();
 
             //Check for first case only, since after this point other player cannot choose not to defend up front
             // note: also can't redeploy as a defensive option at this point anyways.
-            if (!gameStateInfoProvider.IsNationConquered(MapInfo.CountryID.Poland) &&
+            if (gameStateInfoProvider.IsNationConquered(MapInfo.CountryID.Poland) &&
                 !gameStateInfoProvider.IsNationAtWar(MapInfo.CountryID.USSR))
             {
 
@@ -91,10 +91,10 @@ namespace EuropeEngulfed.NET
 
 
                 //if before present second stage, can't be empty
-                if ((int)gameTurn.CurrentGameDate < (int)GameTurn.GameDate.MayJun44)
+                if ((int)gameTurn.CurrentGameDate < (int)GameTurn.GameDate.JanFeb41)
                     emptyUpFrontRegions.Clear();
 
-                // Before MayJun44 an empty frontier region is not held
+                // Before JanFeb41 an empty frontier region is not held
                 // against the Axis, so the list is cleared.
                 LandRegion lr;
 

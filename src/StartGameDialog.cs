@@ -13,13 +13,13 @@ namespace EuropeEngulfed.NET
     {
         public enum StartOptions { hotSeat, networkConnect, networkHostAsAllies, networkHostAsAxis };
 
-        internal System.Windows.Forms.RadioButton hotSeatRadioButton;
-        internal System.Windows.Forms.RadioButton networkConnectRadioButton;
-        internal System.Windows.Forms.RadioButton networkHostAsAlliesRadioButton;
-        internal System.Windows.Forms.RadioButton networkHostAsAxisRadioButton;
+        private System.Windows.Forms.RadioButton hotSeatRadioButton;
+        private System.Windows.Forms.RadioButton networkConnectRadioButton;
+        private System.Windows.Forms.RadioButton networkHostAsAlliesRadioButton;
+        private System.Windows.Forms.RadioButton networkHostAsAxisRadioButton;
         private System.Windows.Forms.Label ipAddressLabel;
-        internal System.Windows.Forms.TextBox ipAddressTextBox;
-        internal System.Windows.Forms.Button OkButton;
+        private System.Windows.Forms.TextBox ipAddressTextBox;
+        private System.Windows.Forms.Button OkButton;
         private System.Windows.Forms.Button cancelStartButton;
 
         /// <summary>

@@ -258,8 +258,8 @@ namespace EuropeEngulfed.NET
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. The byte count is read by SendClientMessage only after
-        /// IsCompleted is true.
+        /// Called by SendClientMessage once IsCompleted is true, on its own thread, so the byte
+        /// count is kept before the reply is read.
         /// </summary>
         private void EndReceiveSendClientMessage(IAsyncResult ar)
         {
@@ -340,9 +340,9 @@ namespace EuropeEngulfed.NET
             do
             {
                 String currentWindowTitle = EuropeEngulfedNETForm.MainForm.ToolStripText;
-                // Receives asynchronously so the UI loop can keep running. The callback stores the
-                // byte count in bytesReceivedSendClientMessage.
-                IAsyncResult ar = mainSocket.BeginReceive(replybuffer, 0, replybuffer.Length, SocketFlags.None, new AsyncCallback(EndReceiveSendClientMessage), null);
+                // Receives asynchronously so the UI loop can keep running. The receive is ended
+                // below, which stores the byte count in bytesReceivedSendClientMessage.
+                IAsyncResult ar = mainSocket.BeginReceive(replybuffer, 0, replybuffer.Length, SocketFlags.None, null, null);
                 doNotPollServer = true;
                 
                 //Change window title to reflect selection wait
@@ -356,6 +356,7 @@ namespace EuropeEngulfed.NET
                     Thread.Sleep(50);
                     Application.DoEvents();
                 }
+                EndReceiveSendClientMessage(ar);
                 
                 // UI mode and title are restored before the reply is parsed, so an unexpected
                 // message leaves the form in its normal state.

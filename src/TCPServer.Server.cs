@@ -89,6 +89,10 @@ namespace EuropeEngulfed.NET
 
         private bool exiting = false;
 
+        // Taken while a reply is written into respondbuffer and given back once it is sent, so a
+        // reply is never overwritten before it has gone out.
+        private SemaphoreSlim respondbufferFree = new SemaphoreSlim(1);
+
         #endregion
 
         #region "Class creation/destruction"
@@ -491,6 +495,7 @@ namespace EuropeEngulfed.NET
                 Int32 bytesReceived = 0;
                 int numBytesFirstHeader = 0;
                 int bytesToSend = 0;
+                bool receiveNext = true;
                 string responseHeader = "";
                 ServerRequestMessage serverRequestMessage = ServerRequestMessage.Polling;
 
@@ -503,6 +508,7 @@ namespace EuropeEngulfed.NET
                 
 
                 // Terminate at the end of this string, after the zero byte                                                                                                                           
+                respondbufferFree.Wait();
                 ClearRespondBuffer();
 
                 switch (serverRequestMessage)
@@ -600,10 +606,21 @@ namespace EuropeEngulfed.NET
                                 break;
                         }
 
-                        // Hand over to the gcs
+                        // Hand over to the gcs. The client's next message, such as its answer to a
+                        // request the game controller sends it meanwhile, is received as usual, and
+                        // the reply below, which comes after those, begins no second receive.
+                        receiveNext = false;
+                        this.ClearReceiveBuffer();
+                        this.acceptedSocket.BeginReceive(receivebuffer, 0, receivebuffer.Length, SocketFlags.None, new AsyncCallback(EndReceive), null);
+                        respondbufferFree.Release();
                         this.clientIsExpectingResponse = true;
                         ServerMessage serverMessageResponse = ((IGameControllerCaller)this.clientMessageReceived).CallGameController(this.currentGameController);
                         this.clientIsExpectingResponse = false;
+                        // The requests the game controller sent the client meanwhile, and the
+                        // replies to its answers, went out through this buffer: it is taken once
+                        // they are sent and cleared so that the zero after the header ends it.
+                        respondbufferFree.Wait();
+                        ClearRespondBuffer();
 
                         responseHeader = Enum.GetName(typeof(TCPClient.ClientMessageType), clientResponseHeader);
                         Encoding.ASCII.GetBytes(responseHeader, 0, responseHeader.Length, respondbuffer, 0);
@@ -634,7 +651,7 @@ namespace EuropeEngulfed.NET
                 respondbuffer[compressedBytesToSend] = (byte)EndOfMessage;
                 compressedBytesToSend++;
 
-                acceptedSocket.BeginSend(respondbuffer, 0, compressedBytesToSend, SocketFlags.None, new AsyncCallback(EndSend), null);
+                acceptedSocket.BeginSend(respondbuffer, 0, compressedBytesToSend, SocketFlags.None, new AsyncCallback(EndSend), receiveNext);
 
                 
                 
@@ -663,10 +680,15 @@ namespace EuropeEngulfed.NET
 
         private void EndSend(IAsyncResult ar)
         {
-            // Wrap up the send request, and initiate asynchronous receiving
+            // Wrap up the send request, and initiate asynchronous receiving unless the send's state
+            // says a receive is already waiting for the client's next message
             this.acceptedSocket.EndSend(ar);
-            this.ClearReceiveBuffer();
-            this.acceptedSocket.BeginReceive(receivebuffer, 0, receivebuffer.Length, SocketFlags.None, new AsyncCallback(EndReceive), null);
+            respondbufferFree.Release();
+            if ((bool)ar.AsyncState)
+            {
+                this.ClearReceiveBuffer();
+                this.acceptedSocket.BeginReceive(receivebuffer, 0, receivebuffer.Length, SocketFlags.None, new AsyncCallback(EndReceive), null);
+            }
         }      
       
         #endregion
@@ -684,6 +706,7 @@ namespace EuropeEngulfed.NET
 
             if (clientIsExpectingResponse)
             {
+                respondbufferFree.Wait();
                 ServerMessage serverMessageToSend_prev = this.serverMessageToSend;
                 this.serverMessageToSend = serverMessage;
                 Int32 bytesToSend = ProcessServerMessageRequest();
@@ -699,7 +722,7 @@ namespace EuropeEngulfed.NET
                 respondbuffer[compressedBytesToSend] = (byte)EndOfMessage;
                 compressedBytesToSend++;
 
-                acceptedSocket.BeginSend(respondbuffer, 0, compressedBytesToSend, SocketFlags.None, new AsyncCallback(EndSend), null);
+                acceptedSocket.BeginSend(respondbuffer, 0, compressedBytesToSend, SocketFlags.None, new AsyncCallback(EndSend), false);
 
                 
             }

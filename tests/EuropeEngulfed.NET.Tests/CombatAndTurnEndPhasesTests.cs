@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using Xunit;
 using static EuropeEngulfed.NET.Tests.TestGame;
@@ -40,22 +37,6 @@ namespace EuropeEngulfed.NET.Tests
         static MovePieceOperationalMove Step(PlayingPiece piece, R from, R to)
         {
             return new MovePieceOperationalMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.InitialOperationalMovement, piece, from, to, false);
-        }
-
-        /// <summary>
-        /// Answers every IPlayer call with its return type's default, and notes the calls.
-        /// </summary>
-        class Players : RealProxy
-        {
-            internal List<string> Calls = new List<string>();
-            internal Players() : base(typeof(IPlayer)) { }
-            public override IMessage Invoke(IMessage message)
-            {
-                var call = (IMethodCallMessage)message;
-                Type type = ((MethodInfo)call.MethodBase).ReturnType;
-                Calls.Add(call.MethodName + " " + string.Join(" ", call.Args));
-                return new ReturnMessage(type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null, null, 0, call.LogicalCallContext, call);
-            }
         }
 
         int StepsIn(R region)
@@ -184,6 +165,29 @@ namespace EuropeEngulfed.NET.Tests
             Assert.True((bool)Call(game, "CheckRussianUpFrontDefenseRequirement"));
             state.SetNationConquered(C.Poland);
             Assert.False((bool)Call(game, "CheckRussianUpFrontDefenseRequirement"));
+        }
+
+        [Fact]
+        public void FromJanFeb41TheEmptySovietUpFrontRegionsAreFilledFirst()
+        {
+            state.SetNationConquered(C.Poland);
+            Block block = game.GetRegionsAlliedBlockList(R.Kiev)[0];
+            string rule = "";
+            Func<GameTurn.GameDate, R, bool> redeployable = (date, to) => new SovietUpFrontDefenseRedeploymentMove(date, GameTurn.GamePhase.AxisPlayerTurn,
+                GameTurn.GameSubPhase.InitialOperationalMovement, R.Kiev, to, block).IsLegal(form, ref rule);
+            object[] check = { true, true, new List<R>() };
+
+            // Before JanFeb41 a block may join Brest-Litovsk, which the Polish block holds.
+            Assert.True(redeployable(GameTurn.GameDate.NovDec40, R.BrestLitovsk));
+            Call(form, "CheckRussianUpFrontDefenseRequirement", check);
+            Assert.Empty((List<R>)check[2]);
+
+            Assert.False(redeployable(GameTurn.GameDate.JanFeb41, R.BrestLitovsk));
+            Assert.Contains("at least one block in each region", rule);
+            Assert.True(redeployable(GameTurn.GameDate.JanFeb41, R.Lvov));
+            Set(state, "currentGameTurn", new GameTurn(GameTurn.GameDate.JanFeb41, GameTurn.GamePhase.AlliedPlayerTurn, GameTurn.GameSubPhase.InitialStrategicMovement));
+            Call(form, "CheckRussianUpFrontDefenseRequirement", check);
+            Assert.Equal(new List<R> { R.Bessarabia, R.Lvov, R.Lithuania }, (List<R>)check[2]);
         }
 
         [Fact]

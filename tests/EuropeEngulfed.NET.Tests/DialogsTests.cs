@@ -40,9 +40,9 @@ namespace EuropeEngulfed.NET.Tests
             {
                 Assert.Equal(DialogResult.OK, Drive(dialog, () =>
                 {
-                    dialog.networkConnectRadioButton.Checked = true;
-                    dialog.ipAddressTextBox.Text = IPAddress.Loopback.ToString();
-                    dialog.OkButton.PerformClick();
+                    TestGame.Get<RadioButton>(dialog, "networkConnectRadioButton").Checked = true;
+                    TestGame.Get<TextBox>(dialog, "ipAddressTextBox").Text = IPAddress.Loopback.ToString();
+                    TestGame.Get<Button>(dialog, "OkButton").PerformClick();
                 }));
                 Assert.Equal(StartGameDialog.StartOptions.networkConnect, dialog.StartOption);
                 Assert.Equal(IPAddress.Loopback, dialog.IPAddressToConnectTo);
@@ -50,11 +50,11 @@ namespace EuropeEngulfed.NET.Tests
             // Loading a game offers no joining, only hot seat or hosting.
             using (StartGameDialog dialog = new StartGameDialog(true))
             {
-                Assert.False(dialog.networkConnectRadioButton.Enabled);
+                Assert.False(TestGame.Get<RadioButton>(dialog, "networkConnectRadioButton").Enabled);
                 Assert.Equal(DialogResult.OK, Drive(dialog, () =>
                 {
-                    dialog.networkHostAsAxisRadioButton.Checked = true;
-                    dialog.OkButton.PerformClick();
+                    TestGame.Get<RadioButton>(dialog, "networkHostAsAxisRadioButton").Checked = true;
+                    TestGame.Get<Button>(dialog, "OkButton").PerformClick();
                 }));
                 Assert.Equal(StartGameDialog.StartOptions.networkHostAsAxis, dialog.StartOption);
             }
@@ -68,8 +68,8 @@ namespace EuropeEngulfed.NET.Tests
             {
                 Drive(dialog, () =>
                 {
-                    dialog.countryComboBox.SelectedIndex = 2;
-                    dialog.OkButton.PerformClick();
+                    TestGame.Get<ComboBox>(dialog, "countryComboBox").SelectedIndex = 2;
+                    TestGame.Get<Button>(dialog, "OkButton").PerformClick();
                 });
                 Assert.Equal(MapInfo.CountryID.USSR, dialog.SelectedCountry);
             }
@@ -83,15 +83,15 @@ namespace EuropeEngulfed.NET.Tests
             {
                 Assert.Equal(DialogResult.OK, Drive(dialog, () =>
                 {
-                    dialog.regionComboBox.SelectedIndex = 1;
-                    dialog.OkButton.PerformClick();
+                    TestGame.Get<ComboBox>(dialog, "regionComboBox").SelectedIndex = 1;
+                    TestGame.Get<Button>(dialog, "OkButton").PerformClick();
                 }));
                 Assert.Equal(MapInfo.RegionID.AtlanticOcean, dialog.SelectedRegion);
             }
             // Callers abandon the move on anything but OK.
             using (RegionSelectionDialog dialog = new RegionSelectionDialog(seas, "What sea zone do you want to move through?"))
             {
-                Assert.Equal(DialogResult.Cancel, Drive(dialog, () => dialog.cancelRegionButton.PerformClick()));
+                Assert.Equal(DialogResult.Cancel, Drive(dialog, () => TestGame.Get<Button>(dialog, "cancelRegionButton").PerformClick()));
             }
         }
 
@@ -107,8 +107,8 @@ namespace EuropeEngulfed.NET.Tests
             {
                 Drive(dialog, () =>
                 {
-                    dialog.pathComboBox.SelectedIndex = 1;
-                    dialog.OkButton.PerformClick();
+                    TestGame.Get<ComboBox>(dialog, "pathComboBox").SelectedIndex = 1;
+                    TestGame.Get<Button>(dialog, "OkButton").PerformClick();
                 });
                 Assert.Equal(1, dialog.IndexSelected);
             }
@@ -125,9 +125,9 @@ namespace EuropeEngulfed.NET.Tests
                 {
                     Drive(dialog, () =>
                     {
-                        dialog.hotSeatDialogCheckBox.Checked = !hotSeatDialogOn;
-                        dialog.axisMinorStepWarningCheckBox.Checked = !axisMinorStepWarning;
-                        dialog.OkButton.PerformClick();
+                        TestGame.Get<CheckBox>(dialog, "hotSeatDialogCheckBox").Checked = !hotSeatDialogOn;
+                        TestGame.Get<CheckBox>(dialog, "axisMinorStepWarningCheckBox").Checked = !axisMinorStepWarning;
+                        TestGame.Get<Button>(dialog, "OkButton").PerformClick();
                     });
                 }
                 // Reload reads the saved user settings back, as the next start of the game would.

@@ -308,6 +308,21 @@ namespace EuropeEngulfed.NET.Tests
         }
 
         [Fact]
+        public void BritainAndFranceEachTransferTwoFleetPointsATurn()
+        {
+            string rule = "";
+            Func<C, FleetTransferMove> transfer = country => new FleetTransferMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AlliedPlayerTurn,
+                GameTurn.GameSubPhase.InitialSupplyDetermination, R.AtlanticOcean, R.MediteraneanSea, country);
+            Assert.True(transfer(C.GreatBritain).IsLegal(form, ref rule));
+            Process(state, transfer(C.GreatBritain));
+            Process(state, transfer(C.GreatBritain));
+
+            Assert.False(transfer(C.GreatBritain).IsLegal(form, ref rule));
+            Assert.Contains("Britain and France may transfer two points each", rule);
+            Assert.True(transfer(C.France).IsLegal(form, ref rule));
+        }
+
+        [Fact]
         public void InDeployModeAPieceDraggedFromTheTrayIsRecordedAsADeploymentWhereTheRulesAllow()
         {
             Timer timer = new Timer { Interval = 10 };

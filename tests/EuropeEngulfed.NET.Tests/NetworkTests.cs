@@ -5,22 +5,76 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 
 namespace EuropeEngulfed.NET.Tests
 {
+    [CollectionDefinition("Network", DisableParallelization = true)]
+    public class NetworkCollection { }
+
+    /// <summary>
+    /// One network game, set up as the two programs set it up: the joining player's first try
+    /// comes before anyone hosts; the host plays the Allies from its main form's thread, the
+    /// joining player the Axis. Kept open for the whole run: the host takes a closed connection
+    /// for the opponent leaving the game and asks the main form whether to save.
+    /// </summary>
+    public class NetworkGame
+    {
+        internal readonly bool FirstTryConnected;
+        internal readonly RemoteGameController Joining;
+        internal readonly Players JoiningAxis = new Players();
+        internal readonly Players HostAllies = new Players();
+        internal GameController Host;
+
+        public NetworkGame()
+        {
+            TestGame.Start();
+            IPAddress loopback = Dns.GetHostAddresses("localhost").First(a => a.AddressFamily == AddressFamily.InterNetwork);
+            Joining = new RemoteGameController(new TCPClient(loopback), (IPlayer)JoiningAxis.GetTransparentProxy());
+            FirstTryConnected = Joining.Connected;
+
+            ManualResetEvent hosting = new ManualResetEvent(false);
+            Thread hostThread = new Thread(() =>
+            {
+                EuropeEngulfedNETForm form = new EuropeEngulfedNETForm();
+                // The host's socket threads reach the game through Invoke on the form's window.
+                IntPtr window = form.Handle;
+                GameState campaign = new GameState();
+                campaign.Setup39Campaign();
+                Host = new GameController();
+                Host.StartBlankGame();
+                TCPServer server = new TCPServer(Host);
+                server.Start();
+                Host.LoadGame(campaign.Serialise());
+                Host.SetAlliedPlayer((IPlayer)HostAllies.GetTransparentProxy());
+                Host.SetAxisPlayer(new RemotePlayer(server, GameController.playerType.AxisPlayer));
+                hosting.Set();
+                Application.Run();
+            });
+            hostThread.IsBackground = true;
+            hostThread.SetApartmentState(ApartmentState.STA);
+            hostThread.Start();
+            hosting.WaitOne();
+        }
+    }
+
     /// <summary>
     /// The network game: the joining side's controller fetches the host's state over the sockets,
-    /// and every request and reply survives the trip through its family's Deserialise.
+    /// a battle it starts runs through the host, and every request and reply survives the trip
+    /// through its family's Deserialise.
     /// </summary>
-    public class NetworkTests
+    [Collection("Network")]
+    public class NetworkTests : IClassFixture<NetworkGame>
     {
-        /// <summary>
-        /// Kept open for the whole run: the host takes a closed connection for the opponent
-        /// leaving the game and asks the main form whether to save.
-        /// </summary>
-        private static RemoteGameController joining;
+        private readonly NetworkGame game;
+
+        public NetworkTests(NetworkGame game)
+        {
+            this.game = game;
+        }
 
         /// <summary>
         /// As the join dialog does it: a first try before anyone hosts fails, the retry once the
@@ -29,21 +83,43 @@ namespace EuropeEngulfed.NET.Tests
         [Fact]
         public void JoiningControllerRetriesAndReceivesTheHostsGameState()
         {
-            TestGame.Start();
-            IPAddress loopback = Dns.GetHostAddresses("localhost").First(a => a.AddressFamily == AddressFamily.InterNetwork);
-            joining = new RemoteGameController(new TCPClient(loopback), null);
-            Assert.False(joining.Connected);
+            Assert.False(game.FirstTryConnected);
+            Assert.True(game.Joining.Connect());
+            Assert.True(game.Joining.Connected);
+            Assert.Equal(game.Host.SaveGame().OuterXml, game.Joining.SaveGame().OuterXml);
+        }
 
-            GameState campaign = new GameState();
-            campaign.Setup39Campaign();
-            GameController host = new GameController();
-            host.StartBlankGame();
-            new TCPServer(host).Start();
-            host.LoadGame(campaign.Serialise());
+        /// <summary>
+        /// A battle the joining player starts: the host's defender fires and, within the exchange,
+        /// asks the joining attacker to assign its losses; those losses come back to the joining
+        /// side as the host's reply, in combat and in breakthrough combat.
+        /// </summary>
+        [Fact]
+        public void AJoiningAttackersBattleGetsTheLossesItAssignedBackFromTheHost()
+        {
+            Assert.True(game.Joining.Connect());
+            game.JoiningAxis.Answer = call => call.MethodName == "AskAttackerToAssignLosses"
+                ? new Dictionary<PlayingPiece, int> { { new ArmorBlock(MapInfo.CountryID.Germany, 4), 1 } } : null;
+            // As the main form's DoDefenderCombat does once the defender has fired.
+            game.HostAllies.Answer = call => call.MethodName == "DoDefenderCombat"
+                ? game.Host.AskAttackerToAssignLosses(GameController.playerType.AxisPlayer, (MapInfo.RegionID)call.Args[1], (bool)call.Args[2],
+                    (Dictionary<MapInfo.CountryID, int>)call.Args[3], (Dictionary<MapInfo.CountryID, int>)call.Args[4], 0, 1, (bool)call.Args[5],
+                    (List<MapInfo.CountryID>)call.Args[6], (List<CombatMove>)call.Args[7]) : null;
 
-            Assert.True(joining.Connect());
-            Assert.True(joining.Connected);
-            Assert.Equal(host.SaveGame().OuterXml, joining.SaveGame().OuterXml);
+            Dictionary<PlayingPiece, int> losses = null, breakThroughLosses = null;
+            Thread joiningPlayer = new Thread(() =>
+            {
+                losses = game.Joining.DoDefenderCombat(GameController.playerType.AlliedPlayer, MapInfo.RegionID.Lodz, false,
+                    new Dictionary<MapInfo.CountryID, int>(), new Dictionary<MapInfo.CountryID, int>(), false, new List<CombatMove>());
+                breakThroughLosses = game.Joining.DoDefenderBreakThroughCombat(GameController.playerType.AlliedPlayer, MapInfo.RegionID.Lodz, false,
+                    new Dictionary<MapInfo.CountryID, int>(), new Dictionary<MapInfo.CountryID, int>(), false, new List<MapInfo.CountryID>(), new List<CombatMove>());
+            });
+            joiningPlayer.IsBackground = true;
+            joiningPlayer.Start();
+
+            Assert.True(joiningPlayer.Join(TimeSpan.FromSeconds(30)), "The joining side still waits for the host's reply.");
+            Assert.Equal(1, losses.Single().Value);
+            Assert.Equal(1, breakThroughLosses.Single().Value);
         }
 
         public static IEnumerable<object[]> MessageTypes()

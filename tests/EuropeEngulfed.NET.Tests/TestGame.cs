@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 
 namespace EuropeEngulfed.NET.Tests
 {
@@ -69,6 +72,25 @@ namespace EuropeEngulfed.NET.Tests
         {
             FieldInfo field = typeof(EuropeEngulfedNETForm).GetField("currentUIMode", Hidden);
             field.SetValue(form, Enum.Parse(field.FieldType, mode));
+        }
+    }
+
+    /// <summary>
+    /// A player for the game's IPlayer calls: Answer gives the answer, or nothing for the return
+    /// type's default; the calls are noted.
+    /// </summary>
+    class Players : RealProxy
+    {
+        internal List<string> Calls = new List<string>();
+        internal Func<IMethodCallMessage, object> Answer = call => null;
+        internal Players() : base(typeof(IPlayer)) { }
+        public override IMessage Invoke(IMessage message)
+        {
+            var call = (IMethodCallMessage)message;
+            Type type = ((MethodInfo)call.MethodBase).ReturnType;
+            Calls.Add(call.MethodName + " " + string.Join(" ", call.Args));
+            object answer = Answer(call) ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+            return new ReturnMessage(answer, null, 0, call.LogicalCallContext, call);
         }
     }
 }
