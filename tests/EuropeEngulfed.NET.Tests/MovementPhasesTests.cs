@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -356,13 +357,41 @@ namespace EuropeEngulfed.NET.Tests
             Assert.Equal(1, lodz.AlliedBlockIndex);
         }
 
+        /// <summary>
+        /// Rests the real pointer on the shown map at the map point, where the hover handler, with
+        /// its title-bar correction, looks; gives back the tooltip open after the rest, if any.
+        /// </summary>
+        BlocksToolTip RestPointerAt(Point mapPoint)
+        {
+            Point[] client = { mapPoint };
+            Get<Matrix>(map, "europeEngulfedMapTransform").TransformPoints(client);
+            Cursor.Position = map.PointToScreen(client[0]) + new Size(0, 29);
+            DateTime end = DateTime.Now.AddSeconds(3);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return Get<BlocksToolTip>(form, "blockToolTip");
+        }
+
         [Fact]
-        public void AMouseMoveOverTheMapRaisesNoException()
+        public void RestingOnAStackOpensItsToolTipAndRestingOnAnotherOpensTheNextWithoutLeavingTheMap()
         {
             Mode(form, "AxisInitialOps");
-            Paint();
-            Call(form, "europeEngulfedMapControl_MouseMove", map, new MouseEventArgs(MouseButtons.None, 0, 918, 1161, 0));
-            Call(form, "europeEngulfedMapControl_MouseMove", map, new MouseEventArgs(MouseButtons.None, 0, 920, 1170, 0));
+            form.StartPosition = FormStartPosition.Manual;
+            form.Location = Point.Empty;
+            form.Size = new Size(640, 480);
+            form.Show();
+            EuropeEngulfedColourMappedUIImage regions = Get<EuropeEngulfedColourMappedUIImage>(map, "europeEngulfedMapImage");
+            Point silesia = regions.GetUIRegion(R.Silesia).PointForCentredBlocks + new Size(20, -20);
+            Point baden = regions.GetUIRegion(R.Baden).PointForCentredBlocks + new Size(20, -20);
+            map.HScroll = Math.Min(silesia.X, baden.X) - 100;
+            map.VScroll = Math.Min(silesia.Y, baden.Y) - 100;
+
+            Assert.Equal(R.Silesia, Get<R>(RestPointerAt(silesia), "regionID"));
+            Assert.Null(RestPointerAt(new Point(silesia.X, baden.Y)));
+            Assert.Equal(R.Baden, Get<R>(RestPointerAt(baden), "regionID"));
         }
 
         #endregion

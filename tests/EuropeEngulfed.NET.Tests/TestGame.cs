@@ -22,6 +22,9 @@ namespace EuropeEngulfed.NET.Tests
         /// </summary>
         internal static bool Start()
         {
+            // Every main form starts the declaration-of-war sound, and Mono's SoundPlayer, finding
+            // no sound card, spins a thread-pool thread without end; ALSA's null device plays it.
+            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "alsa-null.conf"));
             if (!started)
             {
                 started = true;
