@@ -481,11 +481,13 @@ namespace EuropeEngulfed.NET
         /// <summary>
         /// Starts the drags that begin on the map itself: a piece waiting to be deployed, a fleet
         /// point in the fleet transfer modes, a ground support unit of the moving side in the
-        /// operational and strategic movement modes, and one of the retreating side in the battle
-        /// region. Stacks of blocks are picked up from the pinned BlocksToolTip, and a lone block,
-        /// which opens no tooltip, from the map. The cursor leaves Default while a drag is on,
-        /// which is how europeEngulfedMapControl_MouseUp knows that one is. A right press marks
-        /// the stack under it, whose blocks the right release then steps through.
+        /// operational and strategic movement modes, one of the retreating side in the battle
+        /// region, and a Soviet one in the Axis redeployment of the Soviet up-front defences.
+        /// Stacks of blocks are picked up from the pinned BlocksToolTip, and a lone block, which
+        /// opens no tooltip, from the map; in that redeployment any Soviet block, from the map.
+        /// The cursor leaves Default while a drag is on, which is how
+        /// europeEngulfedMapControl_MouseUp knows that one is. A right press marks the stack
+        /// under it, whose blocks the right release then steps through.
         /// </summary>
         private void europeEngulfedMapControl_MouseDown(object sender, MouseEventArgs e)
         {
@@ -498,9 +500,12 @@ namespace EuropeEngulfed.NET
             var hidden = false;
             var blockRegion = MapInfo.RegionID.Albania;
             var blockList = europeEngulfedMapControl.GetBlockListAtMousePoint(e.Location, ref hidden, ref blockIndex, ref blockRegion);
-            if (blockList != null && blockList.Count == 1 && CanBlockBeDragged(blockList[0], blockRegion))
+            // The Axis player redeploying Soviet up-front defences sees the Soviet stacks hidden,
+            // whose tooltip lets no block out, so there the block under the press is picked up.
+            if (blockList != null && (blockList.Count == 1 || currentUIMode == UIMode.AxisRedeploymentOfSovietUpFrontDefences) &&
+                CanBlockBeDragged(blockList[blockIndex], blockRegion))
             {
-                SetBlockBeingDragged(blockList[0], blockRegion);
+                SetBlockBeingDragged(blockList[blockIndex], blockRegion);
                 return;
             }
 
@@ -538,6 +543,11 @@ namespace EuropeEngulfed.NET
             {
                 // A power retreating before combat must take its GSUs out of the battle region too.
                 PickUpGSU(e.Location, currentUIMode == UIMode.AxisRetreatBeforeCombat, true);
+            }
+            else if (currentUIMode == UIMode.AxisRedeploymentOfSovietUpFrontDefences)
+            {
+                // The Axis player moves the Soviet GSUs, which are Allied.
+                PickUpGSU(e.Location, false, false);
             }
         }
 

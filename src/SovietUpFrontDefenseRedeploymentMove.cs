@@ -8,7 +8,7 @@ namespace EuropeEngulfed.NET
 {
     /// <summary>
     /// Lets the Axis player move a Soviet block or ground support unit into the frontier regions
-    /// Bessarabia, Lvov, Brest-Litovsk and Lithuania while Poland is unconquered and the USSR is
+    /// Bessarabia, Lvov, Brest-Litovsk and Lithuania once Poland is conquered, while the USSR is
     /// not at war.
     /// </summary>
     class SovietUpFrontDefenseRedeploymentMove : Move

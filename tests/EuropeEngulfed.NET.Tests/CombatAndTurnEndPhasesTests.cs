@@ -191,6 +191,23 @@ namespace EuropeEngulfed.NET.Tests
         }
 
         [Fact]
+        public void TheAxisRedeploysASovietGSUAndABlockOfAHiddenSovietStackFromTheMap()
+        {
+            state.SetNationConquered(C.Poland);
+            Mode(form, "AxisRedeploymentOfSovietUpFrontDefences");
+            var onBrestLitovsk = new MouseEventArgs(MouseButtons.Left, 1, 1206, 911, 0);
+            // Kiev's centred GSU, then a block of its stack of three.
+            foreach (var onKiev in new[] { new MouseEventArgs(MouseButtons.Left, 1, 1451, 882, 0), new MouseEventArgs(MouseButtons.Left, 1, 1481, 912, 0) })
+            {
+                Call(form, "europeEngulfedMapControl_MouseDown", null, onKiev);
+                Call(form, "europeEngulfedMapControl_MouseUp", null, onBrestLitovsk);
+            }
+            Assert.Equal(C.USSR, form.GetRegionsAlliedGSUList(R.BrestLitovsk).Single().CountryOwner);
+            Assert.Equal(2, form.GetRegionsAlliedBlockList(R.Kiev).Count);
+            Assert.Contains(form.GetRegionsAlliedBlockList(R.BrestLitovsk), b => b.CountryOwner == C.USSR);
+        }
+
+        [Fact]
         public void TheAxisWinsWhenTwoAlliedMajorPowersHaveFallen()
         {
             var victory = GameController.Victory.Draw;
