@@ -191,7 +191,7 @@ namespace EuropeEngulfed.NET.Tests
         }
 
         [Fact]
-        public void TheAxisRedeploysASovietGSUAndABlockOfAHiddenSovietStackFromTheMap()
+        public void TheAxisRedeploysASovietGSUAndABlockOfASovietStackOfThreeFromTheMap()
         {
             state.SetNationConquered(C.Poland);
             Mode(form, "AxisRedeploymentOfSovietUpFrontDefences");
