@@ -2205,9 +2205,9 @@ namespace EuropeEngulfed.NET
                 RegionSelectionDialog regionSelectionDialog = new RegionSelectionDialog(possibleRussianFleetRegionIDs, "What region do you want build the new USSR fleet?");
                 regionSelectionDialog.ShowDialog();
 
-                // Only the points are tested here, and the region from the dialog is stored
-                // whenever they suffice.
-                if (int.Parse(USSRNumWERPSLeftLabel.Text) < 0)
+                // The fleet build is dropped if the points run out or if the region dialog is not
+                // closed with OK. On success the chosen region is kept for the result.
+                if ((int.Parse(USSRNumWERPSLeftLabel.Text) < 0) || regionSelectionDialog.DialogResult != DialogResult.OK)
                 {
                     USSRFleetBuildCheckBox.Checked = false;
                     productionInfo.USSRFleetBuild = false;
