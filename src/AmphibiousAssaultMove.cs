@@ -277,12 +277,12 @@ namespace EuropeEngulfed.NET
 							{
 								// Sevastopol only changes hands when the landing side does not
 								// already control it and no enemy blocks remain there. The new
-								// controller is always set to USSR in both branches, whichever
-								// side is landing.
+								// controller is the landing country for the Axis and USSR for
+								// the Allies.
 								if (!gameState.IsAxisCountry(land.CountryControl))
 								{
 									if (!land.AnyAlliedBlocksRemaining(gameState))
-										land.CountryControl = MapInfo.CountryID.USSR;
+										land.CountryControl = piecesEmbarked[region][0].CountryOwner;
 								}
 							}
 							else
@@ -676,7 +676,7 @@ namespace EuropeEngulfed.NET
                     ruleString = "9.12...Only one German ground unit may move using Italian Sea-transport per game-turn (Operational or Strategic Movement)";
                     return false;
                 }
-                if (germanAtDisembarkations > 0)
+                if (germanAtDisembarkations > 0 && MapInfo.IsInAfrica(disembarkationRegion))
                 {
                     int germansInAfricaCount = 0;
                     int italiansInAfricaCount = 0;
@@ -694,8 +694,7 @@ namespace EuropeEngulfed.NET
                         }
                     }
                     // Equal numbers also block the move. For example, 3 German and 3 Italian
-                    // blocks in Africa stop it. The count covers every region in Africa, whatever
-                    // the landing's destination.
+                    // blocks in Africa stop it. The count covers every region in Africa.
                     if (germansInAfricaCount >= italiansInAfricaCount)
                     {
                         ruleString = "9.12...No German ground unit may move into Africa via Sea-transport unless, at the instant the move is made, there are more Italian ground units than German ground units already in Africa.";
