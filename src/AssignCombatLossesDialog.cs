@@ -563,6 +563,7 @@ namespace EuropeEngulfed.NET
 			// covers an empty list with zero hits, since 0 <= 0 just loops over nothing.
 			if (fsArmorCounter <= numArmorHits)
 			{
+				numArmorHits = fsArmorCounter;
 				foreach (BlockInfo info in activeArmorBlockList)
 				{
 					info.numLosses = (Int32)info.block.CurrentStrength;
@@ -580,6 +581,7 @@ namespace EuropeEngulfed.NET
 			}
 			if (fsInfantryCounter <= numInfantryHits)
 			{
+				numInfantryHits = fsInfantryCounter;
 				foreach (BlockInfo info in activeInfantryBlockList)
 				{
 					info.numLosses = (Int32)info.block.CurrentStrength;
