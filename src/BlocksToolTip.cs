@@ -631,11 +631,13 @@ namespace EuropeEngulfed.NET
 															regionID,
 															blockPositionList[blockRectangle].MaxStrength));
 													
+													newProductionMoves[newProductionMoves.Count - 1].RussianBritishProductionPenalty = britishProductionPenalty;
 													blockPositionList[blockRectangle].CurrentStrength += 1;
 													this.Invalidate();
 													
 													UKRemainingWERPs -=
-														ProductionMove.GetBlockCost(blockPositionList[blockRectangle].getBlockType());
+														ProductionMove.GetBlockCost(blockPositionList[blockRectangle].getBlockType(),
+														                            britishProductionPenalty);
 												}
 											}
 											else if (blockPositionList[blockRectangle].CountryOwner == MapInfo.CountryID.France)
@@ -713,11 +715,13 @@ namespace EuropeEngulfed.NET
 																regionID,
 																blockPositionList[blockRectangle].MaxStrength));
 														
+														newProductionMoves[newProductionMoves.Count - 1].RussianBritishProductionPenalty = russianProductionPenalty;
 														blockPositionList[blockRectangle].CurrentStrength += 1;
 														this.Invalidate();
 														
 														USSRRemainingWERPs -=
-															ProductionMove.GetBlockCost(blockPositionList[blockRectangle].getBlockType());
+															ProductionMove.GetBlockCost(blockPositionList[blockRectangle].getBlockType(),
+															                            russianProductionPenalty);
 													}
 												}
 											}
