@@ -618,8 +618,8 @@ namespace EuropeEngulfed.NET
                         // Each bonus lowers the needed roll by one, so the group number is 6 minus
                         // the bonus count. Example: elite armor with ground support in clear
                         // weather against infantry only, outside rough or fortifications, gets 3
-                        // bonuses and hits on 3. Attacking armor accepts 0 to 4 bonuses here, and
-                        // any other count throws.
+                        // bonuses and hits on 3. Attacking armor accepts 0 to 5 bonuses here, with
+                        // five hitting on 1, and any other count throws.
                         switch (hitTableNumber)
                         {
                             case 0:
@@ -636,6 +636,9 @@ namespace EuropeEngulfed.NET
                                 break;
                             case 4:
                                 armorHittingOn2.Add(b);
+                                break;
+                            case 5:
+                                armorHittingOn1.Add(b);
                                 break;
                             default:
                                 throw new InvalidOperationException("Invalid number of hit bonuses calculated");
@@ -672,8 +675,8 @@ namespace EuropeEngulfed.NET
                             hitTableNumber = 0;
                             b.hitSummaryToolTip = "Italian Morale Collapse - Italian units cannot receive hit bonuses";
                         }
-                        // Attacking infantry accepts 0 to 3 bonuses, which puts it on 6, 5, 4 or
-                        // 3. Any other count throws.
+                        // Attacking infantry accepts 0 to 4 bonuses, which puts it on 6, 5, 4, 3
+                        // or 2. Any other count throws.
                         switch (hitTableNumber)
                         {
                             case 0:
@@ -687,6 +690,9 @@ namespace EuropeEngulfed.NET
                                 break;
                             case 3:
                                 infantryHittingOn3.Add(b);
+                                break;
+                            case 4:
+                                infantryHittingOn2.Add(b);
                                 break;
                             default:
                                 throw new InvalidOperationException("Invalid number of hit bonuses calculated");
