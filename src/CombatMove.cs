@@ -136,8 +136,13 @@ namespace EuropeEngulfed.NET
 						}
 					}else if ( retreat is SeaMoveOperationalMove)
 					{
-						// A sea retreat counts if it carried any piece of this country.
-						if( ((SeaMoveOperationalMove)retreat).GetNumberOfPiecesTransportedForCountry(country) > 0)
+						// A sea retreat counts if it carried any piece supported by this country, or
+						// for Italy if it passed through the Mediterranean.
+						bool carried = (country == MapInfo.CountryID.Italy && ((SeaMoveOperationalMove)retreat).SeaRegionTransportedThrough == MapInfo.RegionID.MediteraneanSea);
+						foreach(PlayingPiece piece in ((SeaMoveOperationalMove)retreat).GetListOfPiecesBeingTransported())
+							if(GetEquivalentSupportCountry(piece.CountryOwner) == country)
+								carried = true;
+						if(carried)
 						{
 							total++;
 							break;  //at most only one piece moved per country can be transported using SA, and it's the only thing we need to check for
@@ -796,12 +801,15 @@ namespace EuropeEngulfed.NET
 				//do the removal if both things are free
 				if(remove)
 				{
-					// Returning a block to the pool while indexing by i can shift later blocks
-					// down, so one may be skipped.
+					// Returning a block to the pool while indexing by i shifts later blocks
+					// down, so the index is stepped back after each removal.
 					for(int i = 0; battleState.GetBlockAt(i) != null; i++)
 					{
 						if(battleState.GetBlockAt(i).CountryOwner == MapInfo.CountryID.VichyFrance)
+						{
 							battleState.ReturnPlayingPieceToForcePool(gameState, battleState.GetBlockAt(i));
+							i--;
+						}
 					}
 				}
 			}
