@@ -27,11 +27,11 @@ namespace EuropeEngulfed.NET
 					if (productionMove.Country == MapInfo.CountryID.Germany || MapInfo.IsAxisMinorPower(productionMove.Country))
 					{
 						// Germany pays for its own moves and for those of the Axis minors. The
-						// only exception is the first infantry move of the minor that
+						// only exception is the first infantry move of a minor other than the one
 						// LastAxisMinorToReceiveFreeStep returns. That move is free, and
 						// foundAtLeastOneMinor makes sure only one move per phase gets this
 						// discount.
-						if (productionMove.Country != europeEngulfedGame.LastAxisMinorToReceiveFreeStep() || productionMove.ProductionBlockType != Block.BlockType.infantry || foundAtLeastOneMinor || !MapInfo.IsAxisMinorPower(productionMove.Country))
+						if (productionMove.Country == europeEngulfedGame.LastAxisMinorToReceiveFreeStep() || productionMove.ProductionBlockType != Block.BlockType.infantry || foundAtLeastOneMinor || !MapInfo.IsAxisMinorPower(productionMove.Country))
 							germanWERPUsedInProduction += productionMove.GetProductionMoveCost();
 						else
 							foundAtLeastOneMinor = true;
@@ -79,8 +79,8 @@ namespace EuropeEngulfed.NET
 								{
 									// This condition is the reverse of the free-step test above.
 									// It looks for an infantry step of a minor other than
-									// LastAxisMinorToReceiveFreeStep. Because of that, the warning
-									// compares against a different country than the cost loop
+									// LastAxisMinorToReceiveFreeStep. The warning compares against
+									// the same country as the cost loop
 									// does. Keep the two conditions in sync when changing either
 									// one.
 									if (MapInfo.IsAxisMinorPower (productionMove.Country) && productionMove.Country != europeEngulfedGame.LastAxisMinorToReceiveFreeStep() && productionMove.ProductionBlockType == Block.BlockType.infantry)
