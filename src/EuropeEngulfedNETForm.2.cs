@@ -434,12 +434,12 @@ namespace EuropeEngulfed.NET
                                         }
                                         if (MapInfo.IsSeaRegion(adjacentRegion) || friendlyFortressAdjacent)
                                         {
-                                            // A port or a beachhead in the region is required
-                                            // before the fuller test below is made. Unlike the
-                                            // operational version, this loop does not stop at the
-                                            // first match, so several qualifying edges can add
-                                            // duplicate items.
-                                            if (((SeaLandAdjacency)edge.Data).Port || RegionContainsABeachHead(contextMenuRegionID))
+                                            // A friendly fortress, a port or a beachhead in the
+                                            // region is required before the fuller test below is
+                                            // made. Unlike the operational version, this loop does
+                                            // not stop at the first match, so several qualifying
+                                            // edges can add duplicate items.
+                                            if (friendlyFortressAdjacent || ((SeaLandAdjacency)edge.Data).Port || RegionContainsABeachHead(contextMenuRegionID))
                                             {
                                                 bool regionFriendly;
                                                 if (currentUIMode == UIMode.AxisRetreatBeforeCombat)
