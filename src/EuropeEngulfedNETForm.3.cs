@@ -114,12 +114,22 @@ namespace EuropeEngulfed.NET
                 }
             }
 
+            if (nationsRemaining.Count == 0)
+            {
+                europeEngulfedMapControl.Invalidate();
+                return;
+            }
+
             CountrySelectionDialog csd = new CountrySelectionDialog(nationsRemaining);
 
-            csd.ShowDialog();
+            if (csd.ShowDialog() != DialogResult.OK)
+            {
+                europeEngulfedMapControl.Invalidate();
+                return;
+            }
 
-            // The dialog result is not checked, so csd.SelectedCountry is recorded whatever the
-            // player did in the dialog. Once recorded, the move cannot be undone.
+            // Only a confirmed choice of csd.SelectedCountry is recorded. Once recorded, the move
+            // cannot be undone.
             OperationalMoves.Add(new SpendSAForRetreatWithoutRearGuard(GetCurrentGameDate(), GetCurrentGamePhase(), GameTurn.GameSubPhase.InitialOperationalMovement, contextMenuRegionID, csd.SelectedCountry));
 
             networkMessagesToSend.Enqueue(OperationalMoves[OperationalMoves.Count - 1].GetStringForNetworkMessage());
