@@ -910,11 +910,10 @@ namespace EuropeEngulfed.NET
                                             foreach (FleetPoint fleetPoint in fleetPoints)
                                             {
                                                 // find fleetpoint of a friendly country...
-                                                if (currentUIMode == UIMode.AxisInitialOps || currentUIMode == UIMode.AxisBreakthroughOpsMovement)
+                                                if (currentUIMode == UIMode.AxisRetreatBeforeCombat)
                                                 {
-                                                    // The mode test names the ops modes, which never
-                                                    // hold in this retreat branch, so marking always
-                                                    // falls to the Allied set below.
+                                                    // In Axis retreat, German or Italian points are
+                                                    // the ones marked.
                                                     if (fleetPoint.CountryOwner == MapInfo.CountryID.Germany ||
                                                         fleetPoint.CountryOwner == MapInfo.CountryID.Italy)
                                                     {
@@ -1137,10 +1136,10 @@ namespace EuropeEngulfed.NET
                                         foreach (FleetPoint fleetPoint in fleetPoints)
                                         {
                                             // find fleetpoint of a friendly country...
-                                            if (currentUIMode == UIMode.AxisInitialOps || currentUIMode == UIMode.AxisBreakthroughOpsMovement)
+                                            if (currentUIMode == UIMode.AxisRetreatBeforeCombat)
                                             {
-                                                // The ops-mode test never holds in this branch, so
-                                                // the Allied set below is used.
+                                                // In Axis retreat, German or Italian points are
+                                                // the ones marked.
                                                 if (fleetPoint.CountryOwner == MapInfo.CountryID.Germany ||
                                                     fleetPoint.CountryOwner == MapInfo.CountryID.Italy)
                                                 {
@@ -1205,10 +1204,10 @@ namespace EuropeEngulfed.NET
                                     foreach (FleetPoint fleetPoint in fleetPoints)
                                     {
                                         // find fleetpoint of a friendly country...
-                                        if (currentUIMode == UIMode.AxisInitialOps || currentUIMode == UIMode.AxisBreakthroughOpsMovement)
+                                        if (currentUIMode == UIMode.AxisRetreatBeforeCombat)
                                         {
-                                            // The ops-mode test is false in this branch, so the
-                                            // Allied set applies.
+                                            // In Axis retreat, German or Italian points are the
+                                            // ones marked.
                                             if (fleetPoint.CountryOwner == MapInfo.CountryID.Germany ||
                                                 fleetPoint.CountryOwner == MapInfo.CountryID.Italy)
                                             {
@@ -1386,13 +1385,12 @@ namespace EuropeEngulfed.NET
 
                                         int totalPiecesToReturnFromOtherCounties = 0;
 
-                                        // The mode tests here name AlliedRetreatBeforeCombat,
-                                        // which never holds in the breakthrough combat modes. So
-                                        // Great Britain always takes the full friendly count in
-                                        // this branch.
+                                        // Great Britain's reduced count applies in Axis
+                                        // breakthrough combat, where the retreating side is
+                                        // Allied.
                                         if (countryRequestedLookupID == MapInfo.CountryID.France)
                                             totalPiecesToReturnFromOtherCounties = opsMoveSeaTransport.FrenchFleetLosses;
-                                        else if (countryRequestedLookupID == MapInfo.CountryID.GreatBritain && currentUIMode == UIMode.AlliedRetreatBeforeCombat)
+                                        else if (countryRequestedLookupID == MapInfo.CountryID.GreatBritain && currentUIMode == UIMode.AxisBreakthroughCombat)
                                             totalPiecesToReturnFromOtherCounties = opsMoveSeaTransport.FriendlyFleetLosses - opsMoveSeaTransport.FrenchFleetLosses;
                                         else
                                             totalPiecesToReturnFromOtherCounties = opsMoveSeaTransport.FriendlyFleetLosses;
@@ -1405,11 +1403,11 @@ namespace EuropeEngulfed.NET
                                             foreach (FleetPoint fleetPoint in fleetPoints)
                                             {
 
-                                                // The Axis-retreat test is false here, so the Allied
-                                                // three always count as friendly in this branch.
+                                                // In Allied breakthrough combat, the retreating
+                                                // friendly side is the Axis.
                                                 bool friendlyTransport = false;
                                                 // find fleetpoint of a friendly country...
-                                                if (currentUIMode == UIMode.AxisRetreatBeforeCombat)
+                                                if (currentUIMode == UIMode.AlliedBreakthroughCombat)
                                                     friendlyTransport = fleetPoint.CountryOwner == MapInfo.CountryID.Germany ||
                                                                 fleetPoint.CountryOwner == MapInfo.CountryID.Italy;
                                                 else
@@ -1448,7 +1446,7 @@ namespace EuropeEngulfed.NET
                                                     // This is the same friendly test.
                                                     bool friendlyTransport = false;
                                                     // find fleetpoint of a friendly country...
-                                                    if (currentUIMode == UIMode.AxisRetreatBeforeCombat)
+                                                    if (currentUIMode == UIMode.AlliedBreakthroughCombat)
                                                         friendlyTransport = fleetPoint.CountryOwner == MapInfo.CountryID.Germany ||
                                                                     fleetPoint.CountryOwner == MapInfo.CountryID.Italy;
                                                     else
@@ -1482,15 +1480,14 @@ namespace EuropeEngulfed.NET
 
                                         if (opsMoveSeaTransport.EnemyFleetLosses > 0)
                                         {
-                                            // Because the Allied-retreat test is always false
-                                            // here, Great Britain always takes enemy losses minus
-                                            // French losses.
+                                            // Great Britain takes enemy losses minus French
+                                            // losses outside Axis breakthrough combat.
                                             int howManyFleetsShouldIBreakHere = 0;
 
                                             // France uses FrenchFleetLosses.
                                             if (countryRequestedLookupID == MapInfo.CountryID.France)
                                                 howManyFleetsShouldIBreakHere = opsMoveSeaTransport.FrenchFleetLosses;
-                                            else if (countryRequestedLookupID == MapInfo.CountryID.GreatBritain && currentUIMode != UIMode.AlliedRetreatBeforeCombat)
+                                            else if (countryRequestedLookupID == MapInfo.CountryID.GreatBritain && currentUIMode != UIMode.AxisBreakthroughCombat)
                                                 howManyFleetsShouldIBreakHere = opsMoveSeaTransport.EnemyFleetLosses - opsMoveSeaTransport.FrenchFleetLosses;
                                             else
                                                 howManyFleetsShouldIBreakHere = opsMoveSeaTransport.EnemyFleetLosses;
@@ -1501,11 +1498,10 @@ namespace EuropeEngulfed.NET
                                                 // The first match in list order is removed.
                                                 foreach (FleetPoint fleetPoint in fleetPoints)
                                                 {
-                                                    // The friendly set is always the Allied three in
-                                                    // this branch.
+                                                    // This is the same friendly set as above.
                                                     bool friendlyTransport = false;
                                                     // find fleetpoint of a friendly country...
-                                                    if (currentUIMode == UIMode.AxisRetreatBeforeCombat)
+                                                    if (currentUIMode == UIMode.AlliedBreakthroughCombat)
                                                         friendlyTransport = fleetPoint.CountryOwner == MapInfo.CountryID.Germany ||
                                                                     fleetPoint.CountryOwner == MapInfo.CountryID.Italy;
                                                     else
