@@ -48,8 +48,8 @@ namespace EuropeEngulfed.NET
                             if (((AmphibiousAssaultMove)move).IsSpecialActionRequiredOfCountry(country))
                                 numSA--;
 
-                            // if it's an around the cape move, the SA needs to be decremented for a German move to go to the med sea
-                            if (((AmphibiousAssaultMove)move).AroundTheCapeAmphibiousAssault)
+                            // if it's an around the cape move, Great Britain spends a second special action
+                            if (((AmphibiousAssaultMove)move).AroundTheCapeAmphibiousAssault && country == MapInfo.CountryID.GreatBritain)
                                 numSA--;
                         }
                         // if airborne assault, check if the SA needs to be decremented
