@@ -134,9 +134,8 @@ namespace EuropeEngulfed.NET
         // Make a new fleetpoint with the same state
         public FleetPoint Copy()
         {
-            // The getter turns a USA owner into Great Britain, so a copy of a USA fleet becomes
-            // British.
-            FleetPoint newFleet = new FleetPoint(this.CountryOwner);
+            // The stored owner is used, so a copy of a USA fleet stays a USA fleet.
+            FleetPoint newFleet = new FleetPoint(this.countryOwner);
             newFleet.OutOfSupplyState = this.OutOfSupplyState;
             newFleet.WithoutTransport = this.withoutTransport;
             return (newFleet);
