@@ -146,7 +146,7 @@ namespace EuropeEngulfed.NET
                                             {
                                                 Edge<Region, Adjacency> e = edge;
                                                 Region connectedRegion;
-                                                if (e.Start.RegionID != MapInfo.RegionID.AtlanticOcean)
+                                                if (e.Start.RegionID != MapInfo.RegionID.MediteraneanSea)
                                                     connectedRegion = e.Start;
                                                 else
                                                     connectedRegion = e.End;
@@ -597,13 +597,13 @@ namespace EuropeEngulfed.NET
                                                 easiestRoute = i;
                                         }
                                         // Operator precedence matters here: && binds tighter than
-                                        // ||. An Axis-held Gibraltar forces the Red Sea route on
-                                        // its own, whatever the other conditions say. Without
+                                        // ||. An Axis-held Gibraltar forces the Red Sea route
+                                        // whenever one exists, whatever the other conditions say. Without
                                         // that, the Red Sea route is chosen only when no
                                         // Atlantic-only route exists, a Red Sea route does exist,
                                         // and the Mediterranean has no capacity left.
                                         if (closestAirRoute == -1 && bestAirRoute != -1 && alliedSeaSupplyCapacityCopy[MapInfo.RegionID.MediteraneanSea] <= 0
-                                            || IsAxisCountry(GetRegionControl(MapInfo.RegionID.Gibraltar)))
+                                            || IsAxisCountry(GetRegionControl(MapInfo.RegionID.Gibraltar)) && bestAirRoute != -1)
                                         {
                                             bestSeaRoute = bestAirRoute;
                                             shouldMarkSolutionFromBeachhead = true;
