@@ -99,8 +99,7 @@ namespace EuropeEngulfed.NET
                     {
                         LandRegionState FortressRegionState = (LandRegionState)currentEuropeEngulfedGameState.GetRegionState(fortressRegionID);
                         bool isAllGSUMoved = false;
-                        // The loop flag is never set true, so only the first Axis GSU found is
-                        // moved in one call.
+                        // The scan restarts after each move until no Axis GSU is left.
                         do
                         {
                             isAllGSUMoved = false;
@@ -121,6 +120,7 @@ namespace EuropeEngulfed.NET
                                         // currentGSU, not necessarily that exact object.
                                         GroundSupportUnit MovedGSU = FortressRegionState.RemoveGSU(currentGSU.CountryOwner, currentGSU.OutOfSupply);
                                         NewRegionState.AddGSU(MovedGSU);
+                                        isAllGSUMoved = true;
                                         break;
                                     }
                                 }
@@ -189,7 +189,7 @@ namespace EuropeEngulfed.NET
 
                         LandRegionState FortressRegionState = (LandRegionState)currentEuropeEngulfedGameState.GetRegionState(fortressRegionID);
                         bool isAllGSUMoved = false;
-                        // The flag is never set, so only one Allied GSU moves per call.
+                        // The scan restarts after each move until no Allied GSU is left.
                         do
                         {
                             isAllGSUMoved = false;
@@ -207,6 +207,7 @@ namespace EuropeEngulfed.NET
                                         // and the result is added to the destination region.
                                         GroundSupportUnit MovedGSU = FortressRegionState.RemoveGSU(currentGSU.CountryOwner, currentGSU.OutOfSupply);
                                         NewRegionState.AddGSU(MovedGSU);
+                                        isAllGSUMoved = true;
                                         break;
                                     }
                                 }
@@ -329,7 +330,7 @@ namespace EuropeEngulfed.NET
 
                         // Move GSU 
                         isEndOfList = false;
-                        // The flag is never set, so only one Axis GSU is handled per call.
+                        // The scan restarts after each change until no Axis GSU is left.
                         do
                         {
                             isEndOfList = false;
@@ -354,6 +355,7 @@ namespace EuropeEngulfed.NET
                                         {
                                             MaltaRegionState.ReturnPlayingPieceToForcePool(currentEuropeEngulfedGameState, currentGSU);
                                         }
+                                        isEndOfList = true;
                                         break;
                                     }
                                 }
@@ -364,8 +366,7 @@ namespace EuropeEngulfed.NET
 
                         // Move units out, if there are enough ports
                         isEndOfList = false;
-                        // The flag is never set, so only one Axis block is moved or returned per
-                        // call.
+                        // The scan restarts after each change until no Axis block is left.
                         do
                         {
                             isEndOfList = false;
@@ -389,8 +390,9 @@ namespace EuropeEngulfed.NET
                                     }
                                     else
                                         MaltaRegionState.ReturnPlayingPieceToForcePool(currentEuropeEngulfedGameState, currentBlock);
-                                    // Stop the scan after one change because the block list has
+                                    // Restart the scan after each change because the block list has
                                     // shifted.
+                                    isEndOfList = true;
                                     break;
                                 }
                                 cnt++;
@@ -549,7 +551,7 @@ namespace EuropeEngulfed.NET
 
                         // Move GSU 
                         isEndOfList = false;
-                        // The flag is never set, so only one Allied GSU is handled.
+                        // The scan restarts after each change until no Allied GSU is left.
                         do
                         {
                             isEndOfList = false;
@@ -573,6 +575,7 @@ namespace EuropeEngulfed.NET
                                         {
                                             MaltaRegionState.ReturnPlayingPieceToForcePool(currentEuropeEngulfedGameState, currentGSU);
                                         }
+                                        isEndOfList = true;
                                         break;
                                     }
                                 }
@@ -583,7 +586,7 @@ namespace EuropeEngulfed.NET
 
                         // Move units out, if there are enough ports
                         isEndOfList = false;
-                        // Only one Allied block is moved or returned per call.
+                        // The scan restarts after each change until no Allied block is left.
                         do
                         {
                             isEndOfList = false;
@@ -605,6 +608,7 @@ namespace EuropeEngulfed.NET
                                     }
                                     else
                                         MaltaRegionState.ReturnPlayingPieceToForcePool(currentEuropeEngulfedGameState, currentBlock);
+                                    isEndOfList = true;
                                     break;
                                 }
                                 cnt++;
@@ -849,10 +853,8 @@ namespace EuropeEngulfed.NET
                                             newLandRegionState = (LandRegionState)currentEuropeEngulfedGameState.GetRegionState(MapInfo.RegionID.Paris);
                                         if (currentRegionState.GetPlayingPieceAt(cnt) is Block)
                                         {
-                                            // After removal, cnt is still advanced while the
-                                            // restart flag is not set, so the piece that slid into
-                                            // this index is skipped in this pass; in the British
-                                            // case the pass restarts.
+                                            // After removal the pass restarts, as in the British
+                                            // case, because the indices have shifted.
                                             Block movedBlock = currentRegionState.RemoveBlock(currentRegionState.GetPlayingPieceAt(cnt).CountryOwner, ((Block)currentRegionState.GetPlayingPieceAt(cnt)).getBlockType(), (int)((Block)currentRegionState.GetPlayingPieceAt(cnt)).CurrentStrength, (int)((Block)currentRegionState.GetPlayingPieceAt(cnt)).MaxStrength, ((Block)currentRegionState.GetPlayingPieceAt(cnt)).OutOfSupply);
                                             newLandRegionState.AddBlock(movedBlock);
                                         }
@@ -861,6 +863,8 @@ namespace EuropeEngulfed.NET
                                             GroundSupportUnit MovedGSU = currentRegionState.RemoveGSU(currentRegionState.GetPlayingPieceAt(cnt).CountryOwner, currentRegionState.GetPlayingPieceAt(cnt).OutOfSupply);
                                             newLandRegionState.AddGSU(MovedGSU);
                                         }
+                                        MoveUnitsHome = true;
+                                        break;
                                     }
                                     cnt++;
                                 }
