@@ -748,6 +748,7 @@ namespace EuropeEngulfed.NET
                         if (countrySupplyInfoDatabase[country][testKey].regionSupplyStatus == RegionSupplyStatus.SuppliedBySea)
                         {
                             int playingPieceIndex;
+                            bool regionSeaUnitsUnsupplied = false;
                             for (playingPieceIndex = 0; currentRegion.GetPlayingPieceAt(playingPieceIndex) != null; playingPieceIndex++)
                             {
                                 PlayingPiece currentPlayingPiece = currentRegion.GetPlayingPieceAt(playingPieceIndex);
@@ -770,12 +771,13 @@ namespace EuropeEngulfed.NET
                                         }
                                     }
                                     else
+                                    {
                                         anyRegionOOS = true;
+                                        regionSeaUnitsUnsupplied = true;
+                                    }
                                 }
                             }
-                            // anyRegionOOS is not reset per region, so once a shortfall is found,
-                            // every later sea-supplied region is reported too.
-                            if (allSeaSupplyOpenClearingMed == false && anyRegionOOS == true)
+                            if (allSeaSupplyOpenClearingMed == false && regionSeaUnitsUnsupplied)
                             {
                                 if (!regionsCountryOOSorUSingSeaToReturn.ContainsKey(testKey))
                                 {
@@ -803,19 +805,18 @@ namespace EuropeEngulfed.NET
                         else if (countrySupplyInfoDatabase[country][testKey].regionSupplyStatus == RegionSupplyStatus.NotSupplied)
                         {
                             int playingPieceIndex;
+                            bool regionUnitsNotSupplied = false;
                             for (playingPieceIndex = 0; currentRegion.GetPlayingPieceAt(playingPieceIndex) != null; playingPieceIndex++)
                             {
                                 PlayingPiece currentPlayingPiece = currentRegion.GetPlayingPieceAt(playingPieceIndex);
                                 if (currentPlayingPiece.CountryOwner == country)
                                 {
                                     anyCountryOOS = true;
+                                    regionUnitsNotSupplied = true;
                                 }
                             }
 
-                            // anyCountryOOS is not reset per region either. After the first
-                            // unsupplied piece, every later unsupplied region gets an entry with
-                            // an empty route list.
-                            if (anyCountryOOS == true)
+                            if (regionUnitsNotSupplied)
                             {
                                 if (!regionsCountryOOSorUSingSeaToReturn.ContainsKey(testKey))
                                 {

@@ -550,10 +550,11 @@ namespace EuropeEngulfed.NET
                                                 }
                                             }
 
-                                            if (solnCap > currSolnCap)
+                                            if (i == 0 || currSolnCap > solnCap)
+                                            {
                                                 solnCap = currSolnCap;
-                                            else
                                                 bestSolution = i;
+                                            }
                                         }
 
                                         // Charges the chosen sea path against each sea on it: 2
@@ -641,6 +642,7 @@ namespace EuropeEngulfed.NET
                         if (regionSupplyInfo[unitCountry][region].regionSupplyStatus == RegionSupplyStatus.SuppliedBySea)
                         {
                             int pieceOn_I = 0;
+                            bool regionSeaUnitsUnsupplied = false;
 
                             while (landRegionOn_I.GetPlayingPieceAt(pieceOn_I) != null)
                             {
@@ -659,7 +661,10 @@ namespace EuropeEngulfed.NET
                                             vPiece.OutOfSupplyState = PlayingPiece.OOSState.InSupply;
                                     }
                                     else
+                                    {
                                         sweden_Norway_unsupplied_OOS = true;
+                                        regionSeaUnitsUnsupplied = true;
+                                    }
                                 }
 
                                 pieceOn_I++;
@@ -667,7 +672,7 @@ namespace EuropeEngulfed.NET
 
                             // The entry is recreated so each reported sea solution is listed once
                             // per call, even if an entry already existed.
-                            if (!completeSupplySolution && sweden_Norway_unsupplied_OOS)
+                            if (!completeSupplySolution && regionSeaUnitsUnsupplied)
                             {
                                 if (!regionsCountryOOSorUSingSeaToReturn.ContainsKey(region))
                                 {
@@ -691,6 +696,7 @@ namespace EuropeEngulfed.NET
                         else if (regionSupplyInfo[unitCountry][region].regionSupplyStatus == RegionSupplyStatus.NotSupplied)
                         {
                             int pieceOn_I = 0;
+                            bool regionUnitsNotSupplied = false;
 
                             while (landRegionOn_I.GetPlayingPieceAt(pieceOn_I) != null)
                             {
@@ -699,6 +705,7 @@ namespace EuropeEngulfed.NET
                                 if (vPiece.CountryOwner == unitCountry)
                                 {
                                     notSupplied = true;
+                                    regionUnitsNotSupplied = true;
                                 }
                                 
                                 pieceOn_I++;
@@ -706,7 +713,7 @@ namespace EuropeEngulfed.NET
 
                             // An empty solution list marks units with no supply route at all,
                             // unlike the sea-supplied entries above that carry their solutions.
-                            if( notSupplied )
+                            if( regionUnitsNotSupplied )
                             {
                                 // I need to launch the "retreat out of supply units" event
                                 if (!regionsCountryOOSorUSingSeaToReturn.ContainsKey(region))
