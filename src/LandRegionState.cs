@@ -497,7 +497,7 @@ namespace EuropeEngulfed.NET
 
         /// <summary>
         /// Blocks and GSUs are compared as multisets: each match is struck from a copy of the other
-        /// list so duplicates must pair one for one. The beachhead flag is not part of the
+        /// list so duplicates must pair one for one. The beachhead flag is part of the
         /// comparison.
         /// </summary>
         public override bool Equals(RegionState regionStateToCompare)
@@ -510,6 +510,7 @@ namespace EuropeEngulfed.NET
                 if (!fieldfortificationlevel.Equals(regionStateToCompareToLand.fieldfortificationlevel)) return false;
                 if (!regionID.Equals(regionStateToCompareToLand.regionID)) return false;
                 if (!newBattleStatus.Equals(regionStateToCompareToLand.newBattleStatus)) return false;
+                if (!beachHead.Equals(regionStateToCompareToLand.beachHead)) return false;
                 // Equal counts plus every local block finding a distinct partner means the other
                 // list has no extras either.
                 if (!blocksInRegion.Count.Equals(regionStateToCompareToLand.blocksInRegion.Count)) return false;
