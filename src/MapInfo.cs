@@ -306,11 +306,10 @@ namespace EuropeEngulfed.NET
                 {
                     if (regionID == r.RegionID)
                     {
-                        // Any home region originally owned by France counts as home for every
-                        // country. Any home region at all counts as home for FreeFrance. For other
-                        // countries, the region's original owner must match.
-                        return (((LandRegion)r).HomeRegion && ((((LandRegion)r).OriginalCountry == country ||
-                            ((LandRegion)r).OriginalCountry == CountryID.France) || country == CountryID.FreeFrance));
+                        // A home region originally owned by France also counts as home for
+                        // FreeFrance. Otherwise, the region's original owner must match.
+                        return (((LandRegion)r).HomeRegion && (((LandRegion)r).OriginalCountry == country ||
+                            (((LandRegion)r).OriginalCountry == CountryID.France && country == CountryID.FreeFrance)));
                     }
                 }
             }
