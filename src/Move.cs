@@ -76,9 +76,9 @@ namespace EuropeEngulfed.NET {
                 
                 if (piece.CountryOwner == MapInfo.CountryID.Germany) {
                     // The free replacement zone test is used as the set of areas German militia
-                    // may not enter.
+                    // may enter.
                     if (piece is MilitiaBlock) {
-                        if (MapInfo.IsRegionInGermanFreeReplacementZone(toRegion)) {
+                        if (!MapInfo.IsRegionInGermanFreeReplacementZone(toRegion)) {
                             rule = "German Militia Units may only operate in Germany, Italy, France, Belgium, The Netherlands, Denmark, Hungary, and/or Poland. See 9.12.";
                             return false;
                         }
@@ -96,11 +96,16 @@ namespace EuropeEngulfed.NET {
                             }
                             // Only German blocks are counted, and the piece being moved is not
                             // included. If two German blocks are already in Rumania, a third may
-                            // still enter, which gives three in total.
+                            // still enter, which gives three in total. The lists hold copies, so a
+                            // block moving within Rumania is matched by value in the region it
+                            // leaves.
+                            bool movingBlockSkipped = false;
                             blocksInToRegion = gameInfoProvider.GetRegionsAxisBlockList(MapInfo.RegionID.Ploesti);
                             foreach (Block axisBlock in blocksInToRegion) {
                                 block = (Block)axisBlock;
-                                if (block.CountryOwner == MapInfo.CountryID.Germany) {
+                                if (!movingBlockSkipped && fromRegion == MapInfo.RegionID.Ploesti && block.Equals(piece)) {
+                                    movingBlockSkipped = true;
+                                } else if (block.CountryOwner == MapInfo.CountryID.Germany) {
                                     numberOfAxisBlocksInRegion += 1;
                                     if (block.IsArmorClass()) {
                                         numberOfArmorBlocksInRegion += 1;
@@ -110,7 +115,9 @@ namespace EuropeEngulfed.NET {
                             blocksInToRegion = gameInfoProvider.GetRegionsAxisBlockList(MapInfo.RegionID.Bucharest);
                             foreach (Block axisBlock in blocksInToRegion) {
                                 block = (Block)axisBlock;
-                                if (block.CountryOwner == MapInfo.CountryID.Germany) {
+                                if (!movingBlockSkipped && fromRegion == MapInfo.RegionID.Bucharest && block.Equals(piece)) {
+                                    movingBlockSkipped = true;
+                                } else if (block.CountryOwner == MapInfo.CountryID.Germany) {
                                     numberOfAxisBlocksInRegion += 1;
                                     if (block.IsArmorClass()) {
                                         numberOfArmorBlocksInRegion += 1;
