@@ -621,7 +621,7 @@ namespace EuropeEngulfed.NET
                 //... because we know we have losses from this region ...
                 if (pieceLosses.ContainsKey(sourceRegion))
                 {
-                    losses = pieceLosses[sourceRegion];
+                    losses = new List<PlayingPiece>(pieceLosses[sourceRegion]);
 
                     if (losses != null)
                     {
@@ -809,14 +809,15 @@ namespace EuropeEngulfed.NET
                                     //vichy units in this region die now
                                     LandRegionState vichyRegionState = (LandRegionState)gameState.GetRegionState(regionID);
 
-                                    // The index still advances after a removal, so a Vichy block
-                                    // that shifts into the removed slot would be skipped. This
+                                    // The index steps back after a removal, so a Vichy block
+                                    // that shifts into the removed slot is still checked. This
                                     // depends on how the block list reindexes.
                                     for (int block = 0; vichyRegionState.GetBlockAt(block) != null; block++)
                                     {
                                         if (vichyRegionState.GetBlockAt(block).CountryOwner == MapInfo.CountryID.VichyFrance)
                                         {
                                             vichyRegionState.ReturnPlayingPieceToForcePool(gameState, vichyRegionState.GetBlockAt(block));
+                                            block--;
                                         }
                                     }
                                 }
@@ -882,8 +883,7 @@ namespace EuropeEngulfed.NET
 
         public static bool AroundTheCapeMoveOK(MapInfo.RegionID embarkationRegion, PlayingPiece pieceMoving)
         {
-            // Every path through this method returns true, so the British home-port list does not
-            // change the result.
+            // Only British pieces from the British home areas listed below pass this check.
             if (pieceMoving.CountryOwner == MapInfo.CountryID.GreatBritain)
             {
                 switch (embarkationRegion)
@@ -898,7 +898,7 @@ namespace EuropeEngulfed.NET
                 }
             }
             
-            return true;
+            return false;
         }
 
         public static bool CanPieceMakeSeaMove(IGameStateInfoProvider gameStateInfoProvider, PlayingPiece pieceMoving, MapInfo.RegionID embarkationRegion, MapInfo.RegionID seaRegion, MapInfo.RegionID disembarkationRegion, ref String ruleString, bool retreatBeforeCombat, bool redSeaamphibiousAssault, bool amphibiousAssaultMove)
@@ -1248,7 +1248,7 @@ namespace EuropeEngulfed.NET
                 //Note that if the movement Into Africa takes more than one game-turn then the above criterion will be re-evaluated each game-turn.
                 //The definition of "ground units" for this rule is infantry, mountain and armor units only: artillery and Ground Support Units are NOT considered "ground units."
                 //Note: Ground Support Units are not considered "units".
-                if (numOfGermansEmbarking > 0)
+                if (numOfGermansEmbarking > 0 && MapInfo.IsInAfrica(disembarkationRegion))
                 {
                     int italianUnitsInAfrica = 0;
                     int germanUnitsInAfrica = 0;
