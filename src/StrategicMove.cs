@@ -814,15 +814,15 @@ namespace EuropeEngulfed.NET
             string tempStr ="";
             if (!IsWithinOperationLimits(gameStateInfoProvider, this.regionMovedFrom, this.regionMovedTo, this.pieceMoved, ref tempStr))
                 return false;
-            if (moveBlockedByBreakthroughWeather(this.regionMovedFrom, gameInfoProvider))
+            if (moveBlockedByBreakthroughWeather(this.regionMovedFrom, gameStateInfoProvider))
                 return false;
-            if (moveBlockedByBreakthroughWeather(this.regionMovedTo, gameInfoProvider))
+            if (moveBlockedByBreakthroughWeather(this.regionMovedTo, gameStateInfoProvider))
                 return false;
 
 
             List<List<MapInfo.RegionID>> results = new List<List<MapInfo.RegionID>>();
-            // This is assigned only after the breakthrough weather checks above, which pass the
-            // field as it stands before this call.
+            // This is assigned only after the breakthrough weather checks above, which use the
+            // provider passed to this call.
             this.gameInfoProvider = gameStateInfoProvider;
             if (findRouteWithoutGoingThroughWesternWeatherZone)
             {
@@ -1227,7 +1227,11 @@ namespace EuropeEngulfed.NET
                         }
                         // Germany needs strictly more Italian blocks than German blocks already in
                         // Africa. Ties are refused, including 0 against 0.
-                        if (numInGermany >= numInItaly)
+                        if (this.pieceMoved.CountryOwner == MapInfo.CountryID.Germany && MapInfo.IsInAfrica(this.regionMovedTo) &&
+                            gameStateInfoProvider.HasVichyBeenDeclared() &&
+                            !gameStateInfoProvider.IsNationAtWar(MapInfo.CountryID.VichyFrance) &&
+                            !gameStateInfoProvider.IsNationConquered(MapInfo.CountryID.VichyFrance) &&
+                            numInGermany >= numInItaly)
                         {
                             ruleString = "9.12...No German ground unit may move into Africa via Sea-transport unless, at the instant the move is made, there are more Italian ground units than German ground units already in Africa.";
                             return false;
