@@ -104,10 +104,10 @@ namespace EuropeEngulfed.NET
                                 b.CurrentStrength--;
                             else
                             {
-                                // Removing the block while the loop still advances the index can
-                                // shift the next block into this slot, so the following block is
-                                // never looked at.
+                                // Removing the block can shift the next block into this slot, so
+                                // the index is not advanced and that block is looked at next.
                                 lrs.ReturnPlayingPieceToForcePool(gameState, b);
+                                continue;
                             }
                         }
                     }
