@@ -66,6 +66,15 @@ namespace EuropeEngulfed.NET.Tests
         }
 
         [Fact]
+        public void MoreHitsThanTheDefenderHasStepsAreAllAssignedSoTheLossesCanBeConfirmed()
+        {
+            var losses = new AssignCombatLossesDialog(form, R.Lodz, false, P.AxisPlayer, false, null, null, 9, 1, null);
+            Assert.Equal("7", Get<Label>(losses, "defenderInfantryHitsAssignedLabel").Text);
+            Assert.Equal("7", Get<Label>(losses, "defenderInfantryHitsLabel").Text);
+            Assert.Equal("0", Get<Label>(losses, "defenderArmorHitsLabel").Text);
+        }
+
+        [Fact]
         public void TheDefenderMayRetreatOnlyAsAMajorPowerWithSpecialActionsAndReinforcesWithItsOwn()
         {
             var polishDefence = new InitiateCombatDialog(R.Lodz, form, P.AxisPlayer, false, true, false);
@@ -139,6 +148,21 @@ namespace EuropeEngulfed.NET.Tests
             Assert.Empty((List<R>)Call(game, "ImplementFortressesStackingLimits", P.AlliedPlayer));
             Region(R.Gibraltar).AddBlock(new InfantryBlock(C.GreatBritain, 3));
             Assert.Equal(R.Gibraltar, ((List<R>)Call(game, "ImplementFortressesStackingLimits", P.AlliedPlayer)).Single());
+
+            Region(R.Gibraltar).AddGSU(new GroundSupportUnit(C.GreatBritain));
+            Region(R.Gibraltar).AddGSU(new GroundSupportUnit(C.GreatBritain));
+            Call(game, "ImplementFortressesStackingLimits", P.AlliedPlayer);
+            Assert.Empty(game.GetRegionsAlliedGSUList(R.Gibraltar));
+        }
+
+        [Fact]
+        public void ASpecialActionResuppliesEachOutOfSupplyBlockAndReturnsThoseAtOneStepToTheForcePool()
+        {
+            int blocks = game.GetRegionsAlliedBlockList(R.Alexandria).Count;
+            for (int i = 0; i < 2; i++)
+                Region(R.Alexandria).AddBlock(new InfantryBlock(C.GreatBritain, 1, 4) { OutOfSupplyState = PlayingPiece.OOSState.OOS });
+            state.ProcessListOfMoves(new List<Move> { new SupplySelectionMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AlliedPlayerTurn, GameTurn.GameSubPhase.FinalSupplyDetermination, R.Alexandria, C.GreatBritain) });
+            Assert.Equal(blocks, game.GetRegionsAlliedBlockList(R.Alexandria).Count);
         }
 
         [Fact]

@@ -40,6 +40,20 @@ namespace EuropeEngulfed.NET.Tests
         LandRegionState Region(R region) { return (LandRegionState)state.GetRegionState(region); }
 
         [Fact]
+        public void GermanMilitiaStaysInTheFreeReplacementZoneAndTheOneGermanArmorInRumaniaMovesWithinIt()
+        {
+            string rule = "";
+            Assert.True(Move.IsWithinOperationLimits(form, R.Berlin, R.Silesia, new MilitiaBlock(C.Germany, 2), ref rule), rule);
+            Assert.False(Move.IsWithinOperationLimits(form, R.Bergen, R.Oslo, new MilitiaBlock(C.Germany, 2), ref rule));
+            Assert.Contains("Militia", rule);
+
+            Region(R.Ploesti).AddBlock(new ArmorBlock(C.Germany, 4));
+            Block armor = form.GetRegionsAxisBlockList(R.Ploesti).Find(b => b.CountryOwner == C.Germany);
+            Assert.True(Move.IsWithinOperationLimits(form, R.Ploesti, R.Bucharest, armor, ref rule), rule);
+            Assert.False(Move.IsWithinOperationLimits(form, R.Budapest, R.Bucharest, new ArmorBlock(C.Germany, 4), ref rule));
+        }
+
+        [Fact]
         public void AnAttackAcrossARiverIsLegalAndStartsARiverCrossingBattle()
         {
             MovePieceOperationalMove move = Step(new InfantryBlock(C.Germany, 4), R.EastPrussia, R.Lodz);

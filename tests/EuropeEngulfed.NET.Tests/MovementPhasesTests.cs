@@ -113,6 +113,13 @@ namespace EuropeEngulfed.NET.Tests
             Assert.True(Assert.Single(form.GetFleetPointList(C.Germany, R.BalticSea)).WithoutTransport);
             Assert.False(SeaMove(P.AxisPlayer, R.Berlin, R.BalticSea, R.EastPrussia, new InfantryBlock(C.Germany, 4)).IsLegal(form, ref rule));
             Assert.Equal("No fleets found to transport unit", rule);
+
+            // A piece lost at sea stays recorded on the move once it is processed.
+            Block lost = form.GetRegionsAlliedBlockList(R.London)[0];
+            SeaMoveOperationalMove sunk = SeaMove(P.AlliedPlayer, R.Southampton, R.AtlanticOcean, R.London, lost);
+            sunk.AddPieceLost(lost);
+            Process(state, sunk);
+            Assert.Single(sunk.GetListOfLostPieces());
         }
 
         [Fact]
@@ -202,6 +209,14 @@ namespace EuropeEngulfed.NET.Tests
             Assert.True(spend.IsLegal(form, ref rule));
             Process(state, spend);
             Assert.Equal(1, state.GetNumSpecialActions(C.Germany));
+
+            // Once each power in the region has spent it, the menu item records nothing more.
+            Mode(form, "AxisInitialOps");
+            Set(form, "contextMenuRegionID", R.Lodz);
+            var planned = Get<List<OperationalMove>>(form, "OperationalMoves");
+            planned.Add(spend);
+            Call(form, "spendSAForRetreat_Click", null, EventArgs.Empty);
+            Assert.Single(planned);
         }
 
         [Fact]
@@ -255,6 +270,10 @@ namespace EuropeEngulfed.NET.Tests
 
             Sea(R.MediteraneanSea).FlipCountryFleetsToWithoutTransports(2, C.GreatBritain);
             Assert.False(StratMove(R.London, R.Alexandria, form.GetRegionsAlliedBlockList(R.London)[0]).FindRoute(routes, form, false, false));
+
+            StrategicMove breakthrough = StratMove(R.Paris, R.Lyon, form.GetRegionsAlliedBlockList(R.Paris)[0]);
+            breakthrough.BreakThroughMove = true;
+            Assert.True(breakthrough.FindRoute(routes, form, false, false));
         }
 
         [Fact]

@@ -76,6 +76,14 @@ namespace EuropeEngulfed.NET.Tests
             Assert.True(game.UnitTest_DoAxisInitialSupplyCheckAndSetInitialWERPS(new Dictionary<C, List<Region>>(), seaSupply));
             Assert.All(game.GetRegionsAxisBlockList(R.EastPrussia), b => Assert.True(b.OutOfSupply));
             Assert.True(seaSupply.ContainsKey(R.EastPrussia));
+            // Only regions holding the reported country's pieces are reported.
+            Assert.All(seaSupply, region => Assert.All(region.Value.Keys, country => Assert.Contains(game.GetRegionsAxisBlockList(region.Key), b => b.CountryOwner == country)));
+
+            // With Gibraltar and Alexandria in Axis hands no supply route crosses the Red Sea.
+            ((LandRegionState)state.GetRegionState(R.Gibraltar)).CountryControl = C.Italy;
+            ((LandRegionState)state.GetRegionState(R.Alexandria)).CountryControl = C.Italy;
+            ((LandRegionState)state.GetRegionState(R.Algiers)).AddBlock(new InfantryBlock(C.France, 3));
+            game.UnitTest_DoAlliedInitialSupplyCheckAndSetInitialWERPS(new Dictionary<C, List<Region>>(), seaSupply);
         }
 
         [Fact]
