@@ -309,7 +309,7 @@ namespace EuropeEngulfed.NET.Tests
 
         #endregion
 
-        #region Issue 9: the map's mouse handlers
+        #region The map's mouse handlers
 
         [Fact]
         public void InFleetTransferModeAFleetDraggedToAnotherSeaIsRecordedAsAFleetTransfer()
