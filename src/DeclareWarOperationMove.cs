@@ -141,7 +141,7 @@ namespace EuropeEngulfed.NET
                 {
                     // The phony war limit is waived once enemy units have been inside Germany,
                     // even when the date index is below 3.
-                    if ((int)gameStateInfoProvider.GetCurrentGameDate() < 3)
+                    if (gameStateInfoProvider.GetCurrentGameDate() < GameTurn.GameDate.MarApr40)
                     {
                         if (!gameStateInfoProvider.enemyUnitsHaveBeenInsideGermany())
                         {
@@ -189,7 +189,7 @@ namespace EuropeEngulfed.NET
                         // The restrictions that follow apply only while the date index is below 14
                         // and Turkey is neither at war nor conquered; otherwise the Soviet
                         // declaration is accepted without further checks.
-                        if ((int)gameStateInfoProvider.GetCurrentGameDate() < 14)
+                        if (gameStateInfoProvider.GetCurrentGameDate() < GameTurn.GameDate.JanFeb42)
                         {
                             if (!gameStateInfoProvider.IsNationAtWar(MapInfo.CountryID.Turkey) &&
                                 !gameStateInfoProvider.IsNationConquered(MapInfo.CountryID.Turkey))
@@ -284,7 +284,7 @@ namespace EuropeEngulfed.NET
                                     nnum += gameStateInfoProvider.GetRegionsAxisBlockList(MapInfo.RegionID.Lodz).Count;
                                     if (nnum >= 5)
                                     {
-                                        if ((int)gameStateInfoProvider.GetCurrentGameDate() < 9 || nnum >= 10)
+                                        if (gameStateInfoProvider.GetCurrentGameDate() < GameTurn.GameDate.MarApr41 || nnum >= 10)
                                         {
                                             ruleString = "Soviets cannot declare war on Germany see 9.23";
                                             return false;                                            
@@ -299,7 +299,7 @@ namespace EuropeEngulfed.NET
                     {
                         if (CountryBeingDeclaredWarOn == MapInfo.CountryID.VichyFrance)
                         {
-                            if ((int)gameStateInfoProvider.GetCurrentGameDate() < 17)
+                            if (gameStateInfoProvider.GetCurrentGameDate() < GameTurn.GameDate.JulAug42)
                             {
                                 ruleString = "War may not be declared against Vichy France before Jul/Aug 1942 see 9.31";
                                 return false;

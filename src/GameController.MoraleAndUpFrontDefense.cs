@@ -124,7 +124,7 @@ namespace EuropeEngulfed.NET
                     regionalBlockCount += countBlocksInRegion;
 
                     // early in the game, the Russians don't have to erect an initial forward defense.
-                    if ((int)GetCurrentGameDate() < 8)
+                    if (GetCurrentGameDate() < GameTurn.GameDate.JanFeb41)
                         upFrontDefenseMustBeHereList.Clear();
 
                     foreach(MapInfo.RegionID regionID in Enum.GetValues(typeof(MapInfo.RegionID)))

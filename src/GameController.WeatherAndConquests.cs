@@ -60,9 +60,9 @@ namespace EuropeEngulfed.NET
 			// Compares the numeric value of the game date enum, so these thresholds depend on the
 			// declaration order of the dates. German cap falls over time: 5 through date 13, 4
 			// through 25, then 3.
-			if ((int)currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= 13)
+			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= GameTurn.GameDate.NovDec41)
 				return 5;
-			else if ((int)currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= 25)
+			else if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= GameTurn.GameDate.NovDec43)
 				return 4;
 			else
 				return 3;
@@ -70,9 +70,9 @@ namespace EuropeEngulfed.NET
 
 		private int GetMaxNumberOfUSSRSpecialActions()
 		{
-			if ((int)currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= 19)
+			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= GameTurn.GameDate.NovDec42)
 				return 1;
-			else if ((int)currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= 25)
+			else if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= GameTurn.GameDate.NovDec43)
 				return 2;
 			else
 				return 3;
@@ -80,9 +80,9 @@ namespace EuropeEngulfed.NET
 
 		private int GetMaxNumberOfUSASpecialActions()
 		{
-			if ((int)currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= 19)
+			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= GameTurn.GameDate.NovDec42)
 				return 1;
-			else if ((int)currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= 25)
+			else if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate <= GameTurn.GameDate.NovDec43)
 				return 2;
 			else
 				return 3;
@@ -91,7 +91,7 @@ namespace EuropeEngulfed.NET
 		private bool V1Buildable()
 		{
 			// V1s can be built from date 26 onward, by enum order.
-			if ((int)currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= 26)
+			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= GameTurn.GameDate.JanFeb44)
 				return true;
 
 			return false;
@@ -100,7 +100,7 @@ namespace EuropeEngulfed.NET
 		private bool V2Buildable()
 		{
 			// V2s can be built from date 30 onward, by enum order.
-			if ((int)currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= 30)
+			if (currentEuropeEngulfedGameState.CurrentGameTurn.CurrentGameDate >= GameTurn.GameDate.SepOct44)
 				return true;
 
 			return false;
