@@ -162,7 +162,7 @@ namespace EuropeEngulfed.NET
                                         networkMessagesToSend.Enqueue(replacementMove.GetStringForNetworkMessage());
                                         undoToolStripButton.Enabled = true;
                                     }
-                                    else if ((replacementMove.Country == default(MapInfo.CountryID) && europeEngulfedMapControl.CurrentUKWERPs >= replacementMove.GetProductionMoveCost())
+                                    else if ((replacementMove.Country == MapInfo.CountryID.GreatBritain && europeEngulfedMapControl.CurrentUKWERPs >= replacementMove.GetProductionMoveCost())
                                         || (replacementMove.Country == MapInfo.CountryID.France && europeEngulfedMapControl.CurrentFrenchWERPs >= replacementMove.GetProductionMoveCost())
                                         || (replacementMove.Country == MapInfo.CountryID.USSR && europeEngulfedMapControl.CurrentUSSRWERPs >= replacementMove.GetProductionMoveCost())
                                         || ((replacementMove.Country == MapInfo.CountryID.USA || replacementMove.Country == MapInfo.CountryID.FreeFrance) && europeEngulfedMapControl.CurrentUSWERPs >= replacementMove.GetProductionMoveCost())
@@ -236,7 +236,7 @@ namespace EuropeEngulfed.NET
                                     // a USSR declaration.
                                     if (landRegion.OriginalCountry == MapInfo.CountryID.Germany && currentUIMode == UIMode.AlliedInitialOps)
                                         declareWarMove.USSRDeclaration = true;
-                                    else if (landRegion.OriginalCountry == MapInfo.CountryID.France && landRegion.WeatherZone == default(MapInfo.weatherZone) && HasVichyBeenDeclared())
+                                    else if (landRegion.OriginalCountry == MapInfo.CountryID.France && landRegion.WeatherZone == MapInfo.weatherZone.southernZone && HasVichyBeenDeclared())
                                         declareWarMove.CountryBeingDeclaredWarOn = MapInfo.CountryID.VichyFrance;
                                     if (declareWarMove.IsLegal(this, ref errorMessage))
                                     {
@@ -336,7 +336,7 @@ namespace EuropeEngulfed.NET
                                                     GameState.Weather weather = europeEngulfedGame.GetCurrentWeatherAtRegion(contextMenuRegionID);
                                                     // Amphibious assaults are allowed only in the
                                                     // default weather or in light mud.
-                                                    if (weather == default(GameState.Weather) || weather == GameState.Weather.LightMud)
+                                                    if (weather == GameState.Weather.Clear || weather == GameState.Weather.LightMud)
                                                     {
                                                         bool beachHeadAvailable = false;
                                                         // The Axis always draws beachheads from Germany's
@@ -874,7 +874,7 @@ namespace EuropeEngulfed.NET
                                 // Ground support units take part only in the default weather or in
                                 // light mud. In any other weather the defender is asked without
                                 // GSUs, below.
-                                if (battleWeather == default(GameState.Weather) || battleWeather == GameState.Weather.LightMud)
+                                if (battleWeather == GameState.Weather.Clear || battleWeather == GameState.Weather.LightMud)
                                 {
                                     // Asking the defender can switch currentUIMode, for example in
                                     // hot-seat play, so the mode is saved and restored around
@@ -1056,7 +1056,7 @@ namespace EuropeEngulfed.NET
                                             newCombatMove.SetCounterAttackingSAsSpent(counterAttackResponse.specialActionsSpent);
                                             foreach (MovePieceOperationalMove counterAttackMove in counterAttackResponse.listOfCounterAttackingMoves)
                                                 newCombatMove.AddCounterAttackMove(counterAttackMove);
-                                            if (battleWeather == default(GameState.Weather) || battleWeather == GameState.Weather.LightMud)
+                                            if (battleWeather == GameState.Weather.Clear || battleWeather == GameState.Weather.LightMud)
                                             {
                                                 List<GroundSupportUnit> alliedGSUs = GetRegionsAlliedGSUList(battleRegion);
                                                 List<GroundSupportUnit> axisGSUs = GetRegionsAxisGSUList(battleRegion);
@@ -1178,7 +1178,7 @@ namespace EuropeEngulfed.NET
                                     // The move is built with the InitialCombat subphase.
                                     breakThroughCombatMove = new CombatMove(GetCurrentGameDate(), GetCurrentGamePhase(), GameTurn.GameSubPhase.InitialCombat, battleRegion, currentUIMode == UIMode.AlliedBreakthroughCombat ? GameController.playerType.AlliedPlayer : GameController.playerType.AxisPlayer);
                                     GameState.Weather battleWeather = GetCurrentWeatherAtRegion(battleRegion);
-                                    if (battleWeather == default(GameState.Weather) || battleWeather == GameState.Weather.LightMud)
+                                    if (battleWeather == GameState.Weather.Clear || battleWeather == GameState.Weather.LightMud)
                                     {
                                         UIMode savedUIMode = currentUIMode;
                                         // Breakthrough battles pass an empty move list, so earlier
@@ -1343,7 +1343,7 @@ namespace EuropeEngulfed.NET
                                                 breakThroughCombatMove.SetCounterAttackingSAsSpent(counterAttackResponse.specialActionsSpent);
                                                 foreach (MovePieceOperationalMove counterAttackMove in counterAttackResponse.listOfCounterAttackingMoves)
                                                     breakThroughCombatMove.AddCounterAttackMove(counterAttackMove);
-                                                if (battleWeather == default(GameState.Weather) || battleWeather == GameState.Weather.LightMud)
+                                                if (battleWeather == GameState.Weather.Clear || battleWeather == GameState.Weather.LightMud)
                                                 {
                                                     List<GroundSupportUnit> alliedGSUs = GetRegionsAlliedGSUList(battleRegion);
                                                     List<GroundSupportUnit> axisGSUs = GetRegionsAxisGSUList(battleRegion);
