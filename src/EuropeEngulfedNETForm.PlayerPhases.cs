@@ -502,25 +502,25 @@ namespace EuropeEngulfed.NET
             // method returns true.
             if (this.IsNationConquered(MapInfo.CountryID.Poland) && (!this.IsNationAtWar(MapInfo.CountryID.USSR)))
             {
-                int numOfUpFrontRegions = 0;
-                int numOfAlliedBlocks = 0;
+                int numOfHomelandBlocks = 0;
+                int numOfUpFrontBlocks = 0;
                 int tempNumber;
                 tempNumber = this.GetRegionsAlliedBlockList(MapInfo.RegionID.Bessarabia).Count;
                 if (tempNumber == 0)
                     emptyUpFrontRegions.Add(MapInfo.RegionID.Bessarabia);
-                numOfAlliedBlocks += tempNumber;
+                numOfUpFrontBlocks += tempNumber;
                 tempNumber = this.GetRegionsAlliedBlockList(MapInfo.RegionID.Lvov).Count;
                 if (tempNumber == 0)
                     emptyUpFrontRegions.Add(MapInfo.RegionID.Lvov);
-                numOfAlliedBlocks += tempNumber;
+                numOfUpFrontBlocks += tempNumber;
                 tempNumber = this.GetRegionsAlliedBlockList(MapInfo.RegionID.BrestLitovsk).Count;
                 if (tempNumber == 0)
                     emptyUpFrontRegions.Add(MapInfo.RegionID.BrestLitovsk);
-                numOfAlliedBlocks += tempNumber;
+                numOfUpFrontBlocks += tempNumber;
                 tempNumber = this.GetRegionsAlliedBlockList(MapInfo.RegionID.Lithuania).Count;
                 if (tempNumber == 0)
                     emptyUpFrontRegions.Add(MapInfo.RegionID.Lithuania);
-                numOfAlliedBlocks += tempNumber;
+                numOfUpFrontBlocks += tempNumber;
 
                 // Before this date an empty frontier region does not fail the check, so the list
                 // is emptied and only the block and GSU conditions apply.
@@ -536,20 +536,17 @@ namespace EuropeEngulfed.NET
                         // allied GSU in one of them fails the GSU requirement.
                         if ((currentRegion.HomeRegion && (currentRegion.OriginalCountry == MapInfo.CountryID.USSR)) || (currentRegionID == MapInfo.RegionID.Latvia || currentRegionID == MapInfo.RegionID.Estonia))
                         {
-                            numOfUpFrontRegions += this.GetRegionsAlliedBlockList(currentRegionID).Count;
+                            numOfHomelandBlocks += this.GetRegionsAlliedBlockList(currentRegionID).Count;
                             if (this.GetRegionsAlliedGSUList(currentRegionID).Count > 0)
                                 GSURequirementMet = false;
                         }
                     }
                 }
 
-                // Passes when allied blocks in the four frontier regions are at least as many as
-                // those in the rest of the counted area, since 2*A < U + A reduces to A < U - A. U
-                // already includes the frontier blocks, so with 6 on the frontier out of 10
-                // counted, 12 >= 16 fails but 6 of 12 gives 12 >= 18, which also fails; 6 of 11
-                // gives 12 >= 17 and still fails, while 6 of 10 needs 12 >= 16. The rule is met
-                // only when frontier blocks are at least half of U.
-                if ((numOfAlliedBlocks * 2) < (numOfUpFrontRegions + numOfAlliedBlocks))
+                // Passes when Allied blocks in the four frontier regions are at least as many as
+                // those in the Soviet home regions, Latvia and Estonia, since 2*A < H + A reduces
+                // to A < H.
+                if ((numOfUpFrontBlocks * 2) < (numOfHomelandBlocks + numOfUpFrontBlocks))
                     blockRequirementMet = false;
             }
 

@@ -70,7 +70,7 @@ namespace EuropeEngulfed.NET
             {
 
                 //number of up-front blocks 
-                int blocksUpFront = 0, blocksInUpFrontRegion=0, totalBlocks=0;
+                int blocksInHomelands = 0, blocksInUpFrontRegion=0, totalBlocksUpFront=0;
 
                 // see if up front regions are occupied.
                 
@@ -78,20 +78,20 @@ namespace EuropeEngulfed.NET
                 // Each frontier region with no Allied block is noted, and its block count is added
                 // to the frontier total.
                 if (blocksInUpFrontRegion == 0) {emptyUpFrontRegions.Add(MapInfo.RegionID.Bessarabia);}
-                totalBlocks += blocksInUpFrontRegion;
+                totalBlocksUpFront += blocksInUpFrontRegion;
                 blocksInUpFrontRegion = gameStateInfoProvider.GetRegionsAlliedBlockList(MapInfo.RegionID.Lvov).Count;
                 if (blocksInUpFrontRegion == 0) { emptyUpFrontRegions.Add(MapInfo.RegionID.Lvov); }
-                totalBlocks += blocksInUpFrontRegion;
+                totalBlocksUpFront += blocksInUpFrontRegion;
                 blocksInUpFrontRegion = gameStateInfoProvider.GetRegionsAlliedBlockList(MapInfo.RegionID.BrestLitovsk).Count;
                 if (blocksInUpFrontRegion == 0) { emptyUpFrontRegions.Add(MapInfo.RegionID.BrestLitovsk); }
-                totalBlocks += blocksInUpFrontRegion;
+                totalBlocksUpFront += blocksInUpFrontRegion;
                 blocksInUpFrontRegion = gameStateInfoProvider.GetRegionsAlliedBlockList(MapInfo.RegionID.Lithuania).Count;
                 if (blocksInUpFrontRegion == 0) { emptyUpFrontRegions.Add(MapInfo.RegionID.Lithuania); }
-                totalBlocks += blocksInUpFrontRegion;
+                totalBlocksUpFront += blocksInUpFrontRegion;
 
 
                 //if before present second stage, can't be empty
-                if ((int)gameTurn.CurrentGameDate < (int)GameTurn.GameDate.JanFeb41)
+                if (gameTurn.CurrentGameDate < GameTurn.GameDate.JanFeb41)
                     emptyUpFrontRegions.Clear();
 
                 // Before JanFeb41 an empty frontier region is not held
@@ -101,9 +101,8 @@ namespace EuropeEngulfed.NET
                 //Go through all soviet regions (+Latvia, Lith, Est)
                 foreach (MapInfo.RegionID region in Enum.GetValues(typeof(MapInfo.RegionID)))
                 {
-                    // The count takes in every Soviet home region plus Latvia and Estonia, and so
-                    // includes the four frontier regions too; those are counted in totalBlocks as
-                    // well.
+                    // The count takes in every Soviet home region plus Latvia and Estonia; the four
+                    // frontier regions are not among them.
                     if (MapInfo.IsLandRegion(region) && 
                         ((((lr = (LandRegion)MapInfo.GetRegion(region)).HomeRegion &&
                             lr.OriginalCountry == MapInfo.CountryID.USSR) || //Soviet Union region OR
@@ -111,21 +110,20 @@ namespace EuropeEngulfed.NET
                     {
 
                         //Increase total blocks in homelands
-                        blocksUpFront += gameStateInfoProvider.GetRegionsAlliedBlockList(region).Count;
+                        blocksInHomelands += gameStateInfoProvider.GetRegionsAlliedBlockList(region).Count;
 
-                        // A ground support unit anywhere in these regions, frontier ones included,
-                        // counts the GSU requirement as unmet.
+                        // A ground support unit anywhere in these regions counts the GSU
+                        // requirement as unmet.
                         if (gameStateInfoProvider.GetRegionsAlliedGSUList(region).Count>0)
                             //if there is a GSU in this region, then the redeployment should be a GSU one
                             GSURequirementMet = false;
                     }
                 }
                                 
-                // This tests whether more than half of the counted Soviet blocks are on the
-                // frontier. For example, with 4 frontier blocks out of 10, 8 < 14 and the
-                // requirement is unmet; with 6 out of 10, 12 < 16 fails and the requirement is
-                // met.
-                if (totalBlocks * 2 < blocksUpFront + totalBlocks)
+                // This tests whether at least half of the counted Soviet blocks are on the
+                // frontier. For example, with 4 frontier blocks and 6 elsewhere, 8 < 10 and the
+                // requirement is unmet; with 6 and 4, 12 < 10 fails and the requirement is met.
+                if (totalBlocksUpFront * 2 < blocksInHomelands + totalBlocksUpFront)
                     //Can't have more than half the blocks not up front
                     blockRequirementMet = false;
             }
