@@ -35,9 +35,8 @@ namespace EuropeEngulfed.NET
 			const int AlliedBreakThrough = 15;
 			const int AlliedFinalSupply = 16;
 
-			// Filled lazily in the production phases and kept across turns. Once it holds any
-			// entry, neither side's production rebuilds it, so the supply sources stay as first
-			// computed.
+			// Each side's initial supply check clears it and fills it with that side's countries
+			// before the side's production; the production phases fill it only when it is empty.
 			Dictionary<MapInfo.CountryID, List<Region>> legalSupplyLinesToSea = new Dictionary<MapInfo.CountryID, List<Region>>();
 			MapInfo.gameDateWeatherType gameDateWeatherType = MapInfo.gameDateWeatherType.variableWeather;
 			// Holds the same turn object as the game state (gameTurn++ below advances
@@ -328,10 +327,8 @@ namespace EuropeEngulfed.NET
 						System.Collections.IEnumerator regionStates = currentEuropeEngulfedGameState.GetRegionStates();
 						int germanFleetPoints = 0;
 						int italianFleetPoints = 0;
-						// Fills the list once, with Axis countries only. Allied production finds
-						// it non-empty and skips its own fill, so the Allied countries are added
-						// only when the Allied phase happens to run first, for example after a
-						// load.
+						// Fills the list with the Axis countries only when the supply check has
+						// not filled it.
 						if (legalSupplyLinesToSea.Count == 0)
 						{
 							foreach (MapInfo.CountryID countryID in Enum.GetValues(typeof(MapInfo.CountryID)))

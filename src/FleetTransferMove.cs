@@ -223,8 +223,8 @@ namespace EuropeEngulfed.NET
 					return false;
 				}
 
-				// The count is per country. Germany and Italy are checked separately, and so are
-				// Britain and France.
+				// The provider counts Germany's and Italy's transfers together as the Axis total,
+				// and Britain's and France's each on their own.
 				int numTransfersMade = gameStateInfoProvider.GetNumFleetTransfersMadeThisTurn(CountryOfFleet);				
 				if (this.CountryOfFleet == CountryID.Germany || this.countryOfFleet == CountryID.Italy)
 				{
