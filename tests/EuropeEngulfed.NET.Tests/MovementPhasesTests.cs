@@ -157,6 +157,17 @@ namespace EuropeEngulfed.NET.Tests
         }
 
         [Fact]
+        public void AnAssaultAroundTheCapeIsPlannedWithTwoBritishSpecialActionsAndNoneOfAnotherPowers()
+        {
+            Mode(form, "AlliedInitialOps");
+            AmphibiousAssaultMove cape = new AmphibiousAssaultMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AlliedPlayerTurn, P.AlliedPlayer, R.UpperEgypt, R.RedSea);
+            cape.AddNewEmbarkationPiece(R.London, form.GetRegionsAlliedBlockList(R.London)[0]);
+            Get<List<OperationalMove>>(form, "OperationalMoves").Add(cape);
+            Assert.Equal(state.GetNumSpecialActions(C.GreatBritain) - 2, form.GetNumSpecialActions(C.GreatBritain));
+            Assert.Equal(state.GetNumSpecialActions(C.France), form.GetNumSpecialActions(C.France));
+        }
+
+        [Fact]
         public void AnAirborneAssaultMustDropOnANationAtWarWithFullStrengthBlocks()
         {
             string rule = "";
