@@ -120,36 +120,10 @@ namespace EuropeEngulfed.NET
 			if(specialActionsSpentOnCounterAttacking.Contains(country))
 				total++;
 
-			//counting special actions spent in retreats/paratroops
-			if(defenderRetreatedBeforeCombat)
-			{
-				foreach(OperationalMove retreat in retreatBeforeCombatMoves)
-				{
-					if ( retreat is MovePieceOperationalMove)
-					{
-						// Puppet states map to their supporting country, so a Hungarian retreat is
-						// charged to Germany.
-						if(GetEquivalentSupportCountry(((MovePieceOperationalMove)retreat).PieceMoved.CountryOwner) == country)
-						{
-							total++;
-							break;  //only one move per country can have a paracap, and it's the only thing we need to check for
-						}
-					}else if ( retreat is SeaMoveOperationalMove)
-					{
-						// A sea retreat counts if it carried any piece supported by this country, or
-						// for Italy if it passed through the Mediterranean.
-						bool carried = (country == MapInfo.CountryID.Italy && ((SeaMoveOperationalMove)retreat).SeaRegionTransportedThrough == MapInfo.RegionID.MediteraneanSea);
-						foreach(PlayingPiece piece in ((SeaMoveOperationalMove)retreat).GetListOfPiecesBeingTransported())
-							if(GetEquivalentSupportCountry(piece.CountryOwner) == country)
-								carried = true;
-						if(carried)
-						{
-							total++;
-							break;  //at most only one piece moved per country can be transported using SA, and it's the only thing we need to check for
-						}
-					}
-				}
-			}
+			//counting special actions spent in retreats/paratroops: one for each country on the
+			//retreats' spend list
+			if(GetListOfCountryNeedingToSpendSA().Contains(country))
+				total++;
 
 			return total;
 		}
