@@ -596,14 +596,12 @@ namespace EuropeEngulfed.NET
                                                 <= countrySupplyInfoDatabase[currentPlayingPiece.CountryOwner][((RegionState)EnumerateRegionState.Current).RegionID].listOfSeaSupplySolutions[easiestRoute].seaRegionPath.Count)
                                                 easiestRoute = i;
                                         }
-                                        // Operator precedence matters here: && binds tighter than
-                                        // ||. An Axis-held Gibraltar forces the Red Sea route
-                                        // whenever one exists, whatever the other conditions say. Without
-                                        // that, the Red Sea route is chosen only when no
-                                        // Atlantic-only route exists, a Red Sea route does exist,
-                                        // and the Mediterranean has no capacity left.
-                                        if (closestAirRoute == -1 && bestAirRoute != -1 && alliedSeaSupplyCapacityCopy[MapInfo.RegionID.MediteraneanSea] <= 0
-                                            || IsAxisCountry(GetRegionControl(MapInfo.RegionID.Gibraltar)) && bestAirRoute != -1)
+                                        // Where a Red Sea route exists, an Axis-held Gibraltar
+                                        // forces it, whatever the other conditions say. Without
+                                        // that, it is chosen only when no Atlantic-only route
+                                        // exists and the Mediterranean has no capacity left.
+                                        if (bestAirRoute != -1 && (closestAirRoute == -1 && alliedSeaSupplyCapacityCopy[MapInfo.RegionID.MediteraneanSea] <= 0
+                                            || IsAxisCountry(GetRegionControl(MapInfo.RegionID.Gibraltar))))
                                         {
                                             bestSeaRoute = bestAirRoute;
                                             shouldMarkSolutionFromBeachhead = true;
