@@ -745,10 +745,10 @@ namespace EuropeEngulfed.NET
                         else if (om is SeaMoveOperationalMove)
                             ((SeaMoveOperationalMove)om).ProcessGSUListModification(listOfGroundSupport, regionID,
                                 true);
-
-                        if (retreatSeaMoveInProgress != null)
-                            retreatSeaMoveInProgress.ProcessGSUListModification(listOfGroundSupport, regionID, false);
                     }
+
+                    if (retreatSeaMoveInProgress != null)
+                        retreatSeaMoveInProgress.ProcessGSUListModification(listOfGroundSupport, regionID, false);
                 }
             }
             else if (currentUIMode == UIMode.AlliedReinforceBeforeCombat || currentUIMode == UIMode.AxisReinforceBeforeCombat)
@@ -951,10 +951,10 @@ namespace EuropeEngulfed.NET
                         else if (om is SeaMoveOperationalMove)
                             ((SeaMoveOperationalMove)om).ProcessGSUListModification(listOfGroundSupport, regionID,
                                 true);
-
-                        if (retreatSeaMoveInProgress != null)
-                            retreatSeaMoveInProgress.ProcessGSUListModification(listOfGroundSupport, regionID, false);
                     }
+
+                    if (retreatSeaMoveInProgress != null)
+                        retreatSeaMoveInProgress.ProcessGSUListModification(listOfGroundSupport, regionID, false);
                 }
             }
             else if (currentUIMode == UIMode.AxisReinforceBeforeCombat || currentUIMode == UIMode.AlliedReinforceBeforeCombat)

@@ -115,6 +115,31 @@ namespace EuropeEngulfed.NET.Tests
         }
 
         [Fact]
+        public void ARetreatBySeaBeingPlannedTakesItsGSUOutOfTheRegionOnceWhateverTheRetreatsBeforeIt()
+        {
+            var retreats = Get<List<OperationalMove>>(form, "listOfRetreats");
+            Action<string, P, C, R, R> check = (mode, side, country, region, retreatTo) =>
+            {
+                Mode(form, mode);
+                retreats.Clear();
+                Region(region).AddGSU(new GroundSupportUnit(country));
+                Region(region).AddGSU(new GroundSupportUnit(country));
+                Func<int> gsusLeft = () => (side == P.AxisPlayer ? form.GetRegionsAxisGSUList(region) : form.GetRegionsAlliedGSUList(region)).Count;
+                int gsus = gsusLeft();
+                var bySea = new SeaMoveOperationalMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.InitialCombat, side, R.EastPrussia, R.BalticSea, true);
+                bySea.AddNewEmbarkationPiece(region, new GroundSupportUnit(country));
+                Set(form, "retreatSeaMoveInProgress", bySea);
+                Assert.Equal(gsus - 1, gsusLeft());
+
+                retreats.Add(Step(Region(region).GetBlockAt(0), region, retreatTo));
+                retreats.Add(Step(Region(region).GetBlockAt(1), region, retreatTo));
+                Assert.Equal(gsus - 1, gsusLeft());
+            };
+            check("AxisRetreatBeforeCombat", P.AxisPlayer, C.Germany, R.Silesia, R.Berlin);
+            check("AlliedRetreatBeforeCombat", P.AlliedPlayer, C.Poland, R.Warsaw, R.Lodz);
+        }
+
+        [Fact]
         public void ACounterattackingBlockJoinsTheBattleOnceTheBattleIsCommitted()
         {
             Mode(form, "AxisInitialCombatPhase");
