@@ -360,7 +360,7 @@ namespace EuropeEngulfed.NET
 
                         // Setting SelectedIndex fires SelectedIndexChanged, so restoring the
                         // earlier choice also writes it back to item and the piece.
-                        if ((index == item.selectedSeaPathIndex) && (item.state != SupplySelectionDialog.supplySelectionItemState.unsupplied))
+                        if ((index == item.selectedSeaPathIndex) && (item.state == SupplySelectionDialog.supplySelectionItemState.suppliedBySea))
                             supplySelectCombo.SelectedIndex = supplySelectCombo.Items.Count - 1;
                     }
 
@@ -371,8 +371,7 @@ namespace EuropeEngulfed.NET
             }
 
             // Unsupplied always lands on "No Supply". The special action is reselected only if it
-            // was offered again; otherwise the selection is whatever the route loop restored,
-            // possibly none.
+            // was offered again; otherwise nothing is selected.
             if (item.state == SupplySelectionDialog.supplySelectionItemState.unsupplied)
             {
                 supplySelectCombo.SelectedIndex = 0;

@@ -87,6 +87,17 @@ namespace EuropeEngulfed.NET.Tests
         }
 
         [Fact]
+        public void AUnitSuppliedByASpecialActionKeepsItWhenItsSupplyIsOpenedAgain()
+        {
+            var baltic = new GameController.SeaSupplySolution(new List<SeaRegion> { (SeaRegion)MapInfo.GetRegion(R.BalticSea) });
+            var item = new SupplySelectionDialog.supplySelectionItem(R.EastPrussia, new InfantryBlock(C.Germany, 3),
+                SupplySelectionDialog.supplySelectionItemState.suppliedBySpecialAction, new List<GameController.SeaSupplySolution> { baltic }, true);
+            var seaSupply = new Dictionary<R, int> { { R.BalticSea, 5 }, { R.AtlanticOcean, 5 }, { R.MediteraneanSea, 5 }, { R.BlackSea, 5 }, { R.RedSea, 5 } };
+            new UnitSupplySelectionDialog(item, seaSupply, true, new Dictionary<C, int> { { C.Germany, 1 } }).Dispose();
+            Assert.Equal(SupplySelectionDialog.supplySelectionItemState.suppliedBySpecialAction, item.state);
+        }
+
+        [Fact]
         public void BombingWithoutInterceptionMeetsTheFlakAndCostsBombersAndWERPs()
         {
             // No German fighters, so no interception; flak level 4 rolls once for every 2 bombers.
