@@ -1740,8 +1740,8 @@ namespace EuropeEngulfed.NET
                 nextItalianFleetDate = gameStateInfo.GetNextFleetAllowed(MapInfo.CountryID.Italy);
                 nextUSFleetDate = gameStateInfo.GetNextFleetAllowed(MapInfo.CountryID.USA);
                 nextUSSRFleetDate = gameStateInfo.GetNextFleetAllowed(MapInfo.CountryID.USSR);
-                nextGermanFlakDate = gameStateInfo.GetNextFleetAllowed(MapInfo.CountryID.Germany);
-                nextBritFlakDate = gameStateInfo.GetNextFleetAllowed(MapInfo.CountryID.GreatBritain);
+                nextGermanFlakDate = gameStateInfo.GetNextFlakAllowed(MapInfo.CountryID.Germany);
+                nextBritFlakDate = gameStateInfo.GetNextFlakAllowed(MapInfo.CountryID.GreatBritain);
                 nextASWDate = gameStateInfo.GetNextASWAllowed();
 
                 // Build-restriction markers stack upward from each turn box, each one marker high.

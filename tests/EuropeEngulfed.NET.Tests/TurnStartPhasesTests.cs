@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -114,6 +116,37 @@ namespace EuropeEngulfed.NET.Tests
             state.ProcessListOfMoves(moves.Cast<Move>().ToList());
             Assert.Equal(5u, state.WesternAlliedBomberPoints);
             Assert.Equal(germanWERPs - result.WERPHits, state.CurrentGermanWERPs);
+        }
+
+        [Fact]
+        public void AFlakLevelBuiltMarksTheTurnOfTheNextFlakBuildOnTheTurnTrack()
+        {
+            // The next German fleet may come in JanFeb40, the flak level built then a year later.
+            Set(state, "currentGameTurn", new GameTurn(GameTurn.GameDate.JanFeb40, GameTurn.GamePhase.AxisPlayerTurn, GameTurn.GameSubPhase.Production));
+            state.BuildGermanFlakLevel();
+            Bitmap marker = EEGraphics.GermanNextFlakAllowed;
+            EEGraphics.GermanNextFlakAllowed = new Bitmap(marker.Width, marker.Height);
+            using (Graphics g = Graphics.FromImage(EEGraphics.GermanNextFlakAllowed))
+                g.Clear(Color.Red);
+            try
+            {
+                using (var form = FormPlaying(game))
+                using (Bitmap painted = new Bitmap(3200, 2400))
+                using (Graphics g = Graphics.FromImage(painted))
+                {
+                    MapControl map = Get<MapControl>(form, "europeEngulfedMapControl");
+                    map.HideMap = false;
+                    Set(map, "europeEngulfedMapTransform", new Matrix());
+                    Call(map, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 3200, 2400)));
+                    Point turn = Get<EuropeEngulfedColourMappedUIImage>(map, "europeEngulfedMapImage").GetTurnMarkerPoint(GameTurn.GameDate.JanFeb41);
+                    Assert.Contains(Enumerable.Range(-10 * marker.Height, 11 * marker.Height),
+                        dy => painted.GetPixel(turn.X + 1, turn.Y + 1 + dy).ToArgb() == Color.Red.ToArgb());
+                }
+            }
+            finally
+            {
+                EEGraphics.GermanNextFlakAllowed = marker;
+            }
         }
 
         [Fact]
