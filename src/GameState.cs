@@ -2186,7 +2186,6 @@ namespace EuropeEngulfed.NET
                 case MapInfo.CountryID.Belgium:
                 case MapInfo.CountryID.Netherlands:
                 case MapInfo.CountryID.Spain:
-                case MapInfo.CountryID.Sweden:
                 case MapInfo.CountryID.Poland:
                 case MapInfo.CountryID.Switzerland:
                 case MapInfo.CountryID.Yugoslavia:
@@ -2227,7 +2226,6 @@ namespace EuropeEngulfed.NET
                 case MapInfo.CountryID.Belgium:
                 case MapInfo.CountryID.Netherlands:
                 case MapInfo.CountryID.Spain:
-                case MapInfo.CountryID.Sweden:
                 case MapInfo.CountryID.Poland:
                 case MapInfo.CountryID.Switzerland:
                 case MapInfo.CountryID.Yugoslavia:

@@ -206,6 +206,11 @@ namespace EuropeEngulfed.NET.Tests
             Assert.True(state.IsNationAtWar(C.Netherlands));
             Assert.Equal(2, game.GetRegionsAlliedBlockList(R.Belgium).Count);
             Assert.Single(game.GetRegionsAlliedBlockList(R.TheNetherlands));
+
+            // A neutral that may join either side joins the Axis when the Allies declare war on it.
+            state.ProcessListOfMoves(new List<Move> { new DeclareWarOperationMove(GameTurn.GameDate.MarApr40, GameTurn.GamePhase.AlliedPlayerTurn, P.AlliedPlayer, C.Sweden) });
+            Assert.True(state.IsAxisCountry(C.Sweden));
+            Assert.False(state.IsAlliedCountry(C.Sweden));
         }
 
         [Fact]
