@@ -644,9 +644,15 @@ namespace EuropeEngulfed.NET
                         europeEngulfedGame.SetAxisPlayer(this);
                         HideMapAccordingToPlayer(GameController.playerType.AxisPlayer);
                     }
-                    // Blocks the UI thread until the remote player connects; the game starts only
-                    // after that.
-                    while (!europeEngulfedNetworkServer.Connected) { Thread.Sleep(500); }
+                    // Waits on the UI thread, which keeps handling its messages, until the remote
+                    // player connects; the game starts only after that, unless the window closes.
+                    while (!europeEngulfedNetworkServer.Connected)
+                    {
+                        Thread.Sleep(500);
+                        Application.DoEvents();
+                        if (exit)
+                            return;
+                    }
                     serverSideTimer = new System.Windows.Forms.Timer();
                     serverSideTimer.Interval = 500;
                     serverSideTimer.Tick += new EventHandler(serverSideTimer_Tick);

@@ -15,9 +15,7 @@ namespace EuropeEngulfed.NET
 
         public ServerMessageInformPlayer(GameController.playerType player, string information)
         {
-            // The client message type is the Vichy one rather than one of its own; the type of
-            // this message rests on that value.
-            this.clientMessageToReturn = TCPClient.ClientMessageType.AskAxisPlayerForVichy;
+            this.clientMessageToReturn = TCPClient.ClientMessageType.InformPlayer;
 
             this.player = player;
             this.information = information;

@@ -189,7 +189,7 @@ namespace EuropeEngulfed.NET
 
 
                 String s = Enum.GetName(typeof(TCPServer.ServerRequestMessage), TCPServer.ServerRequestMessage.GetCurrentGameState);
-                requestbuffer.Initialize(); ;
+                this.ClearBuffers();
                 Encoding.ASCII.GetBytes(s, 0, s.Length, requestbuffer, 0);
                 // The date is written one byte after the name, leaving a gap for the separator
                 // between the two.
@@ -204,7 +204,11 @@ namespace EuropeEngulfed.NET
                 {
                     if (numBytesReceived >= replybuffer.Length)
                         throw new SocketException((int)SocketError.MessageSize);
-                    numBytesReceived += mainSocket.Receive(replybuffer, numBytesReceived, replybuffer.Length-numBytesReceived, SocketFlags.None);
+                    int numBytesMore = mainSocket.Receive(replybuffer, numBytesReceived, replybuffer.Length-numBytesReceived, SocketFlags.None);
+                    // Nothing received means the host has closed the connection.
+                    if (numBytesMore == 0)
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    numBytesReceived += numBytesMore;
                 }
 
                 // The length is reduced by one so that the '@' terminator is not fed to the
@@ -454,7 +458,11 @@ namespace EuropeEngulfed.NET
                 {
                     if (numBytesReceived >= replybuffer.Length)
                         throw new SocketException((int)SocketError.MessageSize);
-                    numBytesReceived += mainSocket.Receive(replybuffer, numBytesReceived, replybuffer.Length-numBytesReceived, SocketFlags.None);
+                    int numBytesMore = mainSocket.Receive(replybuffer, numBytesReceived, replybuffer.Length-numBytesReceived, SocketFlags.None);
+                    // Nothing received means the host has closed the connection.
+                    if (numBytesMore == 0)
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    numBytesReceived += numBytesMore;
                 }
 
                 MemoryStream gameStateBytesIn = new MemoryStream(replybuffer, 0, numBytesReceived-1);
@@ -498,9 +506,10 @@ namespace EuropeEngulfed.NET
                         int numBytes = serverRequestMessageTypeStr.Length + 1;
                         foreach (String str in listMessages)
                         {
-                            // A message that would overflow the 500-byte buffer stops packing.
-                            // That message and all later ones from this call are left out.
-                            if (numBytes + str.Length > requestInfobuffer.Length)
+                            // A message that, with its ending zero byte, would overflow the
+                            // 500-byte buffer stops packing. That message and all later ones from
+                            // this call are left out.
+                            if (numBytes + str.Length >= requestInfobuffer.Length)
                             {
                                 break;
                             }
@@ -611,7 +620,20 @@ namespace EuropeEngulfed.NET
         /// </summary>
         private void EndReceiveInformation(IAsyncResult ar)
         {
-            int numBytes = infoSocket.EndReceive(ar);
+            int numBytes;
+            try
+            {
+                numBytes = infoSocket.EndReceive(ar);
+            }
+            catch (SocketException e)
+            {
+                // As in PollTCPServer, the info socket connects again, and the reconnect's end
+                // starts the info cycles again.
+                infoSocket.Disconnect(true);
+                infoSocket.BeginConnect(infoipe, new AsyncCallback(EndConnectInformation), null);
+                Console.WriteLine("Problem with information socket" + e.ToString());
+                return;
+            }
             int offset = 0;
             
             

@@ -295,7 +295,7 @@ namespace EuropeEngulfed.NET
                 Int32 bytesToSend = response.Length + 1;
                 foreach (string msg in infoMessages)
                 {
-                    if (bytesToSend + msg.Length > respondInfobuffer.Length)
+                    if (bytesToSend + msg.Length >= respondInfobuffer.Length)
                         break;
 
                     Encoding.ASCII.GetBytes(msg, 0, msg.Length, respondInfobuffer, bytesToSend);
@@ -489,10 +489,10 @@ namespace EuropeEngulfed.NET
         // ********************************************************
         private void EndReceive(IAsyncResult ar)
         {
+            Int32 bytesReceived = 0;
             try
             {
                 
-                Int32 bytesReceived = 0;
                 int numBytesFirstHeader = 0;
                 int bytesToSend = 0;
                 bool receiveNext = true;
@@ -504,6 +504,9 @@ namespace EuropeEngulfed.NET
                 // Nothing received means the client has closed the connection
                 if (bytesReceived == 0)
                     throw new SocketException((int)SocketError.ConnectionReset);
+                // The rest of a message that came in part follows the bytes already received
+                if (ar.AsyncState != null)
+                    bytesReceived += (int)ar.AsyncState;
                 serverRequestMessage = GetServerMessageFromHeader(bytesReceived, ref numBytesFirstHeader);
                 
 
@@ -660,6 +663,13 @@ namespace EuropeEngulfed.NET
             {
                 // Need to be on right thread
                 EuropeEngulfedNETForm.MainForm.Invoke(new MethodInvoker(ConnectionLost));
+            }
+            catch (XmlException)
+            {
+                // TCP has delivered only the first part of the client's message: the rest is
+                // received after it before the message is read again
+                respondbufferFree.Release();
+                acceptedSocket.BeginReceive(receivebuffer, bytesReceived, receivebuffer.Length - bytesReceived, SocketFlags.None, new AsyncCallback(EndReceive), bytesReceived);
             }
         }
 

@@ -7,8 +7,12 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
 using System.Xml;
 using Xunit;
+using static EuropeEngulfed.NET.Tests.TestGame;
 
 namespace EuropeEngulfed.NET.Tests
 {
@@ -120,6 +124,55 @@ namespace EuropeEngulfed.NET.Tests
             Assert.True(joiningPlayer.Join(TimeSpan.FromSeconds(30)), "The joining side still waits for the host's reply.");
             Assert.Equal(1, losses.Single().Value);
             Assert.Equal(1, breakThroughLosses.Single().Value);
+
+            // The next request fetches the host's state again, after the longer battle requests.
+            game.Joining.Start39CampaignGame();
+            Assert.Equal(game.Host.SaveGame().OuterXml, game.Joining.SaveGame().OuterXml);
+        }
+
+        /// <summary>
+        /// A request that TCP delivers in two parts is read once the second part has come, and
+        /// answered once.
+        /// </summary>
+        [Fact]
+        public void ARequestThatArrivesInTwoPartsIsAnsweredWhenItIsWhole()
+        {
+            Assert.True(game.Joining.Connect());
+            game.HostAllies.Answer = call => call.MethodName == "AskForNavalInterception" ? (object)true : null;
+            Socket socket = Get<Socket>(Get<TCPClient>(game.Joining, "clientConnection"), "mainSocket");
+            XmlDocument request = new XmlDocument();
+            request.AppendChild(new ClientMessageAskForNavalInterception(GameController.playerType.AlliedPlayer,
+                new SeaMoveOperationalMove(GameTurn.GameDate.SepOct39, GameTurn.GamePhase.AxisPlayerTurn, GameController.playerType.AxisPlayer, MapInfo.RegionID.Bergen, MapInfo.RegionID.AtlanticOcean)).Serialise(request));
+            byte[] bytes = Encoding.ASCII.GetBytes("AskForNavalInterception\0" + request.OuterXml);
+
+            socket.Send(bytes, 0, bytes.Length / 2, SocketFlags.None);
+            Thread.Sleep(500);
+            socket.Send(bytes, bytes.Length / 2, bytes.Length - bytes.Length / 2, SocketFlags.None);
+
+            byte[] reply = new byte[204800];
+            int received = 0;
+            socket.ReceiveTimeout = 30000;
+            do
+                received += socket.Receive(reply, received, reply.Length - received, SocketFlags.None);
+            while (reply[received - 1] != '@');
+            using (StreamReader answer = new StreamReader(new GZipStream(new MemoryStream(reply, 0, received - 1), CompressionMode.Decompress), Encoding.ASCII))
+                Assert.StartsWith("boolReturn\0<ServerMessage", answer.ReadToEnd());
+            socket.ReceiveTimeout = 0;
+            Assert.Equal(0, socket.Available);
+        }
+
+        /// <summary>
+        /// A queued message that would fill the info buffer to its last byte, with no room for
+        /// its end, is left out, and the poll goes on.
+        /// </summary>
+        [Fact]
+        public void AMessageTooLongForThePollsInfoBufferIsLeftOut()
+        {
+            Assert.True(game.Joining.Connect());
+            EuropeEngulfedNETForm form = new EuropeEngulfedNETForm();
+            Get<Queue<string>>(form, "networkMessagesToSend").Enqueue(new string('x', 500 - "Polling\0".Length));
+            string request = "";
+            Assert.Equal(TCPClient.ClientMessageType.OK, Get<TCPClient>(game.Joining, "clientConnection").PollTCPServer(ref request));
         }
 
         public static IEnumerable<object[]> MessageTypes()
